@@ -133,7 +133,7 @@ public class ReportValidator3
                 instantNode = instantNodes[0];
                 instantEntry = new ScheduleEntry();
                 instantEntry.SetKind(ReportFactory.PeriodType.Instant);
-                instantEntry.SetEndedAt(bh.bpl(instantNode.InnerText));
+                instantEntry.SetEndedAt(ValueConverter.bpl(instantNode.InnerText));
                 instantEntry.SetLabel(contextId);
                 instantEntry.SetIsActive(isActive);
                 instantEntry.SetSource(source);
@@ -149,8 +149,8 @@ public class ReportValidator3
                 endNode = endNodes[0];
                 rangeEntry = new ScheduleEntry();
                 rangeEntry.SetKind(ReportFactory.PeriodType.DateRange);
-                rangeEntry.SetCreatedAt(bh.bpl(startNode.ChildNodes[0].Value));
-                rangeEntry.SetStartedAt(bh.bpl(endNode.ChildNodes[0].Value));
+                rangeEntry.SetCreatedAt(ValueConverter.bpl(startNode.ChildNodes[0].Value));
+                rangeEntry.SetStartedAt(ValueConverter.bpl(endNode.ChildNodes[0].Value));
                 rangeEntry.SetLabel(contextId);
                 rangeEntry.SetIsActive(isActive);
                 rangeEntry.SetSource(source);
@@ -248,7 +248,7 @@ public class ReportValidator3
                 {
                     value = node.InnerText;
                 }
-                elementName = bh.bpf(node.Prefix) + StringTable.ku(2103593171) + bh.bpf(node.LocalName);
+                elementName = ValueConverter.bpf(node.Prefix) + StringTable.ku(2103593171) + ValueConverter.bpf(node.LocalName);
                 elementRow = elementTable.Rows.Find(elementName);
                 string identifier, dataType;
                 List<DateTime> periodDates;
@@ -276,9 +276,9 @@ public class ReportValidator3
                     if (identifier.Length == 21)
                     {
                         pattern = StringTable.ku(2103593744);
-                        if (!Regex.IsMatch(bh.bpf(identifier), pattern))
+                        if (!Regex.IsMatch(ValueConverter.bpf(identifier), pattern))
                         {
-                            message = StringTable.ku(2103593803) + bh.bpf(identifier) + StringTable.ku(2103593913);
+                            message = StringTable.ku(2103593803) + ValueConverter.bpf(identifier) + StringTable.ku(2103593913);
                             existingErrors = resultTable.Select(StringTable.ku(2103593958) + SqlEscaper.arn(message) + StringTable.ku(2103599985));
                             if (existingErrors.Length == 0)
                             {
@@ -288,7 +288,7 @@ public class ReportValidator3
                     }
                     else
                     {
-                        message = StringTable.ku(2103593503) + bh.bpf(identifier) + StringTable.ku(2103593562);
+                        message = StringTable.ku(2103593503) + ValueConverter.bpf(identifier) + StringTable.ku(2103593562);
                         existingErrors = resultTable.Select(StringTable.ku(2103593958) + SqlEscaper.arn(message) + StringTable.ku(2103599985));
                         if (existingErrors.Length == 0)
                         {
@@ -299,7 +299,7 @@ public class ReportValidator3
 
                 if (elementRow != null)
                 {
-                    if (bh.boy(elementRow[StringTable.ku(2103593644)]))
+                    if (ValueConverter.boy(elementRow[StringTable.ku(2103593644)]))
                     {
                         dimensionName = node.ParentNode.Name.Replace(':', '_');
                     }
@@ -307,7 +307,7 @@ public class ReportValidator3
                     {
                         dimensionName = string.Empty;
                     }
-                    dataType = bh.bpf(elementRow[StringTable.ku(2103593603)]).ToLower();
+                    dataType = ValueConverter.bpf(elementRow[StringTable.ku(2103593603)]).ToLower();
                     contextRef = GetAttributeValue(node, StringTable.ku(2103602831));
                     multiDim = GetAttributeValue(node, StringTable.ku(2103593230));
                     dimension = GetAttributeValue(node, StringTable.ku(2103593240));
@@ -328,7 +328,7 @@ public class ReportValidator3
                                 {
                                     childContextId = GetAttributeValue(childNode, StringTable.ku(2103593612));
                                     childEntry = rules[childContextId];
-                                    if (bh.bpf(childEntry.GetKind()).ToLower() == StringTable.ku(2103593711))
+                                    if (ValueConverter.bpf(childEntry.GetKind()).ToLower() == StringTable.ku(2103593711))
                                     {
                                         periodDates.Add(childEntry.GetEndedAt());
                                     }
@@ -361,22 +361,22 @@ public class ReportValidator3
                         continue;
                     }
 
-                    if (!bh.boy(elementRow[StringTable.ku(2103599793)]))
+                    if (!ValueConverter.boy(elementRow[StringTable.ku(2103599793)]))
                     {
-                        if (elementName.ToLower().Contains(StringTable.ku(2103596418)) && (!Regex.IsMatch(bh.bpf(value).Trim(), StringTable.ku(2103596514))))
+                        if (elementName.ToLower().Contains(StringTable.ku(2103596418)) && (!Regex.IsMatch(ValueConverter.bpf(value).Trim(), StringTable.ku(2103596514))))
                         {
                             AddError(elementName, StringTable.ku(2103596535) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.MembershipNumber, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                         }
-                        if (elementName.ToLower().Contains(StringTable.ku(2103596043)) && (!Regex.IsMatch(bh.bpf(value).Trim(), StringTable.ku(2103596128))))
+                        if (elementName.ToLower().Contains(StringTable.ku(2103596043)) && (!Regex.IsMatch(ValueConverter.bpf(value).Trim(), StringTable.ku(2103596128))))
                         {
                             AddError(elementName, StringTable.ku(2103596116) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.MembershipNumber, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                         }
-                        elementType = bh.bpf(elementRow[StringTable.ku(2103592428)]).ToLower();
-                        if (bh.bpf(elementType) != string.Empty)
+                        elementType = ValueConverter.bpf(elementRow[StringTable.ku(2103592428)]).ToLower();
+                        if (ValueConverter.bpf(elementType) != string.Empty)
                         {
                             if (ReportBuilder.IsExactKind(elementType))
                             {
-                                matches = lookupTable.Select(StringTable.ku(2103596844) + SqlEscaper.arn(bh.bpf(value).Replace(StringTable.ku(2103599985), StringTable.ku(2103596806)).Trim()) + StringTable.ku(2103599985));
+                                matches = lookupTable.Select(StringTable.ku(2103596844) + SqlEscaper.arn(ValueConverter.bpf(value).Replace(StringTable.ku(2103599985), StringTable.ku(2103596806)).Trim()) + StringTable.ku(2103599985));
                                 if (matches.GetLength(0) == 0)
                                 {
                                     if (multiDim == string.Empty)
@@ -396,7 +396,7 @@ public class ReportValidator3
                                     AddError(elementName, StringTable.ku(2103597026) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 4, dimensionName, contextRef, ValidationRule.NumericValue, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                 }
 
-                                if (bh.bow(GetAttributeValue(node, StringTable.ku(2103597005))))
+                                if (ValueConverter.bow(GetAttributeValue(node, StringTable.ku(2103597005))))
                                 {
                                     AddError(elementName, StringTable.ku(2103597023) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 0, dimensionName, contextRef, ValidationRule.NoUnit, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                 }
@@ -421,14 +421,14 @@ public class ReportValidator3
                                             }
                                         }
                                     }
-                                    parentName = bh.bpf(node.ParentNode.LocalName);
+                                    parentName = ValueConverter.bpf(node.ParentNode.LocalName);
 
                                     if (AppSettingsStore.GetCurrentContext() == AppSettingsStore.ContextHolder.Read)
                                     {
                                         if (parentName != StringTable.ku(2103596693) &&
                                             parentName != StringTable.ku(2103596785) &&
                                             parentName != StringTable.ku(2103595296) &&
-                                            bh.bpf(GetAttributeValue(node, StringTable.ku(2103597005))).ToLower() != StringTable.ku(2103595291))
+                                            ValueConverter.bpf(GetAttributeValue(node, StringTable.ku(2103597005))).ToLower() != StringTable.ku(2103595291))
                                         {
                                             AddError(elementName, StringTable.ku(2103595361) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 2, dimensionName, contextRef, ValidationRule.IndianCurrencyCode, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                         }
@@ -445,7 +445,7 @@ public class ReportValidator3
                             else if (ReportBuilder.IsOptionKind(elementType))
                             {
                                 parsedDate = System.DateTime.Now;
-                                if (!DateTime.TryParse(bh.bpf(node.InnerText).Trim(), out parsedDate))
+                                if (!DateTime.TryParse(ValueConverter.bpf(node.InnerText).Trim(), out parsedDate))
                                 {
                                     AddError(elementName, StringTable.ku(2103595505) + GetAttributeValue(node, StringTable.ku(2103593612)) + StringTable.ku(2103596035), 16, dimensionName, contextRef, ValidationRule.ValidDate, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                 }
@@ -455,22 +455,22 @@ public class ReportValidator3
                                 typeRow = enumerationTable.Rows.Find(elementType);
                                 if ((typeRow != null) && (!ReportBuilder.IsExactKind(elementType)))
                                 {
-                                    if (ReportBuilder.IsContainsKind(bh.bpf(typeRow[StringTable.ku(2103595056)])))
+                                    if (ReportBuilder.IsContainsKind(ValueConverter.bpf(typeRow[StringTable.ku(2103595056)])))
                                     {
-                                        allowedValues = StringTable.ku(2103595014) + bh.bpf(typeRow[StringTable.ku(2103595020)]) + StringTable.ku(2103595014);
-                                        value = StringTable.ku(2103595014) + bh.bpf(value) + StringTable.ku(2103595014);
-                                        if (!allowedValues.Contains(bh.bpf(value).Replace(StringTable.ku(2103595039), StringTable.ku(2103606950))))
+                                        allowedValues = StringTable.ku(2103595014) + ValueConverter.bpf(typeRow[StringTable.ku(2103595020)]) + StringTable.ku(2103595014);
+                                        value = StringTable.ku(2103595014) + ValueConverter.bpf(value) + StringTable.ku(2103595014);
+                                        if (!allowedValues.Contains(ValueConverter.bpf(value).Replace(StringTable.ku(2103595039), StringTable.ku(2103606950))))
                                         {
-                                            AddError(elementName, StringTable.ku(2103595115) + bh.bpf(value).Trim('$') + StringTable.ku(2103595132) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 22, dimensionName, contextRef, ValidationRule.None, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
+                                            AddError(elementName, StringTable.ku(2103595115) + ValueConverter.bpf(value).Trim('$') + StringTable.ku(2103595132) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 22, dimensionName, contextRef, ValidationRule.None, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                         }
                                     }
                                     else
                                     {
 
-                                        if ((bh.bpc(typeRow[StringTable.ku(2103595154)]) < 0) || (bh.bpf(value).Length != bh.bpc(typeRow[StringTable.ku(2103595154)])))
+                                        if ((ValueConverter.bpc(typeRow[StringTable.ku(2103595154)]) < 0) || (ValueConverter.bpf(value).Length != ValueConverter.bpc(typeRow[StringTable.ku(2103595154)])))
                                         {
                                             expectedLength = string.Empty;
-                                            expectedLength = bh.bpf(typeRow[StringTable.ku(2103595154)]);
+                                            expectedLength = ValueConverter.bpf(typeRow[StringTable.ku(2103595154)]);
 
                                             if (elementName == StringTable.ku(2103595165) || elementName == StringTable.ku(2103595203) || elementName == StringTable.ku(2103595816))
                                             {
@@ -482,8 +482,8 @@ public class ReportValidator3
                                                 expectedLength = StringTable.ku(2103595888);
                                             }
 
-                                            if (((elementName == StringTable.ku(2103595165) || elementName == StringTable.ku(2103595203) || elementName == StringTable.ku(2103595816)) && (bh.bpf(value).Length == 4)) ||
-                                            (elementName == StringTable.ku(2103595802) && (bh.bpf(value).Length == 6)))
+                                            if (((elementName == StringTable.ku(2103595165) || elementName == StringTable.ku(2103595203) || elementName == StringTable.ku(2103595816)) && (ValueConverter.bpf(value).Length == 4)) ||
+                                            (elementName == StringTable.ku(2103595802) && (ValueConverter.bpf(value).Length == 6)))
                                             {
                                                 continue;
                                             }
@@ -496,7 +496,7 @@ public class ReportValidator3
                                                     relatedNodes = xmlDocument.SelectNodes(StringTable.ku(2103595980) + unitRef + StringTable.ku(2103595910) + dimension + StringTable.ku(2103595930) + multiDim + StringTable.ku(2103596019) + dimensionValue + StringTable.ku(2103595973), namespaceManager);
                                                 }
 
-                                                if (relatedNodes.Count > 0 && bh.bpf(relatedNodes[0].InnerText).Trim().ToLower() != StringTable.ku(2103595539).ToLower())
+                                                if (relatedNodes.Count > 0 && ValueConverter.bpf(relatedNodes[0].InnerText).Trim().ToLower() != StringTable.ku(2103595539).ToLower())
                                                 {
                                                     continue;
                                                 }
@@ -505,33 +505,33 @@ public class ReportValidator3
 
                                             if (multiDim == string.Empty)
                                             {
-                                                AddError(elementName, StringTable.ku(2103595624) + bh.bpf(value) + StringTable.ku(2103595603) + expectedLength + StringTable.ku(2103595682) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.ElementLength, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
+                                                AddError(elementName, StringTable.ku(2103595624) + ValueConverter.bpf(value) + StringTable.ku(2103595603) + expectedLength + StringTable.ku(2103595682) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.ElementLength, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                             }
                                             else
                                             {
-                                                AddError(elementName, StringTable.ku(2103595624) + bh.bpf(value) + StringTable.ku(2103595603) + expectedLength + StringTable.ku(2103595694) + multiDim.Replace(StringTable.ku(2103596990), string.Empty).Replace(StringTable.ku(2103596943), string.Empty) + StringTable.ku(2103596954) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103595708)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.ElementLength, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
+                                                AddError(elementName, StringTable.ku(2103595624) + ValueConverter.bpf(value) + StringTable.ku(2103595603) + expectedLength + StringTable.ku(2103595694) + multiDim.Replace(StringTable.ku(2103596990), string.Empty).Replace(StringTable.ku(2103596943), string.Empty) + StringTable.ku(2103596954) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103595708)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.ElementLength, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                             }
                                         }
                                         valuePattern = string.Empty;
-                                        if (ReportBuilder.IsCodeKind(bh.bpf(typeRow[0])))
+                                        if (ReportBuilder.IsCodeKind(ValueConverter.bpf(typeRow[0])))
                                         {
                                             valuePattern = StringTable.ku(2103595667);
                                         }
                                         else
                                         {
-                                            valuePattern = StringTable.ku(2103595717) + bh.bpf(typeRow[StringTable.ku(2103595725)]) + StringTable.ku(2103591013);
+                                            valuePattern = StringTable.ku(2103595717) + ValueConverter.bpf(typeRow[StringTable.ku(2103595725)]) + StringTable.ku(2103591013);
                                         }
-                                        if ((bh.bpf(typeRow[StringTable.ku(2103595725)]) != string.Empty) || ReportBuilder.IsCodeKind(bh.bpf(typeRow[0])))
+                                        if ((ValueConverter.bpf(typeRow[StringTable.ku(2103595725)]) != string.Empty) || ReportBuilder.IsCodeKind(ValueConverter.bpf(typeRow[0])))
                                         {
-                                            if (!Regex.IsMatch(bh.bpf(value), valuePattern))
+                                            if (!Regex.IsMatch(ValueConverter.bpf(value), valuePattern))
                                             {
                                                 if (multiDim == string.Empty)
                                                 {
-                                                    AddError(elementName, StringTable.ku(2103595743) + bh.bpf(value) + StringTable.ku(2103598393) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.ValuePattern, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
+                                                    AddError(elementName, StringTable.ku(2103595743) + ValueConverter.bpf(value) + StringTable.ku(2103598393) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.ValuePattern, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                                 }
                                                 else
                                                 {
-                                                    AddError(elementName, StringTable.ku(2103595743) + bh.bpf(value) + StringTable.ku(2103598439) + multiDim.Replace(StringTable.ku(2103596990), string.Empty).Replace(StringTable.ku(2103596943), string.Empty) + StringTable.ku(2103596954) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.ValuePattern, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
+                                                    AddError(elementName, StringTable.ku(2103595743) + ValueConverter.bpf(value) + StringTable.ku(2103598439) + multiDim.Replace(StringTable.ku(2103596990), string.Empty).Replace(StringTable.ku(2103596943), string.Empty) + StringTable.ku(2103596954) + FormatPeriod(GetAttributeValue(node, StringTable.ku(2103593302)), GetAttributeValue(node, StringTable.ku(2103593612))) + StringTable.ku(2103596035), 23, dimensionName, contextRef, ValidationRule.ValuePattern, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                                 }
                                             }
                                         }
@@ -549,14 +549,14 @@ public class ReportValidator3
                             }
                             else
                             {
-                                expectedPeriodKind = bh.bpc((bh.bpf(elementRow[StringTable.ku(2103598487)]).ToLower() == StringTable.ku(2103593711)) ? 1 : 2);
+                                expectedPeriodKind = ValueConverter.bpc((ValueConverter.bpf(elementRow[StringTable.ku(2103598487)]).ToLower() == StringTable.ku(2103593711)) ? 1 : 2);
                                 if (((int)periodEntry.GetKind()) != expectedPeriodKind)
                                 {
                                     AddError(elementName, StringTable.ku(2103598566) + ((expectedPeriodKind == 1) ? StringTable.ku(2103598120) : StringTable.ku(2103598559)) + StringTable.ku(2103598138), 0, dimensionName, contextRef, ValidationRule.PeriodsMismatch, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                                 }
                             }
                         }
-                        else if ((periodContextId == string.Empty) && periodContextId != StringTable.ku(2103598090) && bh.bpf(elementRow[StringTable.ku(2103593603)]).ToLower() != StringTable.ku(2103593699))
+                        else if ((periodContextId == string.Empty) && periodContextId != StringTable.ku(2103598090) && ValueConverter.bpf(elementRow[StringTable.ku(2103593603)]).ToLower() != StringTable.ku(2103593699))
                         {
                             AddError(elementName, StringTable.ku(2103598106), 0, dimensionName, contextRef, ValidationRule.NoPeriods, contextId, new string[] { unitRef, multiDim, dimension, dimensionValue });
                         }
@@ -624,7 +624,7 @@ public class ReportValidator3
                 {
                     if (elementName == StringTable.ku(2103598245))
                     {
-                        if (bh.boz(nodes[index].InnerText) <= 0m)
+                        if (ValueConverter.boz(nodes[index].InnerText) <= 0m)
                         {
                             contextId = GetAttributeValue(nodes[index], StringTable.ku(2103593612));
                             if (GetAttributeValue(nodes[index], StringTable.ku(2103593230)) == string.Empty)
@@ -637,7 +637,7 @@ public class ReportValidator3
                             }
                         }
                     }
-                    else if (bh.boz(nodes[index].InnerText) < 0m)
+                    else if (ValueConverter.boz(nodes[index].InnerText) < 0m)
                     {
                         contextId = GetAttributeValue(nodes[index], StringTable.ku(2103593612));
                         if (GetAttributeValue(nodes[index], StringTable.ku(2103593230)) == string.Empty)
@@ -662,7 +662,7 @@ public class ReportValidator3
             for (int index = 0; index < nodes.Count; index++)
             {
                 currentContextRef = GetAttributeValue(nodes[index], StringTable.ku(2103598936));
-                if (bh.bpa(nodes[index].InnerText) <= 0)
+                if (ValueConverter.bpa(nodes[index].InnerText) <= 0)
                 {
                     if (isMultiDimensional)
                     {
@@ -715,7 +715,7 @@ public class ReportValidator3
         row[StringTable.ku(2103593240)] = ((attributes.Length > 2) ? attributes[2] : string.Empty);
         row[StringTable.ku(2103593317)] = ((attributes.Length > 3) ? attributes[3] : string.Empty);
         row[StringTable.ku(2103593302)] = ((attributes.Length > 1) ? attributes[0] : string.Empty);
-        row[StringTable.ku(2103593382)] = ((attributes.Length > 4) ? bh.bpf(attributes[4]) : string.Empty);
+        row[StringTable.ku(2103593382)] = ((attributes.Length > 4) ? ValueConverter.bpf(attributes[4]) : string.Empty);
 
         helpPath = Application.StartupPath + StringTable.ku(2103598667) + rule + StringTable.ku(2103598684);
         row[StringTable.ku(2103593285)] = helpPath;
