@@ -1,4 +1,4 @@
-internal sealed class ReportValidator2 : ReportValidator3
+internal sealed partial class ReportValidator2 : ReportValidator3
 {
     private string entityCode = string.Empty;
 

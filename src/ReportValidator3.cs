@@ -697,7 +697,7 @@ public class ReportValidator3
     /// <param name="rule">Rule activity type(Mandatory,percentage etc.)</param>
     /// <param name="contextId">ID of the Parent Element</param>
     /// <param name="attributes">Has Attributes</param>
-    protected DataTable AddError(string elementName, string message, int category, string dimensionName, string contextRef, ValidationRule rule, string contextId, string[] attributes)
+    protected DataTable AddError(string elementName, string message, int category, string dimensionName, string contextRef, ValidationRule rule, string contextId, params string[] attributes)
     {
         errorId++;
         DataRow row;
@@ -877,6 +877,46 @@ public class ReportValidator3
         ProductorServiceInfo,
         ProductDependency,
         DateGreaterThanElement,
-        SameColumnValidation
+        SameColumnValidation,
+        CannotBreakDown,
+        ContextNotProvided,
+        FractionItemOutOfRange,
+        ValidContextOverlap,
+        Rule4 = MandatoryCurrentYear,
+        Rule5 = MandatoryDependency,
+        Rule6 = MandatoryInMember,
+        Rule19 = MandatoryElement_If_YesNo_InTarget,
+        Rule20 = DifferentCIN_FromElement,
+        Rule23 = Total_100_Percent,
+        Rule27 = TableMandatory,
+        Rule28 = TableDependency,
+        Rule30 = Summation,
+        Rule31 = MandatoryViceVersa,
+        Rule32 = TableMandatoryElements,
+        Rule37 = IndianCurrencyCode,
+        Rule39 = ValidDate,
+        Rule45 = NotInPreviousYear,
+        Rule62 = Differenceof18Months,
+        Rule63 = ValidateAgainestTodaysDate,
+        Rule64 = MandatoryElementIfCountryIsIndia,
+        Rule65 = LessThanElementValue,
+        Rule67 = ProductGroupCodeAndName,
+        Rule68 = SameProductCodeAndColumn,
+        Rule69 = ProductGroupColumnInPreviousYear,
+        Rule70 = SameElementTotalInMultipleTable,
+        Rule71 = MaterialConsumed,
+        Rule72 = DateDifference_MatchWithValue,
+        Rule73 = MandatoryDependsOnDate,
+        Rule74 = ElementDateLessThanOrGreaterThan,
+        Rule75 = EqualNumberOfAuditors,
+        Rule76 = CostOfConsumed,
+        Rule77 = ValueOfProductOrService,
+        Rule78 = SummationOfMember,
+        Rule79 = YesInAtLeastOneMember,
+        Rule80 = MembersDependsOnValue,
+        Rule81 = CostSummation,
+        Rule82 = NetSummation,
+        Rule83 = TableDependsOnElementValue,
+        Rule87 = SameColumnValidation
     }
 }

@@ -15,6 +15,10 @@
             return label;
         }
 
+        public string GetContextId() {
+            return label;
+        }
+
         public void SetLabel(string value) {
             label = value;
         }

@@ -110,7 +110,7 @@ public sealed class AccountReport : ReportBuilder
 				return this.ShouldIncludeItem(name, baseType, isCurrentPeriod);
 			}
 		}
-		else if (this.Scope == ReportFactory.BuildMode.NonConsolidated)
+		else if (this.Scope == ReportFactory.BuildMode.Standalone)
 		{
 			if (Array.IndexOf(LookupTables.ColumnNamesB, name) >= 0)
 			{
@@ -275,7 +275,7 @@ public sealed class AccountReport : ReportBuilder
 				&& !this.HasEmittedKey(row, period) && !(optionRow == null))
 			{
 				if (ValueConverter.bpf(optionRow[StringTable.ku(2103674944)]).ToLower() == StringTable.ku(2103597142).ToLower() &&
-					this.Scope != ReportFactory.BuildMode.NonConsolidated)
+					this.Scope != ReportFactory.BuildMode.Standalone)
 				{
 					return true;
 				}

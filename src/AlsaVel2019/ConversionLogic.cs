@@ -7,11 +7,6 @@ using System.Collections.Generic;
 
 internal sealed partial class ReportValidator2 : ReportValidator3
 {
-	private string entityCode;
-	private string reportNature;
-	private string fourthValue;
-	private string fifthValue;
-	private string currentContext;
 	private int CompareDateStrings(string first, string second)
 	{
 		int result = string.Compare(first, 6, second, 6, 4);

@@ -483,7 +483,7 @@ sealed class SchemaUpgrader
 
     private void InsertLevels(bool bUseLevelMap, string strItemId, string strPeriodKey, string strPeriodId, IDatabase dbDest)
     {
-        Dictionary<int, Dictionary<string, string>> dictLevels = bUseLevelMap ? StringTables.CreateLevelMap() : ConfigReader.cga();
+        Dictionary<int, Dictionary<string, string>> dictLevels = bUseLevelMap ? StringTables.CreateLevelMap() : LookupTables.BuildNestedMap();
         foreach (int iKey in dictLevels.Keys)
         {
             Dictionary<string, string> dictTemp = dictLevels[iKey];

@@ -30,9 +30,9 @@ public sealed class RecordRules : ReportBuilder
 
     public override bool IsExcludedCode(string code, string firstType, string secondType, string group, bool ToetsingsModus)
     {
-        if (!ToetsingsModus && Array.IndexOf<string>(ConfigReader.cee, group) >= 0)
+        if (!ToetsingsModus && Array.IndexOf<string>(LookupTables.TableNamesA, group) >= 0)
         {
-            if (Array.IndexOf<string>(ConfigReader.cei, firstType) >= 0 && Array.IndexOf<string>(ConfigReader.cei, secondType) >= 0)
+            if (Array.IndexOf<string>(LookupTables.ColumnNamesB, firstType) >= 0 && Array.IndexOf<string>(LookupTables.ColumnNamesB, secondType) >= 0)
                 return false;
             return true;
         }
@@ -54,15 +54,15 @@ public sealed class RecordRules : ReportBuilder
 
         if (Scope == ReportFactory.BuildMode.Consolidated)
         {
-            if (type.ToLower().StartsWith(StringTable.ku(2103670791).ToLower()) && Array.IndexOf<string>(ConfigReader.cel, code) < 0)
+            if (type.ToLower().StartsWith(StringTable.ku(2103670791).ToLower()) && Array.IndexOf<string>(LookupTables.ColumnNamesE, code) < 0)
                 return false;
-            if (Array.IndexOf<string>(ConfigReader.cem, code) >= 0)
+            if (Array.IndexOf<string>(LookupTables.ColumnNamesF, code) >= 0)
                 return true;
-            if (Array.IndexOf<string>(ConfigReader.cek, code) >= 0)
+            if (Array.IndexOf<string>(LookupTables.ColumnNamesD, code) >= 0)
                 return isCurrentPeriod;
-            if (Array.IndexOf<string>(ConfigReader.ceh, type) >= 0)
+            if (Array.IndexOf<string>(LookupTables.ColumnNamesA, type) >= 0)
                 return false;
-            if (Array.IndexOf<string>(ConfigReader.ceg, type) >= 0)
+            if (Array.IndexOf<string>(LookupTables.TableNamesB, type) >= 0)
             {
                 if (!isCurrentPeriod)
                     return false;
@@ -75,15 +75,15 @@ public sealed class RecordRules : ReportBuilder
                 return ShouldIncludeItem(code, baseType, isCurrentPeriod);
             }
         }
-        else if (Scope == ReportFactory.BuildMode.Single)
+        else if (Scope == ReportFactory.BuildMode.Standalone)
         {
-            if (Array.IndexOf<string>(ConfigReader.cei, code) >= 0)
+            if (Array.IndexOf<string>(LookupTables.ColumnNamesB, code) >= 0)
                 return true;
-            if (Array.IndexOf<string>(ConfigReader.cej, code) >= 0)
+            if (Array.IndexOf<string>(LookupTables.ColumnNamesC, code) >= 0)
                 return isCurrentPeriod;
-            if (Array.IndexOf<string>(ConfigReader.cef, type) >= 0)
+            if (Array.IndexOf<string>(LookupTables.SingleTableName, type) >= 0)
                 return false;
-            if (Array.IndexOf<string>(ConfigReader.cee, type) >= 0)
+            if (Array.IndexOf<string>(LookupTables.TableNamesA, type) >= 0)
             {
                 if (!isCurrentPeriod)
                     return false;
@@ -169,7 +169,7 @@ public sealed class RecordRules : ReportBuilder
 
         if (!ValueConverter.boy(row[StringTable.ku(2103599775) + period]) && useSettings && ValueConverter.box(row[StringTable.ku(2103622035)]) && ValueConverter.bpf(row[StringTable.ku(2103601172)]).ToLower() != StringTable.ku(2103621855).ToLower() && !HasEmittedKey(row, period) && setting != null)
         {
-            if (ValueConverter.bpf(setting[StringTable.ku(2103674944)]).ToLower() == StringTable.ku(2103597142).ToLower() && Scope != ReportFactory.BuildMode.Single)
+            if (ValueConverter.bpf(setting[StringTable.ku(2103674944)]).ToLower() == StringTable.ku(2103597142).ToLower() && Scope != ReportFactory.BuildMode.Standalone)
                 return true;
             if (ValueConverter.bpf(setting[StringTable.ku(2103674944)]).ToLower() == StringTable.ku(2103597228).ToLower() && Scope != ReportFactory.BuildMode.Consolidated)
                 return true;
@@ -202,13 +202,13 @@ public sealed class RecordRules : ReportBuilder
 
         if (Kind == ReportFactory.ReportType.PL)
         {
-            if (!IsBasisPLCode(ValueConverter.bpf(row[StringTable.ku(2103631499)])) || Array.IndexOf<string>(ConfigReader.ced, ValueConverter.bpf(row[StringTable.ku(2103601203)]).ToLower()) > -1)
+            if (!IsBasisPLCode(ValueConverter.bpf(row[StringTable.ku(2103631499)])) || Array.IndexOf<string>(LookupTables.ExcludedNamesB, ValueConverter.bpf(row[StringTable.ku(2103601203)]).ToLower()) > -1)
                 return true;
         }
 
         if (Kind == ReportFactory.ReportType.Balance)
         {
-            if (!IsBasisOneCode(ValueConverter.bpf(row[StringTable.ku(2103631499)])) || Array.IndexOf<string>(ConfigReader.cec, ValueConverter.bpf(row[StringTable.ku(2103601203)]).ToLower()) > -1)
+            if (!IsBasisOneCode(ValueConverter.bpf(row[StringTable.ku(2103631499)])) || Array.IndexOf<string>(LookupTables.ExcludedNamesA, ValueConverter.bpf(row[StringTable.ku(2103601203)]).ToLower()) > -1)
                 return true;
         }
 

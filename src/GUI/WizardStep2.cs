@@ -343,7 +343,7 @@ public sealed partial class ColumnEditorForm : RadForm
                                     dictionary["HColRow"], null, null);
                                 ActiveViewRow.Cells[name].Value = dictionary["HColRow"];
                             }
-                            if (secondRow != null && dataStore.DetailLevel == XbrlExtract.CloseViews)
+                            if (secondRow != null && dataStore.DetailLevel == ReportFactory.BuildMode.Standard)
                             {
                                 GetOrCreateRecord(ValueConverter.ToInt(secondRow.Cells["ID"].Value),
                                     dataStore.HierarchyTable,

@@ -28,11 +28,11 @@ internal sealed class ReportValidator : ReportValidator3 {
         namespaceManager.AddNamespace(StringTable.Get(2103597361), StringTable.Get(2103451692));
     }
 
-    public override DataTable __ne3438b57d6c754ef16dece7f() {
+    public override DataTable Validate() {
         if (HasMissingHeader()) {
             return resultTable;
         }
-        base.__ne3438b57d6c754ef16dece7f();
+        base.Validate();
         ReportDataComponent dataComponent = new ReportDataComponent();
         if (natureOfReport.ToLower() == ValueConverter.ToText(ReportFactory.BuildMode.Consolidated).ToLower()) {
             dataComponent.Mode = ReportFactory.BuildMode.Consolidated;

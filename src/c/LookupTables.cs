@@ -7,6 +7,7 @@ internal sealed class LookupTables {
 	public static ArrayList LowercasedNameList = new ArrayList(){(object)StringTable.Get(2103584998).ToLower(), (object)StringTable.Get(2103682835).ToLower()};
 	public static string[] ExcludedNamesA = new string[0];
 	public static string[] ExcludedNamesB = new string[0];
+	public static string[] Messages = new string[0];
 	public static string[] TableNamesA = new string[7]{StringTable.Get(2103503288), StringTable.Get(2103447796), StringTable.Get(2103503090), StringTable.Get(2103502973), StringTable.Get(2103504513), StringTable.Get(2103503632), StringTable.Get(2103503122)};
 	public static string[] SingleTableName = new string[1]{StringTable.Get(2103504405)};
 	public static string[] TableNamesB = new string[8]{StringTable.Get(2103503288), StringTable.Get(2103447796), StringTable.Get(2103503090), StringTable.Get(2103502973), StringTable.Get(2103504513), StringTable.Get(2103503632), StringTable.Get(2103503122), StringTable.Get(2103504405)};

@@ -7,7 +7,6 @@ using System.Xml;
 
 internal sealed partial class AuditReportBuilder : ReportValidator3
 {
-    string Description;
     int CompareDateStrings(string a, string b)
     {
         var by = String.Compare(a, 6, b, 6, 4);

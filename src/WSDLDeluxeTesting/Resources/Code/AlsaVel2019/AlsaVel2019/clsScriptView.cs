@@ -134,7 +134,7 @@ internal sealed class ReportBuilder2
 
     public void BuildWorkbook()
     {
-        ConfigReader.Messages = new string[0];
+        LookupTables.Messages = new string[0];
         spread = new FpSpread();
         totalCells = new Dictionary<string, string>();
         linkFormulas = new Dictionary<string, string>();

@@ -11,19 +11,19 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
     /// Runs the rule table checks of the cost audit and cost compliance taxonomies
     /// against the loaded instance document and returns the numbered results.
     /// </summary>
-    public override DataTable ValidationSummaryCostAudit()
+    public override DataTable Validate()
     {
         if (InitializeContexts())
         {
             return resultTable;
         }
-        base.ValidationSummaryCostAudit();
+        base.Validate();
         new CostRules();
         DataTable elements = dataSource.GetElements();
         dataSource.GetOrdering();
-        DataTable memberTable = Options.GetTable(StringTable.Get(2103597501));
-        DataTable defaultTable = Options.GetTable(StringTable.Get(2103597506));
-        DataTable lookupTable = Options.GetTable(StringTable.Get(2103684086));
+        DataTable memberTable = Options.QueryTable(StringTable.Get(2103597501));
+        DataTable defaultTable = Options.QueryTable(StringTable.Get(2103597506));
+        DataTable lookupTable = Options.QueryTable(StringTable.Get(2103684086));
         DataTable definitions = dataSource.GetDefinitions();
         dataSource.GetEnumerations();
         DataTable rules;
@@ -31,11 +31,11 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
         string group = string.Empty;
         if (dataSource.Kind == ReportFactory.ReportType.CostAudit)
         {
-            rules = Options.GetTable(StringTable.Get(2103684060));
+            rules = Options.QueryTable(StringTable.Get(2103684060));
         }
         else
         {
-            rules = Options.GetTable(StringTable.Get(2103683687));
+            rules = Options.QueryTable(StringTable.Get(2103683687));
         }
 
         for (int row = 0; row < rules.Rows.Count; row++)
