@@ -39,13 +39,13 @@ CREATE TABLE Report (
     CreatedDate DATETIME,
     PeriodStart DATETIME,
     PeriodEnd DATETIME,
-    FormCode TEXT,
+    RoundingLevel TEXT,
     ReportKind TEXT,
     InstanceType TEXT,
     CashFlowType TEXT,
-    DetailLevel TEXT,
+    ReportScope TEXT,
     IsProvisional INTEGER NOT NULL DEFAULT 0,
-    IsConsolidated INTEGER NOT NULL DEFAULT 0,
+    IsRounded INTEGER NOT NULL DEFAULT 0,
     OnlyNonZero INTEGER NOT NULL DEFAULT 0,
     IsFactSheet INTEGER NOT NULL DEFAULT 0,
     IsLocked INTEGER NOT NULL DEFAULT 0,
@@ -196,6 +196,9 @@ INSERT INTO Scale (ScaleName, Decimals) VALUES ('Rupees in thousands', -3);
 INSERT INTO Scale (ScaleName, Decimals) VALUES ('Rupees in lakhs', -5);
 INSERT INTO Scale (ScaleName, Decimals) VALUES ('Rupees in millions', -6);
 INSERT INTO Scale (ScaleName, Decimals) VALUES ('Rupees in crores', -7);
+
+INSERT INTO Period (PeriodId, StartDate, EndDate, Caption) VALUES ('20182019', '2018-04-01', '2019-03-31', '2018-19');
+INSERT INTO Period (PeriodId, StartDate, EndDate, Caption) VALUES ('20172018', '2017-04-01', '2018-03-31', '2017-18');
 
 INSERT INTO PrecisionOption (Decimals, PrecisionName) VALUES (0, 'No decimals');
 INSERT INTO PrecisionOption (Decimals, PrecisionName) VALUES (2, 'Two decimals');
