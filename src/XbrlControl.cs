@@ -67,7 +67,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
         } else if (viewMode == ViewMode.Schedule) {
             ShowSheetForPeriod();
         }
-        SpreadFormatter.arh(spread);
+        SpreadFormatter.FixHeader(spread);
         zoomButton.Visible = true;
     }
 
@@ -93,7 +93,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
                     editorForm.RecalculateRow(changedRows[i], editorForm.ItemTable, string.Empty);
                 }
                 SaveFormValues(new FarPoint.Win.Spread.SheetView[] { firstSheet, secondSheet });
-                editorForm.ahy();
+                editorForm.ReloadGrid();
             }
         } else if (viewMode == ViewMode.Schedule) {
             SavePeriodSheet();
@@ -267,7 +267,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
                     editorForm.SelectedNode = editorForm.FindLastSiblingNode(editorForm.SelectedNode, ValueConverter.bpf(sheet.Cells[ReportBuilder2.HeaderRowStart, column].Value));
                     nodeSelected = true;
                 }
-                editorForm.ahu(path);
+                editorForm.AddPeriodNode(path);
             }
             column++;
         }
@@ -276,7 +276,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
         builder.SetSources(spread, editorForm.DocumentRepository, editorForm.ReportInfoTable, editorForm.OptionsTable, editorForm.ColumnDefinitions, editorForm.elementTable, editorForm.unitTable, editorForm.MainTable, editorForm.CategoriesTable, editorForm.ItemTable);
         builder.Generate(null, string.Empty, false, string.Empty, string.Empty, true, sheet.SheetName, string.Empty, groupCode, changedRows, null);
         Cursor = System.Windows.Forms.Cursors.WaitCursor;
-        editorForm.ahy();
+        editorForm.ReloadGrid();
         Hide();
     }
 

@@ -336,7 +336,7 @@ public sealed partial class XbrlEditorForm : RadForm
 			else
 			{
 				var iconEditor = new IconEditor();
-				iconEditor.cyt(this.IconList.Images[8]);
+				iconEditor.SetImage(this.IconList.Images[8]);
 				e.Editor = iconEditor;
 				e.EditorType = typeof(IconEditor);
 				return;
@@ -412,7 +412,7 @@ public sealed partial class XbrlEditorForm : RadForm
 				string secondValue = (secondRow is not null) ? ValueConverter.bpf(secondRow["sv" + columnSuffix]) : string.Empty;
 				var dialog = new ChoiceDialog(ChoiceDialog.EditDialogMode.Balance, ValueConverter.bpf(dataRowView[e.Column.Name]), secondValue, firstValue);
 				var dialogResult = dialog.ShowDialog();
-				var values = dialog.cdg;
+				var values = dialog.Results;
 				if (dialogResult is DialogResult.Yes or DialogResult.OK)
 				{
 					dataRowView.BeginEdit();
@@ -451,7 +451,7 @@ public sealed partial class XbrlEditorForm : RadForm
 				string childValue = (childRow is not null) ? ValueConverter.bpf(childRow["sv" + columnSuffix]) : string.Empty;
 				var codeDialog = new ChoiceDialog(ChoiceDialog.EditDialogMode.Duration, ValueConverter.bpf(dataRowView[e.Column.Name]), childValue, parentValue);
 				var codeDialogResult = codeDialog.ShowDialog();
-				Dictionary<string, string> codeValues = codeDialog.cdg;
+				Dictionary<string, string> codeValues = codeDialog.Results;
 				if (codeDialogResult is DialogResult.Yes or DialogResult.OK)
 				{
 					dataRowView.BeginEdit();
@@ -499,7 +499,7 @@ public sealed partial class XbrlEditorForm : RadForm
 				string counterValue = (counterRow is not null) ? ValueConverter.bpf(counterRow["sv" + columnSuffix]) : string.Empty;
 				var labelDialog = new ChoiceDialog(this.Selection, ValueConverter.bpf(dataRowView[e.Column.Name]), counterValue, (baseValue + "." + middleValue).Trim() + "." + restValue);
 				var labelDialogResult = labelDialog.ShowDialog();
-				Dictionary<string, string> labelValues = labelDialog.cdg;
+				Dictionary<string, string> labelValues = labelDialog.Results;
 				if (labelDialogResult is DialogResult.Yes or DialogResult.OK)
 				{
 					dataRowView.BeginEdit();

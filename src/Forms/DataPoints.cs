@@ -13,7 +13,7 @@ public sealed partial class ColumnEditorForm : RadForm
 	{
 		try
 		{
-			gridHost.Controls.Remove(this.DataGrid);
+			gridHostPanel.Controls.Remove(this.DataGrid);
 		}
 		catch
 		{
@@ -41,7 +41,7 @@ public sealed partial class ColumnEditorForm : RadForm
 		this.DataGrid.AllowColumnReorder = true;
 		this.DataGrid.MasterTemplate.EnableFiltering = true;
 		this.DataGrid.MasterTemplate.Templates.AddRange(new Telerik.WinControls.UI.GridViewTemplate[] {
-		this.gridExtendedColumns});
+		this.childTemplate});
 		this.DataGrid.Name = StringTable.Get(2103602405);
 		this.DataGrid.RightToLeft = System.Windows.Forms.RightToLeft.No;
 		this.DataGrid.RootElement.ForeColor = System.Drawing.Color.Black;
@@ -62,9 +62,9 @@ public sealed partial class ColumnEditorForm : RadForm
 				}
 			}
 
-			if (focusOnBind)
+			if (OpenedFromLink)
 			{
-				NavigateToRow(focusRowKey, focusColumnName);
+				NavigateToRow(TargetRowId, EntityName);
 			}
 		};
 
@@ -77,7 +77,7 @@ public sealed partial class ColumnEditorForm : RadForm
 				restoreScroll = true;
 				savedScrollValue = this.DataGrid.TableElement.VScrollBar.Value;
 
-				this.dataStore.DirtyFlagLocal = true;
+				this.dataStore.IsEditing = true;
 				if (s.Column.Index >= fixedColumnCount)
 				{
 					try
@@ -95,21 +95,21 @@ public sealed partial class ColumnEditorForm : RadForm
 								s.Row.Cells[s.ColumnIndex].Value = DBNull.Value;
 							}
 						}
-						else if (ReportBuilder.IsSimpleType(ValueConverter.ToText(drv[StringTable.Get(2103592428)])) && ValueConverter.ToInt(dataStore.ActualUnit.SelectedItem.Value) > 1 && !ValueConverter.IsEmpty(s.Value))
+						else if (ReportBuilder.IsSimpleType(ValueConverter.ToText(drv[StringTable.Get(2103592428)])) && ValueConverter.ToInt(dataStore.ScaleList.SelectedItem.Value) > 1 && !ValueConverter.IsEmpty(s.Value))
 						{
 							if (editValue == null || !editValue.Equals(s.Value))
 							{
-								s.Row.Cells[s.ColumnIndex].Value = ValueConverter.ToDouble(s.Value) * ValueConverter.ToInt(dataStore.ActualUnit.SelectedItem.Value);
+								s.Row.Cells[s.ColumnIndex].Value = ValueConverter.ToDouble(s.Value) * ValueConverter.ToInt(dataStore.ScaleList.SelectedItem.Value);
 							}
 						}
-						GetOrCreateRecord(ValueConverter.ToInt(drv[StringTable.Get(2103602831)]), dataStore.FactTable, ValueConverter.ToText(drv[StringTable.Get(2103601203)]), ValueConverter.ToText(drv[StringTable.Get(2103601172)]), s.Column.Name, s.Row.Cells[s.ColumnIndex].Value, drv[StringTable.Get(2103637477)], drv[StringTable.Get(2103635461)]);
+						GetOrCreateRecord(ValueConverter.ToInt(drv[StringTable.Get(2103602831)]), dataStore.HierarchyTable, ValueConverter.ToText(drv[StringTable.Get(2103601203)]), ValueConverter.ToText(drv[StringTable.Get(2103601172)]), s.Column.Name, s.Row.Cells[s.ColumnIndex].Value, drv[StringTable.Get(2103637477)], drv[StringTable.Get(2103635461)]);
 						if (rowLocator.GetEnabled())
 						{
 							pendingUpdates.Add(ValueConverter.ToText(drv[StringTable.Get(2103602831)]) + StringTable.Get(2103605405) + GroupName + StringTable.Get(2103605405) + s.Column.Name, GroupName + StringTable.Get(2103701882) + s.Column.Name);
 						}
 						else
 						{
-							RecalculateTotals(ValueConverter.ToInt(drv[StringTable.Get(2103602831)]), ledgerTable, dataStore.FactTable, GroupName, s.Column.Name);
+							RecalculateTotals(ValueConverter.ToInt(drv[StringTable.Get(2103602831)]), ledgerTable, dataStore.HierarchyTable, GroupName, s.Column.Name);
 						}
 					}
 					catch
@@ -259,11 +259,11 @@ public sealed partial class ColumnEditorForm : RadForm
 			}
 
 			GridViewCellInfo markedCell = selectedCell;
-			if (focusItemNames != string.Empty && s.Column.Name == focusColumnName && (StringTable.Get(2103603319) + focusItemNames.ToLower() + StringTable.Get(2103603319)).Contains(StringTable.Get(2103603319) + ValueConverter.ToText(rowView[StringTable.Get(2103601203)]).ToLower() + StringTable.Get(2103603319)) && ValueConverter.ToText(rowView[StringTable.Get(2103601172)]).ToLower() != StringTable.Get(2103621855).ToLower())
+			if (MemberText != string.Empty && s.Column.Name == EntityName && (StringTable.Get(2103603319) + MemberText.ToLower() + StringTable.Get(2103603319)).Contains(StringTable.Get(2103603319) + ValueConverter.ToText(rowView[StringTable.Get(2103601203)]).ToLower() + StringTable.Get(2103603319)) && ValueConverter.ToText(rowView[StringTable.Get(2103601172)]).ToLower() != StringTable.Get(2103621855).ToLower())
 			{
 				markedCell = s.Row.Cells[s.ColumnIndex];
 			}
-			if (focusColumnName.Contains(StringTable.Get(2103603319)) && (StringTable.Get(2103603319) + focusColumnName.ToLower() + StringTable.Get(2103603319)).Contains(StringTable.Get(2103603319) + s.Column.Name.ToLower() + StringTable.Get(2103603319)) && ValueConverter.ToText(rowView[StringTable.Get(2103602831)]) == focusRowKey)
+			if (EntityName.Contains(StringTable.Get(2103603319)) && (StringTable.Get(2103603319) + EntityName.ToLower() + StringTable.Get(2103603319)).Contains(StringTable.Get(2103603319) + s.Column.Name.ToLower() + StringTable.Get(2103603319)) && ValueConverter.ToText(rowView[StringTable.Get(2103602831)]) == TargetRowId)
 			{
 				markedCell = s.Row.Cells[s.ColumnIndex];
 			}
@@ -365,7 +365,7 @@ public sealed partial class ColumnEditorForm : RadForm
 				{
 					if (DialogResult.Yes == Notifier.Ask(StringTable.Get(2103701676)))
 					{
-						this.dataStore.DirtyFlagLocal = true;
+						this.dataStore.IsEditing = true;
 						string[] array = new string[0];
 						if (sender is RadButton)
 						{
@@ -382,7 +382,7 @@ public sealed partial class ColumnEditorForm : RadForm
 							});
 						}
 
-						DataTable dtCrb = dataStore.FactTable;
+						DataTable dtCrb = dataStore.HierarchyTable;
 						this.DataGrid.Columns.Remove(array[1]);
 						DataRow[] array2 = dtCrb.Select(string.Concat(new string[]
 						{
@@ -403,7 +403,7 @@ public sealed partial class ColumnEditorForm : RadForm
 							array2[i][StringTable.Get(2103637797)] = 1;
 						}
 
-						DataRow dataRow = rowLocator.FindFirstRow(dataStore.FactTable, string.Concat(new string[]
+						DataRow dataRow = rowLocator.FindFirstRow(dataStore.HierarchyTable, string.Concat(new string[]
 						{
 							StringTable.Get(2103599624),
 							SqlEscaper.Escape(ItemName),
@@ -415,13 +415,13 @@ public sealed partial class ColumnEditorForm : RadForm
 						}));
 						if (dataRow == null)
 						{
-							dataRow = this.dataStore.FactTable.NewRow();
-							this.dataStore.FactTable.Rows.Add(dataRow);
+							dataRow = this.dataStore.HierarchyTable.NewRow();
+							this.dataStore.HierarchyTable.Rows.Add(dataRow);
 							dataRow[StringTable.Get(2103703302)] = Guid.NewGuid().ToString();
 							dataRow[StringTable.Get(2103601203)] = ItemName;
 							dataRow[StringTable.Get(2103637148)] = 1;
 							dataRow[StringTable.Get(2103637185)] = ItemNote;
-							dataRow[StringTable.Get(2103703318)] = this.dataStore.PrefixingHelper;
+							dataRow[StringTable.Get(2103703318)] = this.dataStore.DefaultOwner;
 							dataRow[StringTable.Get(2103593302)] = GroupName;
 						}
 
@@ -432,7 +432,7 @@ public sealed partial class ColumnEditorForm : RadForm
 						}
 
 						dataRow[StringTable.Get(2103601313)] = expandedCols.Trim(new char[] { '|' });
-						RefreshExtendedColumns();
+						SaveColumnLayout();
 					}
 				};
 				button2.Tag = (s.ColumnIndex) + StringTable.Get(2103606251) + s.Column.Name;
@@ -507,7 +507,7 @@ public sealed partial class ColumnEditorForm : RadForm
 				radTbColButtons.BackColor = Color.Transparent;
 				radTbColButtons.Font = new System.Drawing.Font(radTbColButtons.Font.FontFamily, 5.0F, System.Drawing.FontStyle.Regular);
 
-				if (s.ColumnIndex == DimensionColumnIndex)
+				if (s.ColumnIndex == sourceColumnIndex)
 				{
 					radTbColButtons.TextBoxElement.Fill.BackColor = (Color.GreenYellow);
 				}
@@ -567,8 +567,8 @@ public sealed partial class ColumnEditorForm : RadForm
 		};
 
 		this.DataGrid.Columns.CollectionChanged += HandleCollectionChanged;
-		gridHost.Controls.Add(this.DataGrid);
-		gridHost.Controls.SetChildIndex(this.DataGrid, 0);
+		gridHostPanel.Controls.Add(this.DataGrid);
+		gridHostPanel.Controls.SetChildIndex(this.DataGrid, 0);
 
 		ConfigureGrid();
 		this.DataGrid.EnableFastScrolling = true;

@@ -336,7 +336,7 @@ public sealed class RecordTreeForm : RadForm
 			{
 				if (e.Row.DataBoundItem is DataRowView dataRowView2)
 				{
-					if (parentView != null && parentView.cot.Rows.Find(ValueConverter.bpc(dataRowView2[StringTable.ku(2103601343)])) != null)
+					if (parentView != null && parentView.ledgerTable.Rows.Find(ValueConverter.bpc(dataRowView2[StringTable.ku(2103601343)])) != null)
 					{
 						parentView.NavigateToRow(ValueConverter.bpf(dataRowView2[StringTable.ku(2103601343)]), string.Empty);
 					}

@@ -433,7 +433,7 @@ public sealed partial class XbrlEditorForm : RadForm
 
     void OnZoomChanged(object sender, System.EventArgs e)
     {
-        spreadSheet.ZoomFactor = age[zoomTrackBar.Value];
+        spreadSheet.ZoomFactor = scaleFactors[zoomTrackBar.Value];
     }
 
     void OnZoomButtonClick(object sender, System.EventArgs e)
@@ -710,7 +710,7 @@ public sealed partial class XbrlEditorForm : RadForm
 
     private void LoadRelatedData(DataTable table)
     {
-        labelLookup = ConfigReader.LoadLabelLookup();
+        labelLookup = LookupTables.BuildMapA();
         table.BeginLoadData();
         List<int> changedIds = new List<int>();
         DataRow[] sourceRows, targetRows;

@@ -36,12 +36,12 @@ public sealed partial class ColumnEditorForm : RadForm
     private void InitializeMenus() {
         editRecordItem.Click -= new EventHandler(OpenReportForm); headerItem.Click -= new EventHandler(OpenReportForm);
         editRecordItem.Click += new EventHandler(OpenReportForm); headerItem.Click += new EventHandler(OpenReportForm);
-        formatItem.ComboBoxElement.DataSource = dataStore.adt.DefaultView.ToTable();
+        formatItem.ComboBoxElement.DataSource = dataStore.elementTable.DefaultView.ToTable();
         formatItem.ComboBoxElement.DisplayMember = StringTable.ku(2103621540); formatItem.ComboBoxElement.ValueMember = StringTable.ku(2103631855);
         formatItem.ComboBoxElement.DropDownStyle = RadDropDownStyle.DropDownList;
         formatItem.ComboBoxElement.SelectedIndexChanged += new EventHandler(OnComboValueChanged);
         formatItem.BindingContext = this.BindingContext;
-        precisionItem.ComboBoxElement.DataSource = dataStore.adv.DefaultView.ToTable();
+        precisionItem.ComboBoxElement.DataSource = dataStore.unitTable.DefaultView.ToTable();
         precisionItem.ComboBoxElement.DisplayMember = StringTable.ku(2103603581); precisionItem.ComboBoxElement.ValueMember = StringTable.ku(2103603537);
         precisionItem.BindingContext = this.BindingContext;
         precisionItem.ComboBoxElement.DropDownStyle = RadDropDownStyle.DropDownList;
@@ -75,9 +75,9 @@ public sealed partial class ColumnEditorForm : RadForm
             contextCell.Value = ValueConverter.bpa(contextCell.Value) * ValueConverter.bpa(item.Tag);
             DataRowView rowView = contextCell.RowInfo.DataBoundItem as DataRowView;
             if (rowView == null) return;
-            dataStore.acy = true;
-            GetOrCreateRecord(ValueConverter.bpc(rowView[StringTable.ku(2103602831)]), dataStore.aec, ValueConverter.bpf(rowView[StringTable.ku(2103601203)]), ValueConverter.bpf(rowView[StringTable.ku(2103601172)]), contextCell.ColumnInfo.Name, ValueConverter.bpa(contextCell.RowInfo.Cells[contextCell.ColumnIndex].Value), null, null);
-            RecalculateTotals(ValueConverter.bpc(rowView[StringTable.ku(2103602831)]), ledgerTable, dataStore.aec, GroupName, contextCell.ColumnInfo.Name);
+            dataStore.IsEditing = true;
+            GetOrCreateRecord(ValueConverter.bpc(rowView[StringTable.ku(2103602831)]), dataStore.HierarchyTable, ValueConverter.bpf(rowView[StringTable.ku(2103601203)]), ValueConverter.bpf(rowView[StringTable.ku(2103601172)]), contextCell.ColumnInfo.Name, ValueConverter.bpa(contextCell.RowInfo.Cells[contextCell.ColumnIndex].Value), null, null);
+            RecalculateTotals(ValueConverter.bpc(rowView[StringTable.ku(2103602831)]), ledgerTable, dataStore.HierarchyTable, GroupName, contextCell.ColumnInfo.Name);
         }
     }
 
@@ -87,16 +87,16 @@ public sealed partial class ColumnEditorForm : RadForm
         if (item != null && contextCell != null)
         {
             DataRowView rowView = contextCell.RowInfo.DataBoundItem as DataRowView; if (rowView == null) return;
-            dataStore.acy = true;
-            string keyColumn = GroupName; ReportBuilder builder = rowLocator; System.Data.DataTable valueTable = dataStore.aec;
+            dataStore.IsEditing = true;
+            string keyColumn = GroupName; ReportBuilder builder = rowLocator; System.Data.DataTable valueTable = dataStore.HierarchyTable;
             DataRow record = builder.FindFirstRow(valueTable, StringTable.ku(2103701621) + GroupName + StringTable.ku(2103701588) + ValueConverter.bpf(rowView[StringTable.ku(2103601203)]) + StringTable.ku(2103601155) + ItemNote + StringTable.ku(2103599646) + ValueConverter.bpf(rowView[StringTable.ku(2103635554)]) + StringTable.ku(2103601276) + contextCell.ColumnInfo.Name + StringTable.ku(2103599985));
             if (record == null) return;
             string recordId = ValueConverter.bpf(record[StringTable.ku(2103703302)]); string action = ValueConverter.bpf(item.Tag);
             if (action == StringTable.ku(2103629596))
             {
-                dataStore.ady.DefaultView.RowFilter = StringTable.ku(2103635390) + recordId + StringTable.ku(2103599985);
-                DataGridForm gridForm = new DataGridForm(); gridForm.SetTitle(dataStore.adb); gridForm.SetOwnerName(recordId);
-                gridForm.SetKeyColumn(keyColumn); gridForm.SetSourceTable(dataStore.adz); gridForm.SetDataView(dataStore.ady.DefaultView);
+                dataStore.MainTable.DefaultView.RowFilter = StringTable.ku(2103635390) + recordId + StringTable.ku(2103599985);
+                DataGridForm gridForm = new DataGridForm(); gridForm.SetTitle(dataStore.DefaultOwner); gridForm.SetOwnerName(recordId);
+                gridForm.SetKeyColumn(keyColumn); gridForm.SetSourceTable(dataStore.ResultTable); gridForm.SetDataView(dataStore.MainTable.DefaultView);
                 gridForm.ShowDialog(); return;
             }
             rowView.Row.BeginEdit();
@@ -105,7 +105,7 @@ public sealed partial class ColumnEditorForm : RadForm
             if (action == StringTable.ku(2103602570) || action == StringTable.ku(2103629760) || action == StringTable.ku(2103629323))
             {
                 record[StringTable.ku(2103601313)] = DBNull.Value; contextCell.Value = DBNull.Value;
-                RecalculateTotals(ValueConverter.bpc(rowView[StringTable.ku(2103602831)]), ledgerTable, dataStore.aec, GroupName, contextCell.ColumnInfo.Name);
+                RecalculateTotals(ValueConverter.bpc(rowView[StringTable.ku(2103602831)]), ledgerTable, dataStore.HierarchyTable, GroupName, contextCell.ColumnInfo.Name);
             }
             rowView.Row.EndEdit();
         }
@@ -118,8 +118,8 @@ public sealed partial class ColumnEditorForm : RadForm
         {
             if (contextCell.RowInfo == null) return;
             DataRowView rowView = contextCell.RowInfo.DataBoundItem as DataRowView; if (rowView == null) return;
-            dataStore.acy = true;
-            DataRow record = rowLocator.FindFirstRow(dataStore.aec, StringTable.ku(2103701621) + GroupName + StringTable.ku(2103701588) + ValueConverter.bpf(rowView[StringTable.ku(2103601203)]) + StringTable.ku(2103601155) + ItemNote + StringTable.ku(2103705001) + ValueConverter.bpf(rowView[StringTable.ku(2103635554)]) + StringTable.ku(2103601276) + contextCell.ColumnInfo.Name + StringTable.ku(2103599985));
+            dataStore.IsEditing = true;
+            DataRow record = rowLocator.FindFirstRow(dataStore.HierarchyTable, StringTable.ku(2103701621) + GroupName + StringTable.ku(2103701588) + ValueConverter.bpf(rowView[StringTable.ku(2103601203)]) + StringTable.ku(2103601155) + ItemNote + StringTable.ku(2103705001) + ValueConverter.bpf(rowView[StringTable.ku(2103635554)]) + StringTable.ku(2103601276) + contextCell.ColumnInfo.Name + StringTable.ku(2103599985));
             if (record != null)
             {
                 if (comboBox.ValueMember.ToLower() == StringTable.ku(2103631855)) record[StringTable.ku(2103637477)] = comboBox.SelectedValue;
@@ -135,7 +135,7 @@ public sealed partial class ColumnEditorForm : RadForm
         {
             string reportTag = ValueConverter.bpf(item.Tag); DataRow row = contextRow;
             Cursor = Cursors.WaitCursor;
-            RecordTreeForm treeForm = new RecordTreeForm(dataStore, ValueConverter.bpf(row[StringTable.ku(2103601203)]), reportTag, dataStore.aea, dataStore.ads, ValueConverter.bpc(row[StringTable.ku(2103602831)]), ValueConverter.bpc(row[StringTable.ku(2103601290)]), ValueConverter.bpc(row[StringTable.ku(2103601302)]));
+            RecordTreeForm treeForm = new RecordTreeForm(dataStore, ValueConverter.bpf(row[StringTable.ku(2103601203)]), reportTag, dataStore.ItemTable, dataStore.ColumnDefinitions, ValueConverter.bpc(row[StringTable.ku(2103602831)]), ValueConverter.bpc(row[StringTable.ku(2103601290)]), ValueConverter.bpc(row[StringTable.ku(2103601302)]));
             treeForm.parentView = this;
             treeForm.Show(dataStore);
             Cursor = Cursors.Default;
@@ -153,7 +153,7 @@ public sealed partial class ColumnEditorForm : RadForm
         if (record == null)
         {
             record = table.NewRow(); table.Rows.Add(record);
-            record[StringTable.ku(2103602831)] = id; record[StringTable.ku(2103703318)] = dataStore.adb;
+            record[StringTable.ku(2103602831)] = id; record[StringTable.ku(2103703318)] = dataStore.DefaultOwner;
             record[StringTable.ku(2103601203)] = itemCode; record[StringTable.ku(2103601172)] = contextCode; record[StringTable.ku(2103637490)] = columnName;
             record[StringTable.ku(2103593302)] = GroupName; record[StringTable.ku(2103703302)] = Guid.NewGuid().ToString();
             record[StringTable.ku(2103637233)] = ItemName; record[StringTable.ku(2103637185)] = ItemNote;
@@ -173,7 +173,7 @@ public sealed partial class ColumnEditorForm : RadForm
         System.Data.DataRow[] children = new System.Data.DataRow[] { };
         if (parentKey.Trim() != string.Empty && parentKey.Trim() != StringTable.ku(2103587081)) children = structureTable.Select(StringTable.ku(2103602703) + SqlEscaper.arn(parentKey) + StringTable.ku(2103599985));
         System.Data.DataRow[] parents = structureTable.Select(StringTable.ku(2103704978) + SqlEscaper.arn(parentKey) + StringTable.ku(2103599985));
-        if (ValueConverter.bpf(node[StringTable.ku(2103602800)]).ToLower() == StringTable.ku(2103704988)) dataStore.alz(id, dataStore.aea, groupName);
+        if (ValueConverter.bpf(node[StringTable.ku(2103602800)]).ToLower() == StringTable.ku(2103704988)) dataStore.RecalculateRow(id, dataStore.ItemTable, groupName);
         for (int i = 0; i < parents.Length; i++)
         {
             DataRow parent = parents[i];
@@ -214,7 +214,7 @@ public sealed partial class ColumnEditorForm : RadForm
     private void RefreshCellValues(GridViewRowInfo row)
     {
         if (fixedColumnCount >= DataGrid.ColumnCount) return;
-        System.Data.DataTable valueTable = dataStore.aec; DataRowView rowView = row.DataBoundItem as DataRowView;
+        System.Data.DataTable valueTable = dataStore.HierarchyTable; DataRowView rowView = row.DataBoundItem as DataRowView;
         string code = ValueConverter.bpf(rowView[StringTable.ku(2103601661)]);
         for (int i = fixedColumnCount; i < DataGrid.ColumnCount; i++)
         {
@@ -223,7 +223,7 @@ public sealed partial class ColumnEditorForm : RadForm
                 DataRow record = rowLocator.FindFirstRow(valueTable, StringTable.ku(2103601613) + ValueConverter.bpf(rowView[StringTable.ku(2103601203)]) + StringTable.ku(2103601155) + ItemNote + StringTable.ku(2103599646) + ValueConverter.bpf(rowView[StringTable.ku(2103601172)]) + StringTable.ku(2103601252) + GroupName + StringTable.ku(2103601276) + DataGrid.Columns[i].Name.Replace(StringTable.ku(2103599985), StringTable.ku(2103596806)) + StringTable.ku(2103599985));
                 string columnName = DataGrid.Columns[i].Name; char[] separators = new char[] { '>' }; string[] parts = columnName.Split(separators);
                 bool locked = rowLocator.MatchesAnyPattern(parts, code);
-                if (locked == false) locked = rowLocator.IsExcludedCode(GroupName, ItemName, ValueConverter.bpf(rowView[StringTable.ku(2103602800)]), isAdminUser, dataStore.adf == GroupName);
+                if (locked == false) locked = rowLocator.IsExcludedCode(GroupName, ItemName, ValueConverter.bpf(rowView[StringTable.ku(2103602800)]), isAdminUser, dataStore.languageCode == GroupName);
                 if (locked) { row.Cells[i].Tag = StringTable.ku(2103601236); row.Cells[i].ReadOnly = true; if (record != null) record[StringTable.ku(2103637797)] = 1; }
                 if (record != null && !ValueConverter.box(record[StringTable.ku(2103601313)]) && !ValueConverter.boy(record[StringTable.ku(2103601325)])) row.Cells[i].Value = ValueConverter.bpf(record[StringTable.ku(2103601313)]);
                 else row.Cells[i].Value = DBNull.Value;
@@ -239,7 +239,7 @@ public sealed partial class ColumnEditorForm : RadForm
         {
             string value = ValueConverter.bpf(entry.Value); string[] separators = new string[] { StringTable.ku(2103701882) };
             parts = value.Split(separators, StringSplitOptions.None); string key = entry.Key; char[] keySeparators = new char[] { '@' };
-            RecalculateTotals(ValueConverter.bpc(key.Split(keySeparators)[0]), ledgerTable, dataStore.aec, parts[0], parts[1]);
+            RecalculateTotals(ValueConverter.bpc(key.Split(keySeparators)[0]), ledgerTable, dataStore.HierarchyTable, parts[0], parts[1]);
         }
     }
 
@@ -284,21 +284,21 @@ public sealed partial class ColumnEditorForm : RadForm
         { if (levelTrees[i].Nodes.Count > 0 && levelTrees[i].CheckBoxes) { checkedNodes = levelTrees[i].CheckedNodes; break; } }
         string headerText = string.Empty;
         if (checkedNodes == null)
-        { cvx(cwb(0, out headerText), headerText); }
+        { AddGridColumn(BuildColumnKey(0, out headerText), headerText); }
         else
         {
             for (int i = 0; i < checkedNodes.Count; i++)
             {
-                string newColumn = cwb(i, out headerText);
-                if (newColumn != string.Empty && !DataGrid.Columns.Contains(newColumn)) cvx(newColumn, headerText);
+                string newColumn = BuildColumnKey(i, out headerText);
+                if (newColumn != string.Empty && !DataGrid.Columns.Contains(newColumn)) AddGridColumn(newColumn, headerText);
             }
         }
-        System.Data.DataRow layoutRow = rowLocator.FindFirstRow(dataStore.aec, StringTable.ku(2103702763) + ItemName + StringTable.ku(2103664245) + GroupName + StringTable.ku(2103702737) + ItemNote + StringTable.ku(2103703337)); string columnList = string.Empty;
+        System.Data.DataRow layoutRow = rowLocator.FindFirstRow(dataStore.HierarchyTable, StringTable.ku(2103702763) + ItemName + StringTable.ku(2103664245) + GroupName + StringTable.ku(2103702737) + ItemNote + StringTable.ku(2103703337)); string columnList = string.Empty;
         if (layoutRow == null)
         {
-            layoutRow = dataStore.aec.NewRow(); dataStore.aec.Rows.Add(layoutRow);
+            layoutRow = dataStore.HierarchyTable.NewRow(); dataStore.HierarchyTable.Rows.Add(layoutRow);
             layoutRow[StringTable.ku(2103703302)] = Guid.NewGuid().ToString(); layoutRow[StringTable.ku(2103601203)] = ItemName; layoutRow[StringTable.ku(2103637148)] = 1; layoutRow[StringTable.ku(2103637185)] = ItemNote;
-            layoutRow[StringTable.ku(2103703318)] = dataStore.adb; layoutRow[StringTable.ku(2103593302)] = GroupName;
+            layoutRow[StringTable.ku(2103703318)] = dataStore.DefaultOwner; layoutRow[StringTable.ku(2103593302)] = GroupName;
         }
         for (int i = fixedColumnCount; i < DataGrid.ColumnCount; i++)
         {
@@ -308,8 +308,8 @@ public sealed partial class ColumnEditorForm : RadForm
         layoutRow[StringTable.ku(2103601313)] = columnList;
         using (DataGrid.DeferRefresh())
         { RefreshCellValues(DataGrid.Rows[0]); }
-        cvo();
-        dataStore.acy = true;
+        SaveColumnLayout();
+        dataStore.IsEditing = true;
         pickerPanel.Visible = false;
         applyButton.Enabled = true;
         gridPanel.Height = 32;

@@ -256,7 +256,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
                                 }
                             }
                             SelectedNode = FindLastSiblingNode(conceptNode, ExtractNodeValue(linkKey, this.GetNodeFieldId(conceptNode.Name)));
-                            labelNodes[linkKey] = ahm(linkKey, parentNode);
+                            labelNodes[linkKey] = AddLinkNode(linkKey, parentNode);
                         }
                     }
                 }

@@ -421,7 +421,7 @@ public sealed class ProcessHostForm : Form
 			}
 			ProcessStartInfo processStartInfo = new ProcessStartInfo();
 			processStartInfo.FileName = Application.ExecutablePath;
-			processStartInfo.Arguments = "/create" + DTSFileName + "/env" + URLAccousticString + "/env" + selectStatement + "/env" + promptMsg + "/env" + formMsg + "/env" + URLAccousticStringDisplay.Replace("/env", "/X") + "/env" + excelHandle.ToString();
+			processStartInfo.Arguments = "/create \"" + DTSFileName + "\" \"" + URLAccousticString + "\" \"" + selectStatement + "\" \"" + promptMsg + "\" \"" + formMsg + "\" \"" + URLAccousticStringDisplay.Replace("/env", "/X") + "\" " + excelHandle.ToString();
 			hostProcess = Process.Start(processStartInfo);
 			while (dtsHandleFROM == IntPtr.Zero)
 			{
@@ -476,7 +476,7 @@ public sealed class ProcessHostForm : Form
 		Label1.Size = new Size(78, 20);
 		Label1.TabIndex = 0;
 		Label1.Text = "Loading...";
-		PictureBox1.Image = (Image)componentResourceManager.GetObject("PictureBox1.Image");
+		PictureBox1.Image = new Bitmap(61, 58);
 		PictureBox1.Location = new Point(82, 33);
 		PictureBox1.Name = "PictureBox1";
 		PictureBox1.Size = new Size(61, 58);

@@ -370,12 +370,12 @@ public sealed partial class XbrlEditorForm : RadForm
 					try
 					{
 						activeFilter.Value = dimension;
-						ahy();
+						ReloadGrid();
 						SelectGridRowForNode();
 					}
 					catch (Exception)
 					{
-						ahy();
+						ReloadGrid();
 						SelectGridRowForNode();
 					}
 				}

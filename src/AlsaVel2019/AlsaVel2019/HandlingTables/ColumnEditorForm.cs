@@ -46,7 +46,7 @@ public sealed partial class ColumnEditorForm : RadForm
 			bool hasRecord = ((record != null) && !ValueConverter.box(record[StringTable.ku(2103601313)]));
 			formatItem.Enabled = hasRecord;
 			precisionItem.Enabled = hasRecord;
-			cpu.Enabled = hasRecord;
+			pasteRowItem.Enabled = hasRecord;
 			clearItem.Enabled = hasRecord && ReportBuilder.IsNumericTypeName(ValueConverter.bpf(rowView[StringTable.ku(2103618343)]));
 			clearItem.Visibility = ((!ValueConverter.boy(rowView[StringTable.ku(2103601484)])) && (ValueConverter.bpc(rowView[StringTable.ku(2103620473)]) <= 0) ? ElementVisibility.Visible : ElementVisibility.Collapsed);
 			showItem.Visibility = (hasRecord && (!ValueConverter.boy(rowView[StringTable.ku(2103601484)]) || ValueConverter.boy(rowView[StringTable.ku(2103601570)])) ? ElementVisibility.Visible : ElementVisibility.Collapsed);
@@ -334,14 +334,14 @@ public sealed partial class ColumnEditorForm : RadForm
 		choicePanel.Width = maxWidth + 5 + (choicePanel.VerticalScroll.Visible ? 20 : 0);
 		if (anchor == addColumnButton)
 		{
-			Point buttonLocation = cwc(addColumnButton);
+			Point buttonLocation = GetFormLocation(addColumnButton);
 			choicePanel.Location = new Point(buttonLocation.X, buttonLocation.Y - choicePanel.Height);
 			choicePanel.Left = ((choicePanel.Left + choicePanel.Width > Width) ? (Width - choicePanel.Width - 10) : choicePanel.Left);
 			choicePanel.Visible = true;
 		}
 		else
 		{
-			Point anchorLocation = cwc(anchor);
+			Point anchorLocation = GetFormLocation(anchor);
 			choicePanel.Location = new Point(anchorLocation.X, anchorLocation.Y + 18);
 			choicePanel.Left = ((choicePanel.Left + choicePanel.Width > Width) ? (Width - choicePanel.Width - 10) : choicePanel.Left);
 		}
@@ -355,12 +355,12 @@ public sealed partial class ColumnEditorForm : RadForm
 		RadButton button = sender as RadButton;
 		if (button.Text.ToLower().Contains(StringTable.ku(2103704868)))
 		{
-			cvq(Math.Abs(ValueConverter.bpc(button.Tag)));
+			AddLevelChoices(Math.Abs(ValueConverter.bpc(button.Tag)));
 			return;
 		}
 		string[] parts = ValueConverter.bpf(button.Tag).Split('|');
 		int position = ValueConverter.bpc(parts[1]);
-		cvy(button.Name, parts[0], (position < 0) ? (-1) : (position + 1));
+		InsertGridColumn(button.Name, parts[0], (position < 0) ? (-1) : (position + 1));
 		choicePanel.Controls.Remove(button.Parent);
 		if (choicePanel.Controls.Count <= 0)
 		{
@@ -387,7 +387,7 @@ public sealed partial class ColumnEditorForm : RadForm
 		}
 		columnNames = columnNames.Trim('|');
 		record[StringTable.ku(2103601313)] = columnNames;
-		cvo();
+		SaveColumnLayout();
 	}
 
 	private void SetSourceColumn(object sender, EventArgs e)
@@ -414,7 +414,7 @@ public sealed partial class ColumnEditorForm : RadForm
 		string tag = ValueConverter.bpf(button.Tag);
 		int columnIndex = ValueConverter.bpc(tag.Substring(0, tag.IndexOf('|')));
 		targetColumnIndex = columnIndex;
-		Point buttonLocation = cwc(button);
+		Point buttonLocation = GetFormLocation(button);
 		valuePanel.Visible = true;
 		valuePanel.Top = buttonLocation.Y + 18;
 		valuePanel.Left = ((buttonLocation.X + valuePanel.Width > Width) ? (Width - valuePanel.Width) : buttonLocation.X);
@@ -484,7 +484,7 @@ public sealed partial class ColumnEditorForm : RadForm
 			return;
 		}
 		string headerText = "";
-		string columnName = cwb(0, out headerText);
+		string columnName = BuildColumnKey(0, out headerText);
 		if (DataGrid.Columns.Contains(columnName))
 		{
 			Notifier.aqz(StringTable.ku(2103704892));
@@ -547,7 +547,7 @@ public sealed partial class ColumnEditorForm : RadForm
 		columnNames = columnNames.Trim('|');
 		record[StringTable.ku(2103601313)] = columnNames;
 		dataStore.IsEditing = true;
-		cvo();
+		SaveColumnLayout();
 		using (DataGrid.DeferRefresh())
 		{
 			RefreshCellValues(DataGrid.Rows[0]);

@@ -570,7 +570,7 @@ public sealed partial class XbrlEditorForm : RadForm
                     return openForm;
                 }
 
-                openForm.csq(this, itemNote, itemName, groupName, flag);
+                openForm.Reload(this, itemNote, itemName, groupName, flag);
 
                 description = LookupDescription(itemNote);
 

@@ -362,7 +362,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
         for (j = 1; j <= this.levelTrees.Count; j++) {
           this.levelTrees[j].Visible = false;
         }
-        System.Data.DataTable dataTable = this.dataStore.aec;
+        System.Data.DataTable dataTable = this.dataStore.HierarchyTable;
         System.Data.DataTable sourceTable = dataTable;
         System.Data.DataRow dRow;
         string preferredLabel;
@@ -372,15 +372,15 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
         }
         ((Telerik.WinControls.UI.GridViewColumn)(this.DataGrid.Columns[this.selectedColumnIndex])).HeaderText = columnName;
         ((Telerik.WinControls.UI.GridViewColumn)(this.DataGrid.Columns[this.selectedColumnIndex])).Name = columnKey;
-        dRow = this.rowLocator.FindFirstRow(this.dataStore.aec, "RowCategory=1 and XVal=" + SqlEscaper.arn(this.ItemName) + " and SourceXbrlFrameNs=" + SqlEscaper.arn(this.GroupName) + " and EntityID=" + SqlEscaper.arn(this.ItemNote) + " and DataType=1");
+        dRow = this.rowLocator.FindFirstRow(this.dataStore.HierarchyTable, "RowCategory=1 and XVal=" + SqlEscaper.arn(this.ItemName) + " and SourceXbrlFrameNs=" + SqlEscaper.arn(this.GroupName) + " and EntityID=" + SqlEscaper.arn(this.ItemNote) + " and DataType=1");
         if (dRow == null) {
-          dRow = this.dataStore.aec.NewRow();
-          this.dataStore.aec.Rows.Add(dRow);
+          dRow = this.dataStore.HierarchyTable.NewRow();
+          this.dataStore.HierarchyTable.Rows.Add(dRow);
           dRow["ConceptRowID"] = System.Guid.NewGuid().ToString();
           dRow["XVal"] = this.ItemName;
           dRow["RowCategory"] = 1;
           dRow["EntityID"] = this.ItemNote;
-          dRow["SourceArchetype"] = this.dataStore.adb;
+          dRow["SourceArchetype"] = this.dataStore.DefaultOwner;
           dRow["SourceXbrlFrameNs"] = this.GroupName;
         }
         preferredLabel = string.Empty;
@@ -389,7 +389,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
         }
         preferredLabel = preferredLabel.Trim('|');
         dRow["Units"] = preferredLabel;
-        this.dataStore.acy = true;
+        this.dataStore.IsEditing = true;
         SaveColumnLayout();
         using (this.DataGrid.DeferRefresh()) {
           RefreshCellValues(this.DataGrid.Rows[0]);
@@ -633,7 +633,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
         if (Notifier.arc("Are you sure you want to delete this Data Row?") != System.Windows.Forms.DialogResult.Yes) {
           return;
         }
-        System.Data.DataTable dataTable = this.dataStore.aec;
+        System.Data.DataTable dataTable = this.dataStore.HierarchyTable;
         System.Data.DataTable dtUnitsvea = dataTable;
         System.Data.DataRow[] unitsDataRows = dtUnitsvea.Select("DataType=5 and SourceXbrlFrameNs=" + SqlEscaper.arn(this.GroupName) + " and EntityID=" + SqlEscaper.arn(this.ItemNote) + " and IsDeleted=0");
         foreach (System.Data.DataRow unitsDataRow in unitsDataRows) {
@@ -642,7 +642,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
         System.Data.DataTable templateTable = dataTable;
         System.Data.DataRow[] dataTableDataRows = templateTable.Select("DataType=5 and SourceXbrlFrameNs=" + SqlEscaper.arn(this.sourceGroupName) + " and EntityID=" + SqlEscaper.arn(this.ItemNote) + " and IsDeleted=0");
         foreach (System.Data.DataRow dataTableDataRow in dataTableDataRows) {
-          this.GetOrCreateRecordWithFlag(ValueConverter.bpc(dataTableDataRow["DataCellID"]), this.dataStore.aec, ValueConverter.bpf(dataTableDataRow["XVal"]), ValueConverter.bpf(dataTableDataRow["YVal"]), ValueConverter.bpf(dataTableDataRow["Concept"]), dataTableDataRow["Units"], dataTableDataRow["PeriodType"], dataTableDataRow["BalanceType"], true);
+          this.GetOrCreateRecordWithFlag(ValueConverter.bpc(dataTableDataRow["DataCellID"]), this.dataStore.HierarchyTable, ValueConverter.bpf(dataTableDataRow["XVal"]), ValueConverter.bpf(dataTableDataRow["YVal"]), ValueConverter.bpf(dataTableDataRow["Concept"]), dataTableDataRow["Units"], dataTableDataRow["PeriodType"], dataTableDataRow["BalanceType"], true);
         }
         this.Close();
         ColumnEditorForm modelFormObj = new ColumnEditorForm(this.dataStore, this.ItemNote, this.ItemName, this.GroupName, false);
@@ -753,7 +753,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
       // 
       // menuImageList
       // 
-      this.menuImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("cpp.ImageStream")));
+      AddBlankImages(this.menuImageList, 14);
       this.menuImageList.TransparentColor = System.Drawing.Color.Transparent;
       this.menuImageList.Images.SetKeyName(0, "(none)");
       this.menuImageList.Images.SetKeyName(1, "Delete");
@@ -953,7 +953,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
       // 
       // iconList
       // 
-      this.iconList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("cqf.ImageStream")));
+      AddBlankImages(this.iconList, 8);
       this.iconList.TransparentColor = System.Drawing.Color.Transparent;
       this.iconList.Images.SetKeyName(0, "Circle-green-on.gif");
       this.iconList.Images.SetKeyName(1, "Circle-red-on.gif");
@@ -990,7 +990,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
       // 
       // treeImageList
       // 
-      this.treeImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("crc.ImageStream")));
+      AddBlankImages(this.treeImageList, 2);
       this.treeImageList.TransparentColor = System.Drawing.Color.Transparent;
       this.treeImageList.Images.SetKeyName(0, "expand.png");
       this.treeImageList.Images.SetKeyName(1, "delete-blue.png");
@@ -1377,7 +1377,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
       this.Controls.Add(this.gridHostPanel);
       this.Controls.Add(this.bottomPanel);
       this.Controls.Add(this.gridPanel);
-      this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+      this.Icon = System.Drawing.SystemIcons.Application;
       this.Name = "ColumnEditorForm";
       this.RootElement.ApplyShapeToControl = true;
       this.ShowInTaskbar = false;

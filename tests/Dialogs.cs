@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+// Answers the message boxes and modal dialogs that a handler under test opens, and keeps their texts.
+internal sealed class Dialogs : IDisposable
+{
+    private readonly Timer timer = new Timer { Interval = 50 };
+    private readonly Queue<DialogResult> answers;
+    public readonly List<string> Texts = new List<string>();
+
+    public Dialogs(params DialogResult[] answers)
+    {
+        this.answers = new Queue<DialogResult>(answers);
+        timer.Tick += (sender, e) => AnswerOpenDialogs();
+        timer.Start();
+    }
+
+    private void AnswerOpenDialogs()
+    {
+        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            Texts.Add(text != null ? (string)text.GetValue(form) : form.Text);
+            form.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
+            form.Close();
+        }
+    }
+
+    public void Dispose()
+    {
+        timer.Dispose();
+    }
+}
