@@ -235,7 +235,7 @@ public sealed class DatabaseSetupForm : RadForm
         ((System.Windows.Forms.Control)this.cancelButton).Click += ((object sender, EventArgs e) => {
             if (defaultCreation)
             {
-                if ((AppSettingsStore.GetStartupState() == AppSettingsStore.StartupState.FirstStart && AppSettingsStore.IsNetworkPath(AppSettingsStore.GetLogFolder())) || !File.Exists(AppSettingsStore.GetLogFolder()))
+                if (!File.Exists(AppSettingsStore.GetLogFolder()) || (AppSettingsStore.GetStartupState() == AppSettingsStore.StartupState.FirstStart && AppSettingsStore.IsNetworkPath(AppSettingsStore.GetLogFolder())))
                 {
                     System.Windows.Forms.Application.Exit();
                     return;
