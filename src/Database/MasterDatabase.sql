@@ -9,7 +9,11 @@ CREATE TABLE ValidationRule (
     Parameter1 TEXT,
     Parameter2 TEXT,
     Schedule TEXT,
-    Message TEXT
+    Message TEXT,
+    Parameter3 TEXT,
+    Parameter4 TEXT,
+    Parameter5 TEXT,
+    Applicability TEXT
 );
 
 CREATE TABLE ElementRename (
@@ -36,7 +40,8 @@ CREATE TABLE Element (
     IsTupleChild INTEGER NOT NULL DEFAULT 0,
     IsHeader INTEGER NOT NULL DEFAULT 0,
     IsTable INTEGER NOT NULL DEFAULT 0,
-    Applicability TEXT
+    Applicability TEXT,
+    MemberIds TEXT
 );
 
 CREATE TABLE DimensionMember (
@@ -63,7 +68,9 @@ CREATE TABLE ItemOption (
 CREATE TABLE Enumeration (
     TypeName TEXT NOT NULL PRIMARY KEY,
     Kind TEXT,
-    Choices TEXT
+    Choices TEXT,
+    Length INTEGER,
+    Pattern TEXT
 );
 
 CREATE TABLE Ordering (
@@ -74,4 +81,9 @@ CREATE TABLE Ordering (
     Weight REAL NOT NULL DEFAULT 1,
     IsGroup INTEGER NOT NULL DEFAULT 0,
     IsList INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE ProductGroup (
+    GroupCode INTEGER NOT NULL PRIMARY KEY,
+    GroupName TEXT NOT NULL
 );

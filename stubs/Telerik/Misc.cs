@@ -1,0 +1,16 @@
+// Stand-in for Telerik UI for WinForms: the two namespaces the program imports but takes no type
+// from (Layouts, Export) and the toggle state enumeration.
+namespace Telerik.WinControls.Enumerations
+{
+    public enum ToggleState { Off, On, Indeterminate }
+}
+
+namespace Telerik.WinControls.Layouts
+{
+    public class StackLayoutPanel : Telerik.WinControls.RadElement { }
+}
+
+namespace Telerik.WinControls.Export
+{
+    public enum ExportVisualSettings { None }
+}
