@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 internal static class TestPaths
@@ -7,7 +8,7 @@ internal static class TestPaths
     {
         get
         {
-            string folder = Path.GetDirectoryName(typeof(TestPaths).Assembly.Location);
+            string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
             while (!File.Exists(Path.Combine(folder, "AlsaVel2019.csproj")))
             {
                 folder = Path.GetDirectoryName(folder);

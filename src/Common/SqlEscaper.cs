@@ -116,26 +116,16 @@ public static class SqlEscaper
             return false;
         }
         string file = Path.Combine(folder, AppSettingsStore.GetDefaultHostName());
-        string previous = AppSettingsStore.GetLogFolder();
         try
         {
             Directory.CreateDirectory(folder);
+            CreateDatabase(file, script);
             AppSettingsStore.SetLogFolder(file);
-            IDatabase database = ProviderFactory.CreateProvider();
-            foreach (string statement in SplitScript(File.ReadAllText(script)))
-            {
-                database.ExecuteCommand(statement);
-                if (!ValueConverter.box(database.GetConnectionString()))
-                {
-                    throw new InvalidOperationException(database.GetConnectionString() + "\n" + statement);
-                }
-            }
             identifier = file;
             return true;
         }
         catch (Exception ex)
         {
-            AppSettingsStore.SetLogFolder(previous);
             try
             {
                 Directory.Delete(folder, true);
@@ -145,6 +135,23 @@ public static class SqlEscaper
             }
             identifier = ex.Message;
             return false;
+        }
+    }
+
+    // Makes a database file from SQL scripts shipped with the program, statement by statement.
+    public static void CreateDatabase(string file, params string[] scripts)
+    {
+        IDatabase database = ProviderFactory.CreateProvider(StringTable.ku(2103636138) + file + StringTable.ku(2103636195));
+        foreach (string script in scripts)
+        {
+            foreach (string statement in SplitScript(File.ReadAllText(script)))
+            {
+                database.ExecuteCommand(statement);
+                if (!ValueConverter.box(database.GetConnectionString()))
+                {
+                    throw new InvalidOperationException(database.GetConnectionString() + "\n" + statement);
+                }
+            }
         }
     }
 

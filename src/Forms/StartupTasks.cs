@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.IO;
 using System.Windows.Forms;
 
 // The form Application.Run keeps alive, never shown: it loads the settings and opens the main window,
@@ -14,7 +16,8 @@ public sealed class StartupTasks : Form
 
     public static void Run()
     {
-        if (mainForm != null && AppSettingsStore.GetStartupState() == AppSettingsStore.StartupState.FirstStart)
+        if (mainForm != null && AppSettingsStore.GetStartupState() == AppSettingsStore.StartupState.FirstStart
+            && ValueConverter.box(ConfigurationManager.AppSettings[StringTable.ku(2103471237)]))
         {
             new DatabaseSetupForm(mainForm, true).ShowDialog();
         }
@@ -35,6 +38,7 @@ public sealed class StartupTasks : Form
         try
         {
             AppSettingsStore.LoadSettings();
+            CreateDatabaseFiles();
             mainForm = new MainForm2();
             mainForm.FormClosed += (sender, e) => Close();
             mainForm.Show();
@@ -43,6 +47,20 @@ public sealed class StartupTasks : Form
         {
             Notifier.ShowError(ex);
             Close();
+        }
+    }
+
+    // The blank company database and the taxonomy database, made from the shipped scripts when missing.
+    public static void CreateDatabaseFiles()
+    {
+        string scripts = Path.Combine(Application.StartupPath, "Database");
+        if (!File.Exists(AppSettingsStore.GetExportFolderPath()))
+        {
+            SqlEscaper.CreateDatabase(AppSettingsStore.GetExportFolderPath(), Path.Combine(scripts, "CompanyDatabase.sql"));
+        }
+        if (!File.Exists(AppSettingsStore.GetBackupFolderPath()))
+        {
+            SqlEscaper.CreateDatabase(AppSettingsStore.GetBackupFolderPath(), Path.Combine(scripts, "MasterDatabase.sql"), Path.Combine(scripts, "MasterData.sql"));
         }
     }
 }

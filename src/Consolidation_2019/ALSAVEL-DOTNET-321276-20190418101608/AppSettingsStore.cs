@@ -332,6 +332,7 @@ public sealed partial class AppSettingsStore
         SetAccessCode(ValueConverter.bpp(ValueConverter.bpf(ConfigurationManager.AppSettings[ValueConverter.bpn(StringTable.ku(2103471346))])));
         SetLicenseKey(ValueConverter.bpf(ConfigurationManager.AppSettings[StringTable.ku(2103471352)]));
         SetAutoUpdate(ValueConverter.boy((ConfigurationManager.AppSettings[StringTable.ku(2103471303)])));
+        if (!ValueConverter.box(ConfigurationManager.AppSettings["RegistrationHost"])) { RegistrySubKey = RegistryRoot = ConfigurationManager.AppSettings["RegistrationHost"]; }
     }
 
     public static void SaveSettings()
