@@ -62,7 +62,7 @@ namespace Telerik.WinControls.UI.Docking
             selected = window;
             foreach (Control c in Controls) if (c is DockWindow w) w.Visible = w == window;
             Invalidate();
-            FindDock()?.RaiseSelectedTabChanged(this);
+            FindDock()?.RaiseSelectedTabChanged();
         }
 
         private RadDock FindDock()
@@ -101,6 +101,12 @@ namespace Telerik.WinControls.UI.Docking
             base.OnMouseDown(e);
             if (TabStrip.HitTest(this, Windows(), e.Location) is DockWindow w) Select(w);
         }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button == MouseButtons.Right && TabStrip.HitTest(this, Windows(), e.Location) != null) FindDock()?.RaiseContextMenuDisplaying();
+        }
     }
 
     public class DocumentTabStrip : DockTabStrip { }
@@ -119,8 +125,7 @@ namespace Telerik.WinControls.UI.Docking
 
     public class SelectedTabChangedEventArgs : EventArgs
     {
-        internal SelectedTabChangedEventArgs(DockWindow window) { NewWindow = window; }
-        public DockWindow NewWindow { get; }
+        internal SelectedTabChangedEventArgs() { }
     }
 
     public delegate void SelectedTabChangedEventHandler(object sender, SelectedTabChangedEventArgs e);
@@ -135,7 +140,8 @@ namespace Telerik.WinControls.UI.Docking
         public event SelectedTabChangedEventHandler SelectedTabChanged;
         public event ContextMenuDisplayingEventHandler ContextMenuDisplaying;
 
-        internal void RaiseSelectedTabChanged(DockTabStrip strip) => SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(strip.SelectedTab));
+        internal void RaiseSelectedTabChanged() => SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs());
+        internal void RaiseContextMenuDisplaying() => ContextMenuDisplaying?.Invoke(this, new ContextMenuDisplayingEventArgs());
         internal void RaiseDockWindowClosed(DockWindow window) => DockWindowClosed?.Invoke(this, new DockWindowEventArgs(window));
     }
 }

@@ -320,9 +320,7 @@ namespace Telerik.WinControls
 
     public class TextChangingEventArgs : CancelEventArgs
     {
-        internal TextChangingEventArgs(string oldValue, string newValue) { OldValue = oldValue; NewValue = newValue; }
-        public string OldValue { get; }
-        public string NewValue { get; }
+        internal TextChangingEventArgs() { }
     }
 
     public delegate void TextChangingEventHandler(object sender, TextChangingEventArgs e);

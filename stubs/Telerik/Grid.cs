@@ -241,7 +241,7 @@ namespace Telerik.WinControls.UI
             ApplySettings();
             SyncView();
             FormatHeaders();
-            DataBindingComplete?.Invoke(this, new GridViewBindingCompleteEventArgs(ListChangedType.Reset));
+            DataBindingComplete?.Invoke(this, new GridViewBindingCompleteEventArgs());
         }
 
         private IList ResolveList(out DataTable table)
@@ -560,7 +560,7 @@ namespace Telerik.WinControls.UI
             current = row;
             if (old != null) InvalidateRow(old);
             if (row != null) InvalidateRow(row);
-            CurrentRowChanged?.Invoke(this, new CurrentRowChangedEventArgs(old, row));
+            CurrentRowChanged?.Invoke(this, new CurrentRowChangedEventArgs());
         }
 
         private void RevealQuietly(GridViewRowInfo row)

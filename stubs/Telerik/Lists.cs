@@ -13,8 +13,7 @@ namespace Telerik.WinControls.UI.Data
 {
     public class PositionChangedEventArgs : EventArgs
     {
-        internal PositionChangedEventArgs(int position) { Position = position; }
-        public int Position { get; }
+        internal PositionChangedEventArgs() { }
     }
 
     public delegate void PositionChangedEventHandler(object sender, PositionChangedEventArgs e);
@@ -299,7 +298,7 @@ namespace Telerik.WinControls.UI
             RootElement.Children.Add(element);
             element.Bind(combo);
             Host(combo);
-            combo.SelectedIndexChanged += (s, e) => SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs(combo.SelectedIndex));
+            combo.SelectedIndexChanged += (s, e) => SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs());
             combo.TextChanged += (s, e) => OnTextChanged(e);
         }
 
@@ -346,7 +345,7 @@ namespace Telerik.WinControls.UI
             core.Attach(list.Items, () => list.SelectedIndex, i => list.SelectedIndex = i);
             Controls.Add(list);
             Forward(list);
-            list.SelectedIndexChanged += (s, e) => SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs(list.SelectedIndex));
+            list.SelectedIndexChanged += (s, e) => SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs());
             list.MouseHover += (s, e) =>
             {
                 var p = list.PointToClient(Cursor.Position);

@@ -2,7 +2,7 @@
 // from (Layouts, Export) and the toggle state enumeration.
 namespace Telerik.WinControls.Enumerations
 {
-    public enum ToggleState { Off, On, Indeterminate }
+    public enum ToggleState { Off, On }
 }
 
 namespace Telerik.WinControls.Layouts
