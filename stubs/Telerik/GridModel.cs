@@ -323,7 +323,7 @@ namespace Telerik.WinControls.UI
             foreach (var c in columns) Add(c);
         }
 
-        internal void Insert(int index, GridViewDataColumn column)
+        public void Insert(int index, GridViewDataColumn column)
         {
             if (!Changing(NotifyCollectionChangedAction.Add, index, -1)) return;
             column.Owner = owner;
