@@ -271,7 +271,7 @@ public class ReportBuilder
     // Writes the instance of the filing: items holds one row per element with Value_/Has_/Text_ columns per
     // period key, dimensions the dimensional values (Code, ColumnName = member path, contextRef = period key),
     // periods the PeriodId/StartDate/EndDate rows. A preview (the file the validators read) also carries
-    // the annotation attributes the validators use.
+    // the annotation attributes the validators use and gives a dimensional fact the context of its period.
     public virtual bool GenerateReport(bool preview, DataTable items, DataTable dimensions, DataTable periods, DataTable elementTable, DataTable notes,
         string schemaPath, string language, ReportFactory.ReportType reportType, bool withSettings, string outputPath, out string message)
     {
@@ -529,7 +529,7 @@ public class ReportBuilder
             string typeName = ValueConverter.bpf(typeRow[StringTable.ku(2103592428)]);
             bool instant = ValueConverter.bpf(typeRow[StringTable.ku(2103598487)]).ToLower() == StringTable.ku(2103593711).ToLower();
             XmlElement fact = document.CreateElement(name.Substring(0, name.IndexOf(':')), name.Substring(name.IndexOf(':') + 1), uri);
-            fact.SetAttribute("contextRef", ContextOf(period, instant, memberPath));
+            fact.SetAttribute("contextRef", ContextOf(period, instant, preview ? string.Empty : memberPath));
             if (IsNumericTypeName(typeName))
             {
                 if (unit == string.Empty)
@@ -618,6 +618,7 @@ public class ReportBuilder
             }
             XmlElement context = Element("context");
             context.SetAttribute("id", id);
+            Annotate(context, StringTable.ku(2103593004), preview ? id : string.Empty);
             XmlElement entity = (XmlElement)context.AppendChild(Element("entity"));
             XmlElement identifierElement = (XmlElement)entity.AppendChild(Element("identifier"));
             identifierElement.SetAttribute("scheme", IdentifierScheme);
@@ -634,10 +635,6 @@ public class ReportBuilder
                         member.SetAttribute("dimension", Declared(QualifiedName(axisAndMember[0])));
                         member.InnerText = Declared(QualifiedName(axisAndMember[1]));
                     }
-                }
-                if (preview)
-                {
-                    context.SetAttribute(StringTable.ku(2103593230), memberPath);
                 }
             }
             else if (preview && markers.ContainsKey(period))
