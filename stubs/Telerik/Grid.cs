@@ -712,9 +712,9 @@ namespace Telerik.WinControls.UI
         {
             if (dgv.AutoSizeColumnsMode != DataGridViewAutoSizeColumnsMode.Fill || Columns.Count == 0) return;
             long sum = 0;
-            for (int i = 0; i < Columns.Count; i++) sum += Math.Max(1, Columns[i].Width);
+            for (int i = 0; i < Columns.Count; i++) sum += Math.Max(1, Columns[i].FillWidth);
             double scale = Math.Min(1.0, 60000.0 / Math.Max(1, sum));
-            for (int i = 0; i < Columns.Count; i++) Columns[i].Dgv.FillWeight = (float)Math.Max(1.0, Columns[i].Width * scale);
+            for (int i = 0; i < Columns.Count; i++) Columns[i].Dgv.FillWeight = (float)Math.Max(1.0, Columns[i].FillWidth * scale);
         }
 
         // Applies the template's switches to the DataGridView.

@@ -257,6 +257,9 @@ namespace Telerik.WinControls.UI
 
         internal int Clamp(int w) => Math.Max(Math.Max(2, minWidth), maxWidth > 0 ? Math.Min(maxWidth, w) : w);
 
+        // The width set on the column, which fill mode shares the grid's width by.
+        internal int FillWidth => Clamp(width);
+
         internal static DataGridViewContentAlignment ToGridAlignment(ContentAlignment a) => (DataGridViewContentAlignment)(int)a;
     }
 
