@@ -65,14 +65,14 @@ INSERT INTO Enumeration (TypeName, Kind, Choices, Length, Pattern) VALUES
 ('in-ca-types:panitemtype', 'pattern', NULL, 10, '[A-Z]{5}[0-9]{4}[A-Z]'),
 ('in-ca-types:cetacodeitemtype', 'pattern', NULL, 8, '[0-9]{8}');
 
--- Calculation links: OrderId = Sequence of the element, TotalId = Sequence of its total (IsGroup = 1)
+-- Calculation links: OrderId = Sequence of the element, ParentKey and TotalId = Sequence of its total (IsGroup = 1)
 INSERT INTO Ordering (OrderId, LinkId, ParentKey, TotalId, Weight, IsGroup, IsList) VALUES
-(300, 1, 'in-ca_CostOfProduction', 330, 1, 0, 0),
-(310, 1, 'in-ca_CostOfProduction', 330, 1, 0, 0),
-(320, 1, 'in-ca_CostOfProduction', 330, 1, 0, 0),
+(300, 1, '330', 330, 1, 0, 0),
+(310, 1, '330', 330, 1, 0, 0),
+(320, 1, '330', 330, 1, 0, 0),
 (330, 1, NULL, NULL, 1, 1, 0),
-(400, 2, 'in-ca_MarginOnSales', 420, 1, 0, 0),
-(410, 2, 'in-ca_MarginOnSales', 420, -1, 0, 0),
+(400, 2, '420', 420, 1, 0, 0),
+(410, 2, '420', 420, -1, 0, 0),
 (420, 2, NULL, NULL, 1, 1, 0);
 
 -- Product groups by CETA code (checked against the product names)
@@ -152,3 +152,14 @@ INSERT INTO ValidationRule (RuleId, RuleType, Element, Tag, Parameter1, Paramete
 (64, 'COMPARETOTAL', 'in-ca:CostOfSales', NULL, 'in-ca:CostOfProduction', NULL, NULL, NULL, NULL, 'ProfitabilityStatement', 'The cost of sales agrees with the cost of production.', '0,1'),
 (65, 'PARTSUM', 'in-ca:NetSalesRealisation', NULL, 'in-ca:CostOfSales', 'in-ca:MarginOnSales', NULL, NULL, NULL, 'ProfitabilityStatement', 'Net sales are the cost of sales plus the margin.', '0,1'),
 (66, 'DEPENDENCY', 'in-ca:InstalledCapacity', NULL, NULL, NULL, NULL, NULL, NULL, 'QuantitativeInformation', 'The installed capacity must be greater than zero.', '0,1,CA,CC');
+
+-- The editor's concept tree: every element under the heading of its schedule (ParentId), the headings the roots.
+-- Element and MemberId repeat the name and id of the element; Balance is given for monetary items.
+UPDATE Element SET ParentId = 'in-ca_' || Schedule || 'Abstract', Element = ElementName, MemberId = ElementId;
+UPDATE Element SET Balance = CASE WHEN ElementId IN ('in-ca_NetSalesRealisation', 'in-ca_MarginOnSales') THEN 'credit' ELSE 'debit' END WHERE DataType = 'xbrli:monetaryitemtype';
+INSERT INTO Element (ElementId, ElementName, Element, MemberId, Label, DataType, ElementType, PeriodType, Schedule, Sequence, IsAbstract, Applicability) VALUES
+('in-ca_CompanyInformationAbstract', 'in-ca_CompanyInformationAbstract', 'in-ca_CompanyInformationAbstract', 'in-ca_CompanyInformationAbstract', 'Company information', 'xbrli:stringitemtype', 'item', 'duration', 'CompanyInformation', 1, 1, '0,1,CA,CC'),
+('in-ca_ProductDetailsAbstract', 'in-ca_ProductDetailsAbstract', 'in-ca_ProductDetailsAbstract', 'in-ca_ProductDetailsAbstract', 'Product details', 'xbrli:stringitemtype', 'item', 'duration', 'ProductDetails', 2, 1, 'CA,CC'),
+('in-ca_QuantitativeInformationAbstract', 'in-ca_QuantitativeInformationAbstract', 'in-ca_QuantitativeInformationAbstract', 'in-ca_QuantitativeInformationAbstract', 'Quantitative information', 'xbrli:stringitemtype', 'item', 'duration', 'QuantitativeInformation', 3, 1, '0,1,CA,CC'),
+('in-ca_CostStatementAbstract', 'in-ca_CostStatementAbstract', 'in-ca_CostStatementAbstract', 'in-ca_CostStatementAbstract', 'Cost statement', 'xbrli:stringitemtype', 'item', 'duration', 'CostStatement', 4, 1, '0,CA'),
+('in-ca_ProfitabilityStatementAbstract', 'in-ca_ProfitabilityStatementAbstract', 'in-ca_ProfitabilityStatementAbstract', 'in-ca_ProfitabilityStatementAbstract', 'Profitability statement', 'xbrli:stringitemtype', 'item', 'duration', 'ProfitabilityStatement', 5, 1, '0,1,CA,CC');

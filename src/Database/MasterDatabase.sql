@@ -41,7 +41,13 @@ CREATE TABLE Element (
     IsHeader INTEGER NOT NULL DEFAULT 0,
     IsTable INTEGER NOT NULL DEFAULT 0,
     Applicability TEXT,
-    MemberIds TEXT
+    MemberIds TEXT,
+    ParentId TEXT,
+    Element TEXT,
+    MemberId TEXT,
+    Balance TEXT,
+    IsNillable INTEGER NOT NULL DEFAULT 1,
+    Title TEXT
 );
 
 CREATE TABLE DimensionMember (

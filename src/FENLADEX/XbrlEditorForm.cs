@@ -19,12 +19,12 @@ public sealed partial class XbrlEditorForm : RadForm
 			}
 
 			this.IsEditing = true;
-			string columnSuffix = this.activeCell.ColumnInfo.Name.Replace("sv", string.Empty);
-			string selectedValue = ValueConverter.bpf(dataRowView["sv" + columnSuffix]);
+			string columnSuffix = this.activeCell.ColumnInfo.Name.Replace("Value_", string.Empty);
+			string selectedValue = ValueConverter.bpf(dataRowView["Value_" + columnSuffix]);
 			string command = ValueConverter.bpf(radMenuItem.Tag);
 			if (command == "ss")
 			{
-				this.MainTable.DefaultView.RowFilter = "a='" + selectedValue + "'";
+				this.MainTable.DefaultView.RowFilter = "OwnerId = '" + selectedValue + "'";
 				var gridForm = new DataGridForm();
 				gridForm.SetTitle(this.DefaultOwner);
 				gridForm.SetOwnerName(selectedValue);
@@ -36,7 +36,7 @@ public sealed partial class XbrlEditorForm : RadForm
 			}
 			else if (command == "ff")
 			{
-				string rawDescription = ValueConverter.bpf(dataRowView["description"]);
+				string rawDescription = ValueConverter.bpf(dataRowView["MemberIds"]);
 				char[] trimChars =
 				[
 					'|',
@@ -46,10 +46,10 @@ public sealed partial class XbrlEditorForm : RadForm
 				var dataRow = dataRowView.Row;
 				while (dataRow is not null && description.Contains("lin"))
 				{
-					dataRow = dataRow.GetParentRow("parentChild");
-					if (dataRow is not null && !ValueConverter.box(dataRow["description"]))
+					dataRow = dataRow.GetParentRow("ParentChild");
+					if (dataRow is not null && !ValueConverter.box(dataRow["MemberIds"]))
 					{
-						string parentDescription = ValueConverter.bpf(dataRow["description"]);
+						string parentDescription = ValueConverter.bpf(dataRow["MemberIds"]);
 						char[] parentTrimChars =
 						[
 							'|',
@@ -64,7 +64,7 @@ public sealed partial class XbrlEditorForm : RadForm
 					return;
 				}
 
-				var editorForm = this.OpenDocumentForm(ValueConverter.bpf(dataRowView["elementId"]), description, columnSuffix, false);
+				var editorForm = this.OpenDocumentForm(ValueConverter.bpf(dataRowView["Axis"]), description, columnSuffix, false);
 				if (editorForm is null)
 				{
 					return;
@@ -80,43 +80,43 @@ public sealed partial class XbrlEditorForm : RadForm
 					editorForm.Show(this);
 				}
 
-				editorForm.ExpandToRow(ValueConverter.bpf(dataRowView["item_id"]));
+				editorForm.ExpandToRow(ValueConverter.bpf(dataRowView["id"]));
 				return;
 			}
 			else
 			{
 				dataRowView.Row.BeginEdit();
-				var itemRow = this.ItemTable.Rows.Find(dataRowView["item_id"]);
+				var itemRow = this.ItemTable.Rows.Find(dataRowView["id"]);
 				if (command == "sh")
 				{
-					dataRowView["ss" + columnSuffix] = false;
-					itemRow["ss" + columnSuffix] = false;
+					dataRowView["Has_" + columnSuffix] = false;
+					itemRow["Has_" + columnSuffix] = false;
 				}
 
 				if (command == "sr")
 				{
-					dataRowView["ss" + columnSuffix] = true;
-					itemRow["ss" + columnSuffix] = true;
+					dataRowView["Has_" + columnSuffix] = true;
+					itemRow["Has_" + columnSuffix] = true;
 				}
 
 				if (command is "st" or "sh" or "sr")
 				{
-					dataRowView["sv" + columnSuffix] = DBNull.Value;
-					dataRowView["ts" + columnSuffix] = DBNull.Value;
-					itemRow["sv" + columnSuffix] = DBNull.Value;
-					itemRow["ts" + columnSuffix] = DBNull.Value;
-					this.RecalculateRow(ValueConverter.bpc(dataRowView["item_id"]), this.ItemTable, columnSuffix);
-					this.RecalculateRow(ValueConverter.bpc(dataRowView["item_id"]), this.ChildTable, columnSuffix);
+					dataRowView["Value_" + columnSuffix] = DBNull.Value;
+					dataRowView["Text_" + columnSuffix] = DBNull.Value;
+					itemRow["Value_" + columnSuffix] = DBNull.Value;
+					itemRow["Text_" + columnSuffix] = DBNull.Value;
+					this.RecalculateRow(ValueConverter.bpc(dataRowView["id"]), this.ItemTable, columnSuffix);
+					this.RecalculateRow(ValueConverter.bpc(dataRowView["id"]), this.ChildTable, columnSuffix);
 					bool flag = false;
 					for (int i = 0; i < this.ItemTable.Columns.Count; i++)
 					{
-						if (this.ItemTable.Columns[i].ColumnName.StartsWith("ss") && ValueConverter.boy(dataRowView[this.ItemTable.Columns[i].ColumnName]))
+						if (this.ItemTable.Columns[i].ColumnName.StartsWith("Has_") && ValueConverter.boy(dataRowView[this.ItemTable.Columns[i].ColumnName]))
 						{
 							flag = true;
 						}
 					}
 
-					this.SetNodeStyleByName(ValueConverter.bpf(dataRowView["parentItemId"]), flag);
+					this.SetNodeStyleByName(ValueConverter.bpf(dataRowView["Path"]), flag);
 				}
 
 				dataRowView.Row.EndEdit();
@@ -137,18 +137,18 @@ public sealed partial class XbrlEditorForm : RadForm
 			}
 
 			this.IsEditing = true;
-			var dataRow = this.ItemTable.Rows.Find(dataRowView["item_id"]);
+			var dataRow = this.ItemTable.Rows.Find(dataRowView["id"]);
 			dataRow.BeginEdit();
 			dataRowView.Row.BeginEdit();
-			if (radComboBoxElement.ValueMember.ToLower() == "labelwidthunit")
+			if (radComboBoxElement.ValueMember.ToLower() == "code")
 			{
-				dataRowView["labelUnit"] = radComboBoxElement.SelectedValue;
-				dataRow["labelUnit"] = radComboBoxElement.SelectedValue;
+				dataRowView["UnitType"] = radComboBoxElement.SelectedValue;
+				dataRow["UnitType"] = radComboBoxElement.SelectedValue;
 			}
-			else if (radComboBoxElement.ValueMember.ToLower() == "itemwidthunit")
+			else if (radComboBoxElement.ValueMember.ToLower() == "decimals")
 			{
-				dataRowView["itemUnit"] = radComboBoxElement.SelectedValue;
-				dataRow["itemUnit"] = radComboBoxElement.SelectedValue;
+				dataRowView["Precision"] = radComboBoxElement.SelectedValue;
+				dataRow["Precision"] = radComboBoxElement.SelectedValue;
 			}
 
 			dataRowView.Row.EndEdit();
@@ -163,7 +163,7 @@ public sealed partial class XbrlEditorForm : RadForm
 			string reportName = ValueConverter.bpf(radMenuItem.Tag);
 			var dataRow = this.contextRow;
 			this.Cursor = Cursors.WaitCursor;
-			var recordTreeForm = new RecordTreeForm(this, ValueConverter.bpf(dataRow["elementType"]), reportName, this.ItemTable, this.ColumnDefinitions, ValueConverter.bpc(dataRow["item_id"]), ValueConverter.bpc(dataRow["depletionrowoffset"]), ValueConverter.bpc(dataRow["depletioncoloffset"]));
+			var recordTreeForm = new RecordTreeForm(this, ValueConverter.bpf(dataRow["Code"]), reportName, this.ItemTable, this.ColumnDefinitions, ValueConverter.bpc(dataRow["id"]), ValueConverter.bpc(dataRow["OrderId"]), ValueConverter.bpc(dataRow["LinkId"]));
 			recordTreeForm.Show(this);
 			this.Cursor = Cursors.Default;
 		}
@@ -180,22 +180,22 @@ public sealed partial class XbrlEditorForm : RadForm
 			return;
 		}
 
-		if (gridDataCellElement.ColumnInfo.Name == "ndtextblock")
+		if (gridDataCellElement.ColumnInfo.Name == "Label")
 		{
 			e.ContextMenu = this.gridContextMenu.DropDown;
 			this.activeCell = gridDataCellElement;
-			if (gridDataCellElement.RowInfo.DataBoundItem is not DataRowView dataRowView || ValueConverter.bpc(dataRowView["priority"]) == 0)
+			if (gridDataCellElement.RowInfo.DataBoundItem is not DataRowView dataRowView || ValueConverter.bpc(dataRowView["Depth"]) == 0)
 			{
 				e.Cancel = true;
 				return;
 			}
 
 			this.contextRow = dataRowView.Row;
-			this.hideItem.Enabled = ValueConverter.boy(dataRowView["isTag"]);
+			this.hideItem.Enabled = ValueConverter.boy(dataRowView["IsGroup"]);
 			this.clearMenuItem.Enabled = false;
 			this.copyMenuItem.Enabled = false;
 			this.hideMenuItem.Visibility = ElementVisibility.Collapsed;
-			this.SelectedNode = this.FindNodeByPath(ValueConverter.bpf(dataRowView["parentItemId"]));
+			this.SelectedNode = this.FindNodeByPath(ValueConverter.bpf(dataRowView["Path"]));
 			if (this.SelectedNode is not null)
 			{
 				string nodeValue = this.ExtractNodeValue(ValueConverter.bpf(this.SelectedNode.Tag), this.GetNodeFieldId(this.SelectedNode.Name));
@@ -203,7 +203,7 @@ public sealed partial class XbrlEditorForm : RadForm
 				{
 					this.hideMenuItem.Visibility = ElementVisibility.Visible;
 					this.copyMenuItem.Enabled = true;
-					if (nodeValue != "fs")
+					if (nodeValue != "0")
 					{
 						this.clearMenuItem.Enabled = true;
 						return;
@@ -213,12 +213,12 @@ public sealed partial class XbrlEditorForm : RadForm
 				}
 			}
 		}
-		else if (gridDataCellElement.ColumnInfo.Name.StartsWith("sv"))
+		else if (gridDataCellElement.ColumnInfo.Name.StartsWith("Value_"))
 		{
-			if (gridDataCellElement.RowInfo.DataBoundItem is DataRowView rowView && !ValueConverter.boy(rowView["abstract"]) && !ValueConverter.boy(rowView["hidden"]))
+			if (gridDataCellElement.RowInfo.DataBoundItem is DataRowView rowView && !ValueConverter.boy(rowView["IsAbstract"]) && !ValueConverter.boy(rowView["IsHeader"]))
 			{
-				string columnSuffix = gridDataCellElement.ColumnInfo.Name.Replace("sv", string.Empty);
-				if (ValueConverter.boy(rowView["locked" + columnSuffix]))
+				string columnSuffix = gridDataCellElement.ColumnInfo.Name.Replace("Value_", string.Empty);
+				if (ValueConverter.boy(rowView["Linked_" + columnSuffix]))
 				{
 					e.Cancel = true;
 					return;
@@ -226,19 +226,19 @@ public sealed partial class XbrlEditorForm : RadForm
 
 				this.activeCell = gridDataCellElement;
 				e.ContextMenu = this.contextMenu.DropDown;
-				this.decimalComboItem.ComboBoxElement.SelectedValue = ValueConverter.bpc(rowView["itemUnit"]).ToString();
-				this.unitComboItem.ComboBoxElement.SelectedValue = ValueConverter.bpf(rowView["labelUnit"]);
-				bool flag = ValueConverter.boy(rowView["ss" + columnSuffix]);
+				this.decimalComboItem.ComboBoxElement.SelectedValue = ValueConverter.bpc(rowView["Precision"]).ToString();
+				this.unitComboItem.ComboBoxElement.SelectedValue = ValueConverter.bpf(rowView["UnitType"]);
+				bool flag = ValueConverter.boy(rowView["Has_" + columnSuffix]);
 				this.unitComboItem.Enabled = flag;
 				this.decimalComboItem.Enabled = flag;
 				this.clearItem.Enabled = flag;
 				this.aboutMenuItem.Visibility = ElementVisibility.Collapsed;
-				this.errorMenuItem.Enabled = flag && ReportBuilder.IsNumericTypeName(ValueConverter.bpf(rowView["elementType"]));
-				this.errorMenuItem.Visibility = !ValueConverter.boy(rowView["isTag"]) && ValueConverter.bpc(rowView["chooseDepId"]) <= 0 ? ElementVisibility.Visible : ElementVisibility.Collapsed;
+				this.errorMenuItem.Enabled = flag && ReportBuilder.IsNumericTypeName(ValueConverter.bpf(rowView["DataType"]));
+				this.errorMenuItem.Visibility = !ValueConverter.boy(rowView["IsGroup"]) && ValueConverter.bpc(rowView["TotalId"]) <= 0 ? ElementVisibility.Visible : ElementVisibility.Collapsed;
 				this.ignoreMenuItem.Visibility = flag ? ElementVisibility.Visible : ElementVisibility.Collapsed;
-				this.applyItem.Enabled = flag && (!ValueConverter.boy(rowView["isTag"]) || ValueConverter.boy(rowView["isDimensionMember"]));
-				this.clearSelectionMenuItem.Visibility = flag || (ValueConverter.boy(rowView["isTag"]) && !ValueConverter.boy(rowView["isDimensionMember"])) ? ElementVisibility.Collapsed : ElementVisibility.Visible;
-				if (!ValueConverter.box(rowView["description"]))
+				this.applyItem.Enabled = flag && (!ValueConverter.boy(rowView["IsGroup"]) || ValueConverter.boy(rowView["IsList"]));
+				this.clearSelectionMenuItem.Visibility = flag || (ValueConverter.boy(rowView["IsGroup"]) && !ValueConverter.boy(rowView["IsList"])) ? ElementVisibility.Collapsed : ElementVisibility.Visible;
+				if (!ValueConverter.box(rowView["MemberIds"]))
 				{
 					this.aboutMenuItem.Visibility = ElementVisibility.Visible;
 					this.clearSelectionMenuItem.Visibility = ElementVisibility.Collapsed;
@@ -262,7 +262,7 @@ public sealed partial class XbrlEditorForm : RadForm
 
 	private void HandleEditorRequired(object? sender, EditorRequiredEventArgs e)
 	{
-		if (!this.DataGrid.CurrentColumn.Name.StartsWith("sv"))
+		if (!this.DataGrid.CurrentColumn.Name.StartsWith("Value_"))
 		{
 			return;
 		}
@@ -275,12 +275,12 @@ public sealed partial class XbrlEditorForm : RadForm
 		}
 
 		var dataRowView = (DataRowView)gridViewHierarchyRowInfo.DataBoundItem;
-		if (dataRowView is null || ValueConverter.boy(dataRowView["abstract"]) || ValueConverter.boy(dataRowView["hidden"]))
+		if (dataRowView is null || ValueConverter.boy(dataRowView["IsAbstract"]) || ValueConverter.boy(dataRowView["IsHeader"]))
 		{
 			return;
 		}
 
-		string typeName = ValueConverter.bpf(dataRowView["depIdType"]);
+		string typeName = ValueConverter.bpf(dataRowView["DataType"]);
 		if (ReportBuilder.IsKnownKind(typeName))
 		{
 			if (ReportBuilder.IsNumericTypeName(typeName))
@@ -289,7 +289,7 @@ public sealed partial class XbrlEditorForm : RadForm
 				if (ReportBuilder.IsTokenKind(typeName) || ReportBuilder.IsMarkerKind(typeName))
 				{
 					gridSpinEditor.MinValue = decimal.MinValue;
-					if (ValueConverter.boy(this.OptionsTable.Rows[0]["maxMultiplicationValue"]))
+					if (ValueConverter.boy(this.OptionsTable.Rows[0]["IsRounded"]))
 					{
 						gridSpinEditor.MaxValue = decimal.MaxValue;
 					}
@@ -326,7 +326,7 @@ public sealed partial class XbrlEditorForm : RadForm
 				e.EditorType = typeof(RadDateTimeEditor);
 				return;
 			}
-			else if (ValueConverter.bpf(dataRowView["affectSumType"]) == "sum")
+			else if (ValueConverter.bpf(dataRowView["Context"]) == "sum")
 			{
 				this.currentValue = this.TypesTable;
 				e.Editor = new RadDropDownListEditor();
@@ -344,8 +344,8 @@ public sealed partial class XbrlEditorForm : RadForm
 		}
 		else
 		{
-			var enumerationRow = this.FindFirstRow(this.DocumentRepository.GetEnumerations(), "elementId='" + typeName + "'");
-			if (enumerationRow is not null && (ReportBuilder.IsContainsKind(ValueConverter.bpf(enumerationRow["elementType"])) || typeName == "std:ConsolidatedNotConsolidatedAxis"))
+			var enumerationRow = this.FindFirstRow(this.DocumentRepository.GetEnumerations(), "TypeName='" + typeName + "'");
+			if (enumerationRow is not null && (ReportBuilder.IsContainsKind(ValueConverter.bpf(enumerationRow["Kind"])) || typeName == "std:ConsolidatedNotConsolidatedAxis"))
 			{
 				if (typeName == "std:ConsolidatedNotConsolidatedAxis")
 				{
@@ -353,10 +353,10 @@ public sealed partial class XbrlEditorForm : RadForm
 				}
 				else
 				{
-					string dependentTypes = ValueConverter.bpf(enumerationRow["dependentType"]);
+					string dependentTypes = ValueConverter.bpf(enumerationRow["Choices"]);
 					string[] separator =
 					[
-						";"
+						"|"
 					];
 					this.currentValue = dependentTypes.Split(separator, StringSplitOptions.None);
 				}
@@ -372,7 +372,7 @@ public sealed partial class XbrlEditorForm : RadForm
 
 	private void HandleCellValueChanging(object? sender, GridViewCellCancelEventArgs e)
 	{
-		if (e.Column.Name.StartsWith("sv"))
+		if (e.Column.Name.StartsWith("Value_"))
 		{
 			var dataRowView = (DataRowView)e.Row.DataBoundItem;
 			if (dataRowView is null)
@@ -381,35 +381,35 @@ public sealed partial class XbrlEditorForm : RadForm
 				return;
 			}
 
-			string columnSuffix = e.Column.Name.Replace("sv", string.Empty);
-			if (!ValueConverter.box(dataRowView["description"]) || ValueConverter.bpf(dataRowView["depIdType"]).ToLower().Contains("textblock"))
+			string columnSuffix = e.Column.Name.Replace("Value_", string.Empty);
+			if (!ValueConverter.box(dataRowView["MemberIds"]) || ValueConverter.bpf(dataRowView["DataType"]).ToLower().Contains("textblock"))
 			{
 				e.Cancel = true;
 				Notifier.arb(StringTable.ku(2103620584));
 				return;
 			}
 
-			if (ValueConverter.boy(dataRowView["abstract"]) || ValueConverter.boy(dataRowView["hidden"]) || (ValueConverter.boy(dataRowView["isTag"]) && !ValueConverter.boy(dataRowView["isDimensionMember"])) || ReportBuilder.IsFlagKind(ValueConverter.bpf(dataRowView["depIdType"])))
+			if (ValueConverter.boy(dataRowView["IsAbstract"]) || ValueConverter.boy(dataRowView["IsHeader"]) || (ValueConverter.boy(dataRowView["IsGroup"]) && !ValueConverter.boy(dataRowView["IsList"])) || ReportBuilder.IsFlagKind(ValueConverter.bpf(dataRowView["DataType"])))
 			{
 				e.Cancel = true;
 				return;
 			}
 
-			if (ValueConverter.boy(dataRowView["locked" + columnSuffix]))
+			if (ValueConverter.boy(dataRowView["Linked_" + columnSuffix]))
 			{
 				e.Cancel = true;
 				Notifier.arb(StringTable.ku(2103620141));
 				return;
 			}
 
-			if (ValueConverter.bpf(dataRowView["elementType"]).ToString() == StringTable.ku(2103620123))
+			if (ValueConverter.bpf(dataRowView["DataType"]).ToString() == StringTable.ku(2103620123))
 			{
 				e.Cancel = true;
 				DataRow firstRow = null;
 				DataRow secondRow = null;
 				this.FindSiblingRows(dataRowView.Row, out firstRow, out secondRow);
-				string firstValue = (firstRow is not null) ? ValueConverter.bpf(firstRow["sv" + columnSuffix]) : string.Empty;
-				string secondValue = (secondRow is not null) ? ValueConverter.bpf(secondRow["sv" + columnSuffix]) : string.Empty;
+				string firstValue = (firstRow is not null) ? ValueConverter.bpf(firstRow["Value_" + columnSuffix]) : string.Empty;
+				string secondValue = (secondRow is not null) ? ValueConverter.bpf(secondRow["Value_" + columnSuffix]) : string.Empty;
 				var dialog = new ChoiceDialog(ChoiceDialog.EditDialogMode.Balance, ValueConverter.bpf(dataRowView[e.Column.Name]), secondValue, firstValue);
 				var dialogResult = dialog.ShowDialog();
 				var values = dialog.Results;
@@ -417,23 +417,23 @@ public sealed partial class XbrlEditorForm : RadForm
 				{
 					dataRowView.BeginEdit();
 					dataRowView[e.Column.Name] = values["bal"];
-					dataRowView["ss" + columnSuffix] = true;
+					dataRowView["Has_" + columnSuffix] = true;
 					dataRowView.EndEdit();
 					if (dialogResult == DialogResult.OK)
 					{
 						if (firstRow is not null)
 						{
 							firstRow.BeginEdit();
-							firstRow["sv" + columnSuffix] = values["dbal"];
-							firstRow["ss" + columnSuffix] = true;
+							firstRow["Value_" + columnSuffix] = values["dbal"];
+							firstRow["Has_" + columnSuffix] = true;
 							firstRow.EndEdit();
 						}
 
 						if (secondRow is not null)
 						{
 							secondRow.BeginEdit();
-							secondRow["sv" + columnSuffix] = values["cbal"];
-							secondRow["ss" + columnSuffix] = true;
+							secondRow["Value_" + columnSuffix] = values["cbal"];
+							secondRow["Has_" + columnSuffix] = true;
 							secondRow.EndEdit();
 						}
 					}
@@ -441,14 +441,14 @@ public sealed partial class XbrlEditorForm : RadForm
 
 				return;
 			}
-			else if (ReportBuilder.IsCodeKind(ValueConverter.bpf(dataRowView["depIdType"])))
+			else if (ReportBuilder.IsCodeKind(ValueConverter.bpf(dataRowView["DataType"])))
 			{
 				e.Cancel = true;
 				DataRow parentRow = null;
 				DataRow childRow = null;
 				this.FindParentAndChildRows(dataRowView.Row, out parentRow, out childRow);
-				string parentValue = (parentRow is not null) ? ValueConverter.bpf(parentRow["sv" + columnSuffix]) : string.Empty;
-				string childValue = (childRow is not null) ? ValueConverter.bpf(childRow["sv" + columnSuffix]) : string.Empty;
+				string parentValue = (parentRow is not null) ? ValueConverter.bpf(parentRow["Value_" + columnSuffix]) : string.Empty;
+				string childValue = (childRow is not null) ? ValueConverter.bpf(childRow["Value_" + columnSuffix]) : string.Empty;
 				var codeDialog = new ChoiceDialog(ChoiceDialog.EditDialogMode.Duration, ValueConverter.bpf(dataRowView[e.Column.Name]), childValue, parentValue);
 				var codeDialogResult = codeDialog.ShowDialog();
 				Dictionary<string, string> codeValues = codeDialog.Results;
@@ -456,9 +456,9 @@ public sealed partial class XbrlEditorForm : RadForm
 				{
 					dataRowView.BeginEdit();
 					dataRowView[e.Column.Name] = codeValues["bal"];
-					dataRowView["ss" + columnSuffix] = true;
+					dataRowView["Has_" + columnSuffix] = true;
 					dataRowView.EndEdit();
-					if (ValueConverter.bpf(dataRowView["elementType"]) == "monetaryItemType")
+					if (ValueConverter.bpf(dataRowView["DataType"]) == "monetaryItemType")
 					{
 						this.Selection = codeValues["bal"];
 					}
@@ -468,16 +468,16 @@ public sealed partial class XbrlEditorForm : RadForm
 						if (parentRow is not null)
 						{
 							parentRow.BeginEdit();
-							parentRow["sv" + columnSuffix] = codeValues["dbal"];
-							parentRow["ss" + columnSuffix] = true;
+							parentRow["Value_" + columnSuffix] = codeValues["dbal"];
+							parentRow["Has_" + columnSuffix] = true;
 							parentRow.EndEdit();
 						}
 
 						if (childRow is not null && this.DetailLevel == ReportFactory.BuildMode.Standard)
 						{
 							childRow.BeginEdit();
-							childRow["sv" + columnSuffix] = codeValues["cbal"];
-							childRow["ss" + columnSuffix] = true;
+							childRow["Value_" + columnSuffix] = codeValues["cbal"];
+							childRow["Has_" + columnSuffix] = true;
 							childRow.EndEdit();
 						}
 					}
@@ -485,7 +485,7 @@ public sealed partial class XbrlEditorForm : RadForm
 
 				return;
 			}
-			else if (ReportBuilder.IsLabelKind(ValueConverter.bpf(dataRowView["depIdType"])))
+			else if (ReportBuilder.IsLabelKind(ValueConverter.bpf(dataRowView["DataType"])))
 			{
 				e.Cancel = true;
 				DataRow baseRow = null;
@@ -493,10 +493,10 @@ public sealed partial class XbrlEditorForm : RadForm
 				DataRow restRow = null;
 				DataRow counterRow = null;
 				this.FindRelatedRows(dataRowView.Row, out baseRow, out middleRow, out restRow, out counterRow);
-				string baseValue = (baseRow is not null) ? ValueConverter.bpf(baseRow["sv" + columnSuffix]) : string.Empty;
-				string middleValue = (middleRow is not null) ? ValueConverter.bpf(middleRow["sv" + columnSuffix]) : string.Empty;
-				string restValue = (restRow is not null) ? ValueConverter.bpf(restRow["sv" + columnSuffix]) : string.Empty;
-				string counterValue = (counterRow is not null) ? ValueConverter.bpf(counterRow["sv" + columnSuffix]) : string.Empty;
+				string baseValue = (baseRow is not null) ? ValueConverter.bpf(baseRow["Value_" + columnSuffix]) : string.Empty;
+				string middleValue = (middleRow is not null) ? ValueConverter.bpf(middleRow["Value_" + columnSuffix]) : string.Empty;
+				string restValue = (restRow is not null) ? ValueConverter.bpf(restRow["Value_" + columnSuffix]) : string.Empty;
+				string counterValue = (counterRow is not null) ? ValueConverter.bpf(counterRow["Value_" + columnSuffix]) : string.Empty;
 				var labelDialog = new ChoiceDialog(this.Selection, ValueConverter.bpf(dataRowView[e.Column.Name]), counterValue, (baseValue + "." + middleValue).Trim() + "." + restValue);
 				var labelDialogResult = labelDialog.ShowDialog();
 				Dictionary<string, string> labelValues = labelDialog.Results;
@@ -504,7 +504,7 @@ public sealed partial class XbrlEditorForm : RadForm
 				{
 					dataRowView.BeginEdit();
 					dataRowView[e.Column.Name] = labelValues["bal"];
-					dataRowView["ss" + columnSuffix] = true;
+					dataRowView["Has_" + columnSuffix] = true;
 					dataRowView.EndEdit();
 					if (labelDialogResult == DialogResult.OK)
 					{
@@ -513,38 +513,38 @@ public sealed partial class XbrlEditorForm : RadForm
 							baseRow.BeginEdit();
 							if (middleRow is null && restRow is null)
 							{
-								baseRow["sv" + columnSuffix] = ((labelValues["btdbal"] + "." + labelValues["btmdbal"]).Trim() + "." + labelValues["redbal"]).Trim();
+								baseRow["Value_" + columnSuffix] = ((labelValues["btdbal"] + "." + labelValues["btmdbal"]).Trim() + "." + labelValues["redbal"]).Trim();
 							}
 							else
 							{
-								baseRow["sv" + columnSuffix] = labelValues["btdbal"];
+								baseRow["Value_" + columnSuffix] = labelValues["btdbal"];
 							}
 
-							baseRow["ss" + columnSuffix] = true;
+							baseRow["Has_" + columnSuffix] = true;
 							baseRow.EndEdit();
 						}
 
 						if (middleRow is not null)
 						{
 							middleRow.BeginEdit();
-							middleRow["sv" + columnSuffix] = labelValues["btmdbal"];
-							middleRow["ss" + columnSuffix] = true;
+							middleRow["Value_" + columnSuffix] = labelValues["btmdbal"];
+							middleRow["Has_" + columnSuffix] = true;
 							middleRow.EndEdit();
 						}
 
 						if (restRow is not null)
 						{
 							restRow.BeginEdit();
-							restRow["sv" + columnSuffix] = labelValues["redbal"];
-							restRow["ss" + columnSuffix] = true;
+							restRow["Value_" + columnSuffix] = labelValues["redbal"];
+							restRow["Has_" + columnSuffix] = true;
 							restRow.EndEdit();
 						}
 
 						if (counterRow is not null)
 						{
 							counterRow.BeginEdit();
-							counterRow["sv" + columnSuffix] = labelValues["btmcbal"];
-							counterRow["ss" + columnSuffix] = true;
+							counterRow["Value_" + columnSuffix] = labelValues["btmcbal"];
+							counterRow["Has_" + columnSuffix] = true;
 							counterRow.EndEdit();
 						}
 					}
@@ -579,7 +579,7 @@ public sealed partial class XbrlEditorForm : RadForm
 			this.hasChanges = true;
 			this.rowOffset = this.DataGrid.TableElement.VScrollBar.Value;
 			this.IsEditing = true;
-			if (!e.Column.Name.StartsWith("sv"))
+			if (!e.Column.Name.StartsWith("Value_"))
 			{
 				return;
 			}
@@ -587,12 +587,12 @@ public sealed partial class XbrlEditorForm : RadForm
 			try
 			{
 				var dataRowView = e.Row.DataBoundItem as DataRowView;
-				var dataRow = this.ItemTable.Rows.Find(dataRowView["item_id"]);
+				var dataRow = this.ItemTable.Rows.Find(dataRowView["id"]);
 				dataRowView.Row.BeginEdit();
 				dataRow.BeginEdit();
 				dataRow[e.Column.Name] = dataRowView[e.Column.Name];
-				dataRow[e.Column.Name.Replace("sv", "ss")] = true;
-				if (ReportBuilder.IsOptionKind(ValueConverter.bpf(dataRowView["depIdType"])))
+				dataRow[e.Column.Name.Replace("Value_", "Has_")] = true;
+				if (ReportBuilder.IsOptionKind(ValueConverter.bpf(dataRowView["DataType"])))
 				{
 					var date = ValueConverter.bpl(e.Value);
 					if (date.Year > 1800)
@@ -606,7 +606,7 @@ public sealed partial class XbrlEditorForm : RadForm
 						dataRow[e.Column.Name] = DBNull.Value;
 					}
 				}
-				else if (ReportBuilder.IsSimpleType(ValueConverter.bpf(dataRowView["depIdType"])) && ValueConverter.bpc(this.ScaleList.SelectedItem.Value) > 1 && !ValueConverter.box(dataRowView[e.Column.Name]))
+				else if (ReportBuilder.IsSimpleType(ValueConverter.bpf(dataRowView["DataType"])) && ValueConverter.bpc(this.ScaleList.SelectedItem.Value) > 1 && !ValueConverter.box(dataRowView[e.Column.Name]))
 				{
 					if (this.editState is null || !this.editState.Equals(dataRowView[e.Column.Name]))
 					{
@@ -617,47 +617,47 @@ public sealed partial class XbrlEditorForm : RadForm
 
 				dataRowView.Row.EndEdit();
 				dataRow.EndEdit();
-				string sColumn = e.Column.Name.Replace("sv", string.Empty);
-				if (ValueConverter.box(dataRowView[e.Column.Name]) && ValueConverter.boy(e.Row.Cells[e.Column.Name.Replace("sv", "ss")].Value))
+				string sColumn = e.Column.Name.Replace("Value_", string.Empty);
+				if (ValueConverter.box(dataRowView[e.Column.Name]) && ValueConverter.boy(e.Row.Cells[e.Column.Name.Replace("Value_", "Has_")].Value))
 				{
-					e.Row.Cells[e.Column.Name.Replace("sv", "ss")].Value = false;
+					e.Row.Cells[e.Column.Name.Replace("Value_", "Has_")].Value = false;
 					dataRowView[e.Column.Name] = DBNull.Value;
 					dataRow[e.Column.Name] = DBNull.Value;
-					dataRow[e.Column.Name.Replace("sv", "ss")] = false;
+					dataRow[e.Column.Name.Replace("Value_", "Has_")] = false;
 					if (this.DocumentRepository.GetEnabled())
 					{
-						this.formatLookup.Add(ValueConverter.bpf(dataRowView["item_id"]) + '@' + sColumn, sColumn);
+						this.formatLookup.Add(ValueConverter.bpf(dataRowView["id"]) + '@' + sColumn, sColumn);
 					}
 					else
 					{
-						this.RecalculateRow(ValueConverter.bpc(dataRowView["item_id"]), this.ItemTable, sColumn);
-						this.RecalculateRow(ValueConverter.bpc(dataRowView["item_id"]), this.ChildTable, sColumn);
+						this.RecalculateRow(ValueConverter.bpc(dataRowView["id"]), this.ItemTable, sColumn);
+						this.RecalculateRow(ValueConverter.bpc(dataRowView["id"]), this.ChildTable, sColumn);
 					}
 				}
-				else if (dataRowView[e.Column.Name] != DBNull.Value && !ValueConverter.boy(e.Row.Cells[e.Column.Name.Replace("sv", "ss")].Value))
+				else if (dataRowView[e.Column.Name] != DBNull.Value && !ValueConverter.boy(e.Row.Cells[e.Column.Name.Replace("Value_", "Has_")].Value))
 				{
-					e.Row.Cells[e.Column.Name.Replace("sv", "ss")].Value = true;
-					this.SetNodeStyleByName(ValueConverter.bpf(dataRowView["parentItemId"]), true);
+					e.Row.Cells[e.Column.Name.Replace("Value_", "Has_")].Value = true;
+					this.SetNodeStyleByName(ValueConverter.bpf(dataRowView["Path"]), true);
 					if (this.DocumentRepository.GetEnabled())
 					{
-						this.formatLookup.Add(ValueConverter.bpf(dataRowView["item_id"]) + '@' + sColumn, sColumn);
+						this.formatLookup.Add(ValueConverter.bpf(dataRowView["id"]) + '@' + sColumn, sColumn);
 					}
 					else
 					{
-						this.RecalculateRow(ValueConverter.bpc(dataRowView["item_id"]), this.ItemTable, sColumn);
-						this.RecalculateRow(ValueConverter.bpc(dataRowView["item_id"]), this.ChildTable, sColumn);
+						this.RecalculateRow(ValueConverter.bpc(dataRowView["id"]), this.ItemTable, sColumn);
+						this.RecalculateRow(ValueConverter.bpc(dataRowView["id"]), this.ChildTable, sColumn);
 					}
 				}
-				else if (ValueConverter.boy(e.Row.Cells[e.Column.Name.Replace("sv", "ss")].Value))
+				else if (ValueConverter.boy(e.Row.Cells[e.Column.Name.Replace("Value_", "Has_")].Value))
 				{
 					if (this.DocumentRepository.GetEnabled())
 					{
-						this.formatLookup.Add(ValueConverter.bpf(dataRowView["item_id"]) + '@' + sColumn, sColumn);
+						this.formatLookup.Add(ValueConverter.bpf(dataRowView["id"]) + '@' + sColumn, sColumn);
 					}
 					else
 					{
-						this.RecalculateRow(ValueConverter.bpc(dataRowView["item_id"]), this.ItemTable, sColumn);
-						this.RecalculateRow(ValueConverter.bpc(dataRowView["item_id"]), this.ChildTable, sColumn);
+						this.RecalculateRow(ValueConverter.bpc(dataRowView["id"]), this.ItemTable, sColumn);
+						this.RecalculateRow(ValueConverter.bpc(dataRowView["id"]), this.ChildTable, sColumn);
 					}
 				}
 			}

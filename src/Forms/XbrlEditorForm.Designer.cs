@@ -36,7 +36,9 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
             this.LoadReportData();
             this.SelectPeriods();
             this.DocumentRepository = this.CreateRepository();
-            this.BuildTree(this.DocumentRepository.GetDefinitionIndex());
+            DataTable concepts = this.DocumentRepository.GetDefinitions().Copy();
+            concepts.DefaultView.Sort = StringTable.ku(2103602768);
+            this.BuildTree(concepts);
             this.LoadLookupLists();
             this.BindMenus();
             this.ConfigureMenuVisibility();
@@ -213,7 +215,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         this.workingSet.Tables.Add(this.ChildTable);
         this.workingSet.Relations.Add(new DataRelation(StringTable.Get(2103601437), this.ChildTable.Columns[StringTable.Get(2103602831)], this.ChildTable.Columns[StringTable.Get(2103602768)], false));
         this.RightViewByKeyA = new DataView(this.ChildTable);
-        this.RightViewByKeyA.Sort = "19,20";
+        this.RightViewByKeyA.Sort = "LinkId";
         this.RightViewByKeyB = new DataView(this.ChildTable);
         this.RightViewByKeyB.Sort = StringTable.ku(2103631611);
         this.RightViewByKeyC = new DataView(this.ChildTable);

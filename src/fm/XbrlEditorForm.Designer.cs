@@ -12,34 +12,34 @@ public sealed partial class XbrlEditorForm : RadForm {
 
     private void ShiftCellPeriod(string newKey, Cell cell) {
         System.Collections.Hashtable tag = cell.Tag as System.Collections.Hashtable;
-        if (tag != null && ItemTable.Columns.Contains("PeriodId_" + ValueConverter.bpf(tag["Property"]))) {
-            string oldKey = ValueConverter.bpf(tag["Property"]);
-            DataRow row = FindFirstRow(ItemTable, "PeriodId_" + oldKey + "' AND Period = '" + ValueConverter.bpf(tag["Period"]) + "'");
+        if (tag != null && ItemTable.Columns.Contains("Note_" + ValueConverter.bpf(tag["contextRef"]))) {
+            string oldKey = ValueConverter.bpf(tag["contextRef"]);
+            DataRow row = FindFirstRow(ItemTable, "Note_" + oldKey + " = '" + ValueConverter.bpf(tag["FactKey"]) + "'");
             if (row != null) {
                 row.BeginEdit();
-                ValueConverter.bpf(row["ElementType"]);
+                ValueConverter.bpf(row["DataType"]);
                 if (oldKey != newKey) {
                     row["Value_" + newKey] = row["Value_" + oldKey];
-                    row["IsValueBlockExist_" + newKey] = true;
-                    Cell previousCell = FindCellByKey(ValueConverter.bpf(row["ElementId_" + newKey]));
+                    row["Has_" + newKey] = true;
+                    Cell previousCell = FindCellByKey(ValueConverter.bpf(row["CellKey_" + newKey]));
                     if (previousCell != null) {
                         System.Collections.Hashtable previousTag = previousCell.Tag as System.Collections.Hashtable;
                         if (previousTag != null) {
-                            CellFormat.ApplyTo(previousCell, previousTag["PropertyControlInfo"] as CellFormat);
+                            CellFormat.ApplyTo(previousCell, previousTag["OriginalColor"] as CellFormat);
                         }
                         previousCell.Tag = null;
                     }
-                    row["ElementId_" + newKey] = row["ElementId_" + oldKey];
-                    row["LineWidth_" + newKey] = row["LineWidth_" + oldKey];
-                    row["LineNumber_" + newKey] = row["LineNumber_" + oldKey];
-                    tag["Period"] = ValueConverter.bpf(row["PeriodId_" + newKey]);
-                    tag["Property"] = newKey;
+                    row["CellKey_" + newKey] = row["CellKey_" + oldKey];
+                    row["CellColumn_" + newKey] = row["CellColumn_" + oldKey];
+                    row["CellRow_" + newKey] = row["CellRow_" + oldKey];
+                    tag["FactKey"] = ValueConverter.bpf(row["Note_" + newKey]);
+                    tag["contextRef"] = newKey;
                     row["Value_" + oldKey] = System.DBNull.Value;
-                    row["IsValueBlockExist_" + oldKey] = false;
-                    row["ElementId_" + oldKey] = System.DBNull.Value;
-                    row["LineWidth_" + oldKey] = System.DBNull.Value;
-                    row["LineNumber_" + oldKey] = System.DBNull.Value;
-                    RecalculateRow(ValueConverter.bpc(row["ValueBlockId"]), ItemTable, string.Empty);
+                    row["Has_" + oldKey] = false;
+                    row["CellKey_" + oldKey] = System.DBNull.Value;
+                    row["CellColumn_" + oldKey] = System.DBNull.Value;
+                    row["CellRow_" + oldKey] = System.DBNull.Value;
+                    RecalculateRow(ValueConverter.bpc(row["id"]), ItemTable, string.Empty);
                 }
                 row.EndEdit();
             }
@@ -48,12 +48,12 @@ public sealed partial class XbrlEditorForm : RadForm {
 
     private void AssignFieldValue(string value, Cell cell) {
         System.Collections.Hashtable tag = cell.Tag as System.Collections.Hashtable;
-        if (tag != null && ItemTable.Columns.Contains("PeriodId_" + ValueConverter.bpf(tag["Property"]))) {
-            string key = ValueConverter.bpf(tag["Property"]);
-            DataRow row = FindFirstRow(ItemTable, "PeriodId_" + key + "' AND Period = '" + ValueConverter.bpf(tag["Period"]) + "'");
+        if (tag != null && ItemTable.Columns.Contains("Note_" + ValueConverter.bpf(tag["contextRef"]))) {
+            string key = ValueConverter.bpf(tag["contextRef"]);
+            DataRow row = FindFirstRow(ItemTable, "Note_" + key + " = '" + ValueConverter.bpf(tag["FactKey"]) + "'");
             if (row != null) {
                 row.BeginEdit();
-                string elementType = ValueConverter.bpf(row["ElementType"]);
+                string elementType = ValueConverter.bpf(row["DataType"]);
                 if (ReportBuilder.IsNumericTypeName(elementType)) {
                     row["Precision"] = tag["Precision"] = value;
                 } else {
@@ -66,16 +66,16 @@ public sealed partial class XbrlEditorForm : RadForm {
 
     private void ScaleCellValue(string scale, Cell cell) {
         System.Collections.Hashtable tag = cell.Tag as System.Collections.Hashtable;
-        if (tag != null && ItemTable.Columns.Contains("PeriodId_" + ValueConverter.bpf(tag["Property"]))) {
-            string key = ValueConverter.bpf(tag["Property"]);
-            DataRow row = FindFirstRow(ItemTable, "PeriodId_" + key + "' AND Period = '" + ValueConverter.bpf(tag["Period"]) + "'");
+        if (tag != null && ItemTable.Columns.Contains("Note_" + ValueConverter.bpf(tag["contextRef"]))) {
+            string key = ValueConverter.bpf(tag["contextRef"]);
+            DataRow row = FindFirstRow(ItemTable, "Note_" + key + " = '" + ValueConverter.bpf(tag["FactKey"]) + "'");
             if (row != null) {
                 row.BeginEdit();
-                string elementType = ValueConverter.bpf(row["ElementType"]);
+                string elementType = ValueConverter.bpf(row["DataType"]);
                 if (ReportBuilder.IsNumericTypeName(elementType)) {
                     row["Value_" + key] = (ValueConverter.boz(cell.Value) * ValueConverter.boz(scale));
-                    RecalculateRow(ValueConverter.bpc(row["ValueBlockId"]), ItemTable, key);
-                    tag["Scale"] = scale;
+                    RecalculateRow(ValueConverter.bpc(row["id"]), ItemTable, key);
+                    tag["ScaleId"] = scale;
                 }
                 row.EndEdit();
             }
@@ -84,16 +84,16 @@ public sealed partial class XbrlEditorForm : RadForm {
 
     private void ApplyUnitChange(string unit, Cell cell) {
         System.Collections.Hashtable tag = cell.Tag as System.Collections.Hashtable;
-        if (tag != null && ItemTable.Columns.Contains("PeriodId_" + ValueConverter.bpf(tag["Property"]))) {
-            string key = ValueConverter.bpf(tag["Property"]);
-            DataRow row = FindFirstRow(ItemTable, "PeriodId_" + key + "' AND Period = '" + ValueConverter.bpf(tag["Period"]) + "'");
+        if (tag != null && ItemTable.Columns.Contains("Note_" + ValueConverter.bpf(tag["contextRef"]))) {
+            string key = ValueConverter.bpf(tag["contextRef"]);
+            DataRow row = FindFirstRow(ItemTable, "Note_" + key + " = '" + ValueConverter.bpf(tag["FactKey"]) + "'");
             if (row != null) {
                 row.BeginEdit();
-                string elementType = ValueConverter.bpf(row["ElementType"]);
+                string elementType = ValueConverter.bpf(row["DataType"]);
                 if (ReportBuilder.IsNumericTypeName(elementType)) {
-                    row["UnitID"] = tag["UnitID"] = DocumentRepository.MapTypeName(elementType, unit);
+                    row["UnitType"] = tag["UnitType"] = DocumentRepository.MapTypeName(elementType, unit);
                 } else {
-                    row["UnitID"] = tag["UnitID"] = string.Empty;
+                    row["UnitType"] = tag["UnitType"] = string.Empty;
                 }
                 row.EndEdit();
             }
@@ -102,7 +102,7 @@ public sealed partial class XbrlEditorForm : RadForm {
 
     private void AddNodeRow(Cell cell, string key) {
         RadTreeNode node = treeView.SelectedNode;
-        DataRow row = FindFirstRow(ItemTable, "Concept = '" + GetNodeFieldId(node.Name) + "' AND ContextId = '" + GetNodeContext(node.Name) + "' AND UnitId = '" + GetNodeDimension(node.Name) + "' AND LanguageId = '" + GetNodeUnitId(node.Name) + "' AND CultureId = '" + ValueConverter.bpf(node.Tag) + "'");
+        DataRow row = FindFirstRow(ItemTable, "Code = '" + GetNodeFieldId(node.Name) + "' AND Context = '" + GetNodeContext(node.Name) + "' AND Axis = '" + GetNodeDimension(node.Name) + "' AND Unit = '" + GetNodeUnitId(node.Name) + "' AND Tag = '" + ValueConverter.bpf(node.Tag) + "'");
         SetNodeStyle(node, true);
         LinkCellToRow(row, cell, -1, -1, string.Empty, key);
     }
@@ -118,11 +118,11 @@ public sealed partial class XbrlEditorForm : RadForm {
                     System.Collections.Hashtable tag = current.Tag as System.Collections.Hashtable;
                     if (tag == null) {
                         tag = new System.Collections.Hashtable();
-                        if (tag["PropertyControlInfo"] == null) {
-                            tag["PropertyControlInfo"] = CellFormat.FromCell(current);
+                        if (tag["OriginalColor"] == null) {
+                            tag["OriginalColor"] = CellFormat.FromCell(current);
                         }
-                        tag["ClickType"] = "ClipboardText";
-                        tag["ElementGUID"] = guid;
+                        tag["Type"] = "Note";
+                        tag["FactKey"] = guid;
                         current.Tag = tag;
                         current.BackColor = System.Drawing.Color.FromArgb(255, 255, 128);
                         tagged = true;
@@ -144,10 +144,10 @@ public sealed partial class XbrlEditorForm : RadForm {
                 if (current != null) {
                     System.Collections.Hashtable tag = current.Tag as System.Collections.Hashtable;
                     if (tag != null) {
-                        if (!guids.Contains("'" + ValueConverter.bpf(tag["ElementGUID"]) + "', ")) {
-                            guids = guids + "'" + ValueConverter.bpf(tag["ElementGUID"]) + "', ";
+                        if (!guids.Contains("'" + ValueConverter.bpf(tag["FactKey"]) + "', ")) {
+                            guids = guids + "'" + ValueConverter.bpf(tag["FactKey"]) + "', ";
                         }
-                        CellFormat.ApplyTo(current, tag["PropertyControlInfo"] as CellFormat);
+                        CellFormat.ApplyTo(current, tag["OriginalColor"] as CellFormat);
                         current.Tag = null;
                     }
                 }
@@ -155,7 +155,7 @@ public sealed partial class XbrlEditorForm : RadForm {
         }
         guids = guids.Trim(new char[] {',', ' '});
         if (guids != string.Empty) {
-            foreach (System.Data.DataRow row in ResultTable.Select("ClipboardGUID IN (" + guids + ")")) {
+            foreach (System.Data.DataRow row in ResultTable.Select("NoteId IN (" + guids + ")")) {
                 row.Delete();
             }
             ResultTable.AcceptChanges();
@@ -164,56 +164,56 @@ public sealed partial class XbrlEditorForm : RadForm {
 
     private void LinkCellToRow(DataRow row, Cell cell, int rowIndex, int columnIndex, string elementId, string key) {
         System.Collections.Hashtable tag = cell.Tag as System.Collections.Hashtable;
-        Cell linkedCell = FindCellByKey(ValueConverter.bpf(row["ElementId_" + key]));
+        Cell linkedCell = FindCellByKey(ValueConverter.bpf(row["CellKey_" + key]));
         if (linkedCell != null && !linkedCell.Equals(cell)) {
             System.Collections.Hashtable linkedTag = linkedCell.Tag as System.Collections.Hashtable;
-            if (linkedTag != null && ItemTable.Columns.Contains("PeriodId_" + ValueConverter.bpf(linkedTag["Property"]))) {
-                CellFormat.ApplyTo(linkedCell, linkedTag["PropertyControlInfo"] as CellFormat);
-                DataRow linkedRow = FindFirstRow(ItemTable, "PeriodId_" + ValueConverter.bpf(linkedTag["Property"]) + "' AND Period = '" + ValueConverter.bpf(linkedTag["Period"]) + "'");
+            if (linkedTag != null && ItemTable.Columns.Contains("Note_" + ValueConverter.bpf(linkedTag["contextRef"]))) {
+                CellFormat.ApplyTo(linkedCell, linkedTag["OriginalColor"] as CellFormat);
+                DataRow linkedRow = FindFirstRow(ItemTable, "Note_" + ValueConverter.bpf(linkedTag["contextRef"]) + " = '" + ValueConverter.bpf(linkedTag["FactKey"]) + "'");
                 linkedCell.Tag = null;
                 if (linkedRow != null) {
                     linkedRow.BeginEdit();
-                    linkedRow["Value_" + ValueConverter.bpf(linkedTag["Property"])] = System.DBNull.Value;
-                    linkedRow["IsValueBlockExist_" + ValueConverter.bpf(linkedTag["Property"])] = false;
+                    linkedRow["Value_" + ValueConverter.bpf(linkedTag["contextRef"])] = System.DBNull.Value;
+                    linkedRow["Has_" + ValueConverter.bpf(linkedTag["contextRef"])] = false;
                     linkedRow.EndEdit();
-                    RecalculateRow(ValueConverter.bpc(linkedRow["ValueBlockId"]), ItemTable, ValueConverter.bpf(linkedTag["Property"]));
+                    RecalculateRow(ValueConverter.bpc(linkedRow["id"]), ItemTable, ValueConverter.bpf(linkedTag["contextRef"]));
                 }
             }
         }
         if (elementId != string.Empty) {
-            tag["Period"] = ValueConverter.bpf(row["PeriodId_" + key]);
+            tag["FactKey"] = ValueConverter.bpf(row["Note_" + key]);
         }
         row.BeginEdit();
-        row["ElementId_" + key] = elementId;
-        row["LineNumber_" + key] = rowIndex + 1;
-        row["LineWidth_" + key] = columnIndex + 1;
-        row["IsValueBlockExist_" + key] = true;
+        row["CellKey_" + key] = elementId;
+        row["CellRow_" + key] = rowIndex + 1;
+        row["CellColumn_" + key] = columnIndex + 1;
+        row["Has_" + key] = true;
         if (tag["Precision"] == System.DBNull.Value) {
             row["Precision"] = System.DBNull.Value;
         } else {
             row["Precision"] = ValueConverter.bpc(tag["Precision"]);
         }
-        row["UnitID"] = ValueConverter.bpf(tag["UnitID"]);
+        row["UnitType"] = ValueConverter.bpf(tag["UnitType"]);
         row["Value_" + key] = System.DBNull.Value;
         row["Text_" + key] = System.DBNull.Value;
         if (!ValueConverter.bow(cell.Value)) {
-            if (ReportBuilder.IsFlagKind(ValueConverter.bpf(row["ElementType"]))) {
+            if (ReportBuilder.IsFlagKind(ValueConverter.bpf(row["DataType"]))) {
                 row["Text_" + key] = ValueConverter.bpf(cell.Value);
             } else {
-                row["Value_" + key] = FormatValue(cell.Value, ValueConverter.bpa(tag["Scale"]), ValueConverter.bpf(tag["Period"]));
+                row["Value_" + key] = FormatValue(cell.Value, ValueConverter.bpa(tag["ScaleId"]), ValueConverter.bpf(tag["Code"]));
             }
         }
         row.EndEdit();
-        RecalculateRow(ValueConverter.bpc(row["ValueBlockId"]), ItemTable, key);
+        RecalculateRow(ValueConverter.bpc(row["id"]), ItemTable, key);
     }
 
     private void AddChangeRow(string guid, string text) {
         DataRow row = ResultTable.NewRow();
-        row["ClipboardType"] = 0;
-        row["ClipboardGUID"] = guid;
-        row["ClipboardItemGUID"] = guid;
-        row["WindowChildFormGUID"] = DefaultOwner;
-        row["ClipboardText"] = text;
+        row["NoteOrder"] = 0;
+        row["NoteId"] = guid;
+        row["OwnerId"] = guid;
+        row["ReportId"] = DefaultOwner;
+        row["Note"] = text;
         ResultTable.Rows.Add(row);
     }
 
@@ -317,7 +317,7 @@ public sealed partial class XbrlEditorForm : RadForm {
         if (element == null) {
             return text;
         }
-        string elementType = ValueConverter.bpf(element["ElementType"]);
+        string elementType = ValueConverter.bpf(element["DataType"]);
         if (ReportBuilder.IsNumericTypeName(elementType)) {
             text = ValueConverter.bpf(decimal.Round(ValueConverter.boz(text), 2, System.MidpointRounding.AwayFromZero) * ValueConverter.boz(scale));
         } else if (ReportBuilder.IsOptionKind(elementType)) {
@@ -343,11 +343,11 @@ public sealed partial class XbrlEditorForm : RadForm {
             cellAddress = "Метод возвратил значение nothing";
             return false;
         }
-        if (ValueConverter.boy(element["ElementRequired"])) {
+        if (ValueConverter.boy(element["IsAbstract"])) {
             cellAddress = "Не заполнен код элемента.";
             return false;
         }
-        if (ValueConverter.bpf(element["ElementType"]) == "String") {
+        if (ValueConverter.bpf(element["DataType"]) == "String") {
             cellAddress = "Неправильно указан тип элемента.";
             return false;
         }
@@ -360,18 +360,18 @@ public sealed partial class XbrlEditorForm : RadForm {
             return false;
         }
         DataRow definition = DocumentRepository.GetDefinitions().Rows.Find(GetNodeSequence(node.Name));
-        if (definition != null && !ValueConverter.box(definition["ValueIsSplit"])) {
+        if (definition != null && !ValueConverter.box(definition["MemberIds"])) {
             cellAddress = "У периода отключено использование блоков значений показателей";
             return false;
         }
-        if (!ReportBuilder.IsKnownKind(ValueConverter.bpf(element["ElementType"]))) {
-            DataRow enumeration = DocumentRepository.GetEnumerations().Rows.Find(ValueConverter.bpf(element["ElementType"]));
-            if (enumeration != null && ReportBuilder.IsContainsKind(ValueConverter.bpf(enumeration["Documentation"]))) {
+        if (!ReportBuilder.IsKnownKind(ValueConverter.bpf(element["DataType"]))) {
+            DataRow enumeration = DocumentRepository.GetEnumerations().Rows.Find(ValueConverter.bpf(element["DataType"]));
+            if (enumeration != null && ReportBuilder.IsContainsKind(ValueConverter.bpf(enumeration["Kind"]))) {
                 cellAddress = "Не заполнено поле Документация для типа элемента.";
                 return false;
             }
         }
-        if (ValueConverter.bpf(element["ElementType"]) == "Concept") {
+        if (ValueConverter.bpf(element["DataType"]) == "Concept") {
             return true;
         }
         return false;
@@ -380,7 +380,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private string GetNodeFieldId(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 1) {
             return parts[0];
@@ -391,7 +391,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private string GetNodeContext(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 2) {
             return parts[1];
@@ -402,7 +402,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private string GetNodeDimension(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 3) {
             return parts[2];
@@ -413,7 +413,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private string GetNodeUnitId(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 4) {
             return parts[3];
@@ -424,7 +424,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private string GetNodePart(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 5) {
             return parts[4];
@@ -435,7 +435,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private int GetNodeSequence(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 6) {
             return ValueConverter.bpc(parts[5]);
@@ -446,7 +446,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private int GetNodeVersion(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 7) {
             return ValueConverter.bpc(parts[6]);
@@ -457,7 +457,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private int GetNodeOrder(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 8) {
             return ValueConverter.bpc(parts[7]);
@@ -468,7 +468,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private int GetNodeDecimals(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 9) {
             return ValueConverter.bpc(parts[8]);
@@ -479,7 +479,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private int GetNodeSign(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 10) {
             return ValueConverter.bpc(parts[9]);
@@ -490,7 +490,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private int GetNodeLevel(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 11) {
             return ValueConverter.bpc(parts[10]);
@@ -501,7 +501,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private string GetNodeLabel(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 12) {
             return ValueConverter.bpf(parts[11]);
@@ -512,7 +512,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private string GetNodeNote(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 13) {
             return ValueConverter.bpf(parts[12]);
@@ -523,7 +523,7 @@ public sealed partial class XbrlEditorForm : RadForm {
     private string GetNodeTitle(string key) {
         string name = key;
         string[] parts;
-        string[] separators = new string[] {"_XBRL_ID_DIVIDER_"};
+        string[] separators = new string[] {"】】"};
         parts = name.Split(separators, StringSplitOptions.None);
         if (parts.Length >= 14) {
             return ValueConverter.bpf(parts[13]);
@@ -536,7 +536,7 @@ public sealed partial class XbrlEditorForm : RadForm {
             selectedField.CurrentList = selectedField.PeriodList;
             return;
         }
-        if (e.NewSelection.Label == "UnitID") {
+        if (e.NewSelection.Label == "Unit") {
             selectedField.CurrentList = selectedField.UnitList;
             return;
         }
@@ -565,7 +565,7 @@ public sealed partial class XbrlEditorForm : RadForm {
                 ScaleCellValue(item.Value, spreadSheet.ActiveSheet.ActiveCell);
                 return;
             }
-            if (e.ChangedItem.Label == "UnitID") {
+            if (e.ChangedItem.Label == "Unit") {
                 ApplyUnitChange(item.Value, spreadSheet.ActiveSheet.ActiveCell);
             }
         }
@@ -573,7 +573,7 @@ public sealed partial class XbrlEditorForm : RadForm {
 
     private void OnShowDetailsClick(object sender, System.EventArgs e) {
         if (selectedField != null && !ValueConverter.bow(selectedField.ID)) {
-            MainTable.DefaultView.RowFilter = "TextBlockID = '" + selectedField.ID + "'";
+            MainTable.DefaultView.RowFilter = "OwnerId = '" + selectedField.ID + "'";
             DataGridForm form = new DataGridForm();
             form.SetTitle(DefaultOwner);
             form.SetOwnerName(selectedField.ID);
@@ -588,14 +588,14 @@ public sealed partial class XbrlEditorForm : RadForm {
         labelCopyMenuItem.Click += HandleOpenReportClick;
         hideItem.Click += HandleOpenReportClick;
         unitComboItem.ComboBoxElement.DataSource = elementTable.DefaultView.ToTable();
-        unitComboItem.ComboBoxElement.DisplayMember = "UniqID";
-        unitComboItem.ComboBoxElement.ValueMember = "UniqID";
+        unitComboItem.ComboBoxElement.DisplayMember = "code";
+        unitComboItem.ComboBoxElement.ValueMember = "code";
         unitComboItem.ComboBoxElement.DropDownStyle = Telerik.WinControls.RadDropDownStyle.DropDownList;
         unitComboItem.ComboBoxElement.SelectedIndexChanged += HandleComboValueChanged;
         unitComboItem.BindingContext = BindingContext;
         decimalComboItem.ComboBoxElement.DataSource = unitTable.DefaultView.ToTable();
-        decimalComboItem.ComboBoxElement.DisplayMember = "vid_podrazdel_strok";
-        decimalComboItem.ComboBoxElement.ValueMember = "uid_podrazdel_strok";
+        decimalComboItem.ComboBoxElement.DisplayMember = "PrecisionName";
+        decimalComboItem.ComboBoxElement.ValueMember = "Decimals";
         decimalComboItem.BindingContext = BindingContext;
         decimalComboItem.ComboBoxElement.DropDownStyle = Telerik.WinControls.RadDropDownStyle.DropDownList;
         decimalComboItem.ComboBoxElement.SelectedIndexChanged += HandleComboValueChanged;
@@ -636,11 +636,11 @@ public sealed partial class XbrlEditorForm : RadForm {
             }
             IsEditing = true;
             string key = activeCell.ColumnInfo.Name.Replace("Value_", string.Empty);
-            ValueConverter.bpf(rowView["PeriodId_" + key]);
+            ValueConverter.bpf(rowView["Note_" + key]);
             rowView.Row.BeginEdit();
             rowView["Value_" + key] = (ValueConverter.bpa(rowView["Value_" + key]) * ValueConverter.bpa(item.Tag));
             rowView.Row.EndEdit();
-            RecalculateRow(ValueConverter.bpc(rowView["ValueBlockId"]), ItemTable, key);
+            RecalculateRow(ValueConverter.bpc(rowView["id"]), ItemTable, key);
         }
     }
 }

@@ -238,7 +238,9 @@ namespace Telerik.WinControls.UI
             dgv.Frozen = isPinned;
             dgv.Resizable = allowResize ? DataGridViewTriState.True : DataGridViewTriState.False;
             dgv.SortMode = allowSort ? DataGridViewColumnSortMode.Programmatic : DataGridViewColumnSortMode.NotSortable;
-            dgv.AutoSizeMode = autoSizeMode == BestFitColumnMode.HeaderCells ? DataGridViewAutoSizeColumnMode.ColumnHeader
+            // In a fill grid the columns share the width; the mode then only serves BestFit, as in Telerik.
+            dgv.AutoSizeMode = Owner != null && Owner.AutoSizeColumnsMode == GridViewAutoSizeColumnsMode.Fill ? DataGridViewAutoSizeColumnMode.NotSet
+                : autoSizeMode == BestFitColumnMode.HeaderCells ? DataGridViewAutoSizeColumnMode.ColumnHeader
                 : autoSizeMode == BestFitColumnMode.AllCells ? DataGridViewAutoSizeColumnMode.AllCells
                 : autoSizeMode == BestFitColumnMode.DisplayedCells ? DataGridViewAutoSizeColumnMode.DisplayedCells
                 : DataGridViewAutoSizeColumnMode.NotSet;

@@ -265,45 +265,45 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
 
   public void LoadReportData()
   {
-    string sql = "SELECT * FROM Agreement WHERE AgreementNumber='" + EscapeSql(companyId) + "'";
+    string sql = "SELECT c.*, c.Name AS CompanyName FROM Company c WHERE c.CompanyId = '" + EscapeSql(companyId) + "'";
     ReportInfoTable = calcEngine.QueryTable(sql);
-    sql = "SELECT * FROM Dimensions WHERE AgreementNumber='" + EscapeSql(DefaultOwner) +
-        "' ORDER BY AxisOrdinal,AxisCode,CompanyAxis DESC,AxisName";
+    sql = "SELECT p.PeriodId, p.PeriodId AS ColumnKey, p.StartDate, p.EndDate, p.Caption FROM ReportPeriod rp JOIN Period p ON p.PeriodId = rp.PeriodId WHERE rp.ReportId = '" + EscapeSql(DefaultOwner) +
+        "' ORDER BY p.StartDate DESC, p.EndDate DESC";
     ColumnDefinitions = calcEngine.QueryTable(sql);
-    sql = "SELECT * FROM ReportingPeriod ORDER BY ReportingPeriodStart";
+    sql = "SELECT * FROM PrecisionOption WHERE Decimals NOT IN (0, 2, 100) ORDER BY Decimals";
     unitTable = calcEngine.QueryTable(sql);
     {
       DataRow dr = unitTable.NewRow();
-      dr["ReportingPeriodDate"] = "XBRL-Date";
-      dr["ReportingPeriodOrdinal"] = 100;
+      dr["PrecisionName"] = "Exact (INF)";
+      dr["Decimals"] = 100;
       unitTable.Rows.InsertAt(dr, 0);
     }
     {
       DataRow dr = unitTable.NewRow();
-      dr["ReportingPeriodDate"] = "Non-date";
-      dr["ReportingPeriodOrdinal"] = 0;
+      dr["PrecisionName"] = "No decimals";
+      dr["Decimals"] = 0;
       unitTable.Rows.InsertAt(dr, 1);
     }
     {
       DataRow dr = unitTable.NewRow();
-      dr["ReportingPeriodDate"] = "Date";
-      dr["ReportingPeriodOrdinal"] = 2;
+      dr["PrecisionName"] = "Two decimals";
+      dr["Decimals"] = 2;
       unitTable.Rows.InsertAt(dr, 2);
     }
-    sql = "SELECT * FROM DetailReportDefinition ORDER BY ReportingPeriodOrdinal,ToExtension DESC,ReportCode";
+    sql = "SELECT * FROM UnitType ORDER BY code";
     elementTable = calcEngine.QueryTable(sql);
-    sql = "select AuthorityName, OfsAuthorityNumber FROM [AccountingStandard] WHERE [OfsAuthorityNumber]='999/25'";
+    sql = "SELECT FormCode, FormName FROM ReportForm WHERE IsActive = 1";
     TypesTable = calcEngine.QueryTable(sql);
-    sql = "SELECT * FROM NaicsCommodityAgreementNames WHERE AgreementNumber='" + EscapeSql(DefaultOwner) + "'";
+    sql = "SELECT * FROM Report WHERE ReportId = '" + EscapeSql(DefaultOwner) + "'";
     OptionsTable = calcEngine.QueryTable(sql);
-    isLoaded = ValueConverter.boy(this.OptionsTable.Rows[0]["IsBrochureEntry"]);
-    ValueConverter.bpl(this.OptionsTable.Rows[0]["IBNoOfBranches"]);
-    ValueConverter.bpl(this.OptionsTable.Rows[0]["IBNoOfPublicRetailingLocations"]);
-    if (ValueConverter.boy(this.OptionsTable.Rows[0]["IsAAStartYearEnd"]) == false)
+    isLoaded = ValueConverter.boy(this.OptionsTable.Rows[0]["IsFactSheet"]);
+    ValueConverter.bpl(this.OptionsTable.Rows[0]["PeriodStart"]);
+    ValueConverter.bpl(this.OptionsTable.Rows[0]["PeriodEnd"]);
+    if (ValueConverter.boy(this.OptionsTable.Rows[0]["IsRevised"]) == false)
     {
       AppSettingsStore.SetCurrentContext(AppSettingsStore.ContextHolder.dgd);
     }
-    else if (ValueConverter.boy(this.OptionsTable.Rows[0]["IsAAStartYearEnd"]) == true)
+    else if (ValueConverter.boy(this.OptionsTable.Rows[0]["IsRevised"]) == true)
     {
       AppSettingsStore.SetCurrentContext(AppSettingsStore.ContextHolder.dge);
     }
@@ -311,41 +311,37 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     {
       AppSettingsStore.SetEnabled(true);
     }
-    sql = "SELECT * FROM Roles WHERE AgreementNumber='" + EscapeSql(DefaultOwner) + "'"; 
+    sql = "SELECT *, 'Text' AS MapType, '' AS CellRef, 0 AS RowIndex, 0 AS ColIndex FROM Fact WHERE ReportId = '" + EscapeSql(DefaultOwner) + "'";
     exportRows = calcEngine.QueryTable(sql);
-    sql = "SELECT * FROM Reports WHERE AgreementNumber='" + EscapeSql(DefaultOwner) + "'";
+    sql = "SELECT * FROM DimensionValue WHERE ReportId = '" + EscapeSql(DefaultOwner) + "'";
     HierarchyTable = calcEngine.QueryTable(sql);
     sql = StringTable.ku(2103631322) + EscapeSql(DefaultOwner) + StringTable.ku(2103630867);
     MainTable = calcEngine.QueryTable(sql);
     sql = StringTable.ku(2103631322) + EscapeSql(DefaultOwner) + StringTable.ku(2103630972);
     ResultTable = calcEngine.QueryTable(sql);
-    sql = "SELECT * FROM NAICS";
+    sql = "SELECT * FROM Classification WHERE IsActive = 1";
     CategoriesTable = calcEngine.QueryTable(sql);
     IDatabase sheetDatabase = ProviderFactory.CreateProvider(true);
-    string ast = @"SELECT * FROM [Updates 2021 Final$]";
-    if (AppSettingsStore.GetEnabled() == true)
-    {
-      ast = @"SELECT * FROM [Updates 2020 Final$]";
-    }
+    string ast = @"SELECT * FROM DimensionMember";
     roleTable = sheetDatabase.QueryTable(ast);
-    string ast2 = @"SELECT * FROM [Notes 2020 PBE$]";
-    if (AppSettingsStore.GetEnabled() == true)
-    {
-      ast2 = @"SELECT * FROM [Notes 2019 PBE$]";
-    }
+    string ast2 = @"SELECT * FROM DimensionMember WHERE IsDefault = 1";
     footnoteTable = sheetDatabase.QueryTable(ast2);
-    reportName = ValueConverter.bpf(this.OptionsTable.Rows[0]["RegistrantType"]);
-    decimalPlaces = ValueConverter.bpc(this.OptionsTable.Rows[0]["NoAgreementPeriods"]);
-    outputPath = ValueConverter.bpf(this.OptionsTable.Rows[0]["XmlFile"]);
-    if (!outputPath.Contains(":"))
+    reportName = ValueConverter.bpf(this.OptionsTable.Rows[0]["ProfileType"]);
+    decimalPlaces = ValueConverter.bpc(this.OptionsTable.Rows[0]["Scale"]);
+    outputPath = ValueConverter.bpf(this.OptionsTable.Rows[0]["ReportPath"]);
+    if (!Path.IsPathRooted(outputPath))
     {
-      outputPath = Application.StartupPath + @"\" + outputPath;
+      outputPath = Path.Combine(Application.StartupPath, outputPath);
     }
-    sourceFileName = ValueConverter.bpf(this.OptionsTable.Rows[0]["ClassicXmlLink"]);
-    outputFormat = ValueConverter.bpf(this.OptionsTable.Rows[0]["RoleLinkclassic"]);
-    templatePath = ValueConverter.bpf(this.OptionsTable.Rows[0]["xmlFilesln"]);
-    Selection = ValueConverter.bpf(this.ReportInfoTable.Rows[0]["UILanguage"]);
-    DetailLevel = ValueConverter.bpf(this.OptionsTable.Rows[0]["YaleHarvard"]).ToLower() == "yale" ? ReportFactory.BuildMode.Yale : ReportFactory.BuildMode.Harvard;
+    sourceFileName = ValueConverter.bpf(this.OptionsTable.Rows[0]["ReportPath"]);
+    outputFormat = ValueConverter.bpf(this.OptionsTable.Rows[0]["Name"]);
+    templatePath = ValueConverter.bpf(this.OptionsTable.Rows[0]["FilePath"]);
+    if (templatePath != string.Empty && !Path.IsPathRooted(templatePath))
+    {
+      templatePath = Path.Combine(Application.StartupPath, templatePath);
+    }
+    Selection = ValueConverter.bpf(this.ReportInfoTable.Rows[0]["ProfileType"]);
+    DetailLevel = ValueConverter.bpf(this.OptionsTable.Rows[0]["ReportScope"]).ToLower() == "consolidated" ? ReportFactory.BuildMode.Consolidated : ReportFactory.BuildMode.Standalone;
     this.BuildTableSchemas();
   }
 
@@ -355,9 +351,9 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     ColumnDefinitions.Columns.Add("DisplayCode");
     ColumnDefinitions.Columns.Add("PrintOrdinal", typeof(int));
     ColumnDefinitions.Columns.Add("TotalOrdinal", typeof(int));
-    this.ColumnDefinitions.PrimaryKey = new DataColumn[] { this.ColumnDefinitions.Columns["AxisCode"] };
+    this.ColumnDefinitions.PrimaryKey = new DataColumn[] { this.ColumnDefinitions.Columns["PeriodId"] };
     elementTable.Columns.Add("DetailCode");
-    this.elementTable.PrimaryKey = new DataColumn[] { this.elementTable.Columns["ReportCode"] };
+    this.elementTable.PrimaryKey = new DataColumn[] { this.elementTable.Columns["code"] };
     this.scaleTable.Columns.Add("RoundName");
     this.scaleTable.Columns.Add("Magnitude", typeof(int));
     this.scaleTable.PrimaryKey = new DataColumn[] { this.scaleTable.Columns["Magnitude"] };
@@ -368,45 +364,45 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     this.scaleTable.Rows.Add("hundred thousands", 1000000);
     this.scaleTable.Rows.Add("millions", 10000000);
     this.scaleTable.Rows.Add("tenMillions", 1000000000);
-    this.unitTable.PrimaryKey = new DataColumn[] { this.unitTable.Columns["ReportingPeriodDate"] };
-    this.MatchTable.Columns.Add("Code", typeof(string));
-    this.MatchTable.Columns.Add("Text", typeof(string));
-    this.MatchTable.Columns.Add("RowIndex", typeof(int));
-    this.MatchTable.Columns.Add("ColIndex", typeof(int));
-    this.MatchTable.Columns.Add("Type", typeof(int));
-    this.MatchTable.Columns.Add("OriginalType", typeof(int));
-    this.MatchTable.Columns.Add("Value", typeof(decimal));
-    this.MatchTable.Columns.Add("BackColor", typeof(System.Drawing.Color));
-    this.MatchTable.DefaultView.Sort = "RowIndex,ColIndex";
+    this.unitTable.PrimaryKey = new DataColumn[] { this.unitTable.Columns["Decimals"] };
+    this.MatchTable.Columns.Add("Name", typeof(string));
+    this.MatchTable.Columns.Add("ElementId", typeof(int));
+    this.MatchTable.Columns.Add("NodePath", typeof(string));
+    this.MatchTable.Columns.Add("NodeIndex", typeof(int));
+    this.MatchTable.Columns.Add("NodeLevel", typeof(int));
+    this.MatchTable.Columns.Add("RootIndex", typeof(int));
+    this.MatchTable.Columns.Add("NodeColor", typeof(System.Drawing.Color));
+    this.MatchTable.Columns.Add("NodeNumber", typeof(int));
+    this.MatchTable.DefaultView.Sort = "RootIndex,NodeNumber";
     ItemTable = new DataTable(StringTable.ku(2103601641));
-    ItemTable.Columns.Add("ObjectId", typeof(int));     // 0 
-    ItemTable.Columns.Add("ElementId", typeof(int));    // 1
-    ItemTable.Columns.Add("ObjectType", typeof(int));    // 2
-    ItemTable.Columns.Add("RoleCode", typeof(string)); // 3
-    ItemTable.Columns.Add("ValueDataType", typeof(string));
+    ItemTable.Columns.Add("id", typeof(int));
+    ItemTable.Columns.Add("ParentId", typeof(int));
+    ItemTable.Columns.Add("Label", typeof(string));
     ItemTable.Columns.Add("Code", typeof(string));
-    ItemTable.Columns.Add("ReportCode", typeof(string));
-    ItemTable.Columns.Add("XbrlIdentifier", typeof(string));
-    ItemTable.Columns.Add("XbrlSchema", typeof(string));
-    ItemTable.Columns.Add("AbstractElement", typeof(int));
-    ItemTable.Columns.Add("SubstitutionGroupElement", typeof(int));
-    ItemTable.Columns.Add("XbrlType", typeof(string));
-    ItemTable.Columns.Add("XbrlBase", typeof(string));
-    ItemTable.Columns.Add("BalancePeriod", typeof(string));
-    ItemTable.Columns.Add("CommodityCode", typeof(string));
-    ItemTable.Columns.Add("CommodityCodeScheme", typeof(string));
-    ItemTable.Columns.Add("AxisCode", typeof(string));
-    ItemTable.Columns.Add("ReportingPeriodOrdinal", typeof(int));
-    ItemTable.Columns.Add("LabelRoleCode", typeof(int));
-    ItemTable.Columns.Add("ObjectIdReportCode", typeof(string));
-    ItemTable.Columns.Add("ObjectTypeRole", typeof(int));
-    ItemTable.Columns.Add("ObjectTypeImplementation", typeof(string));
-    ItemTable.Columns.Add("LabelText", typeof(string));
-    ItemTable.Columns.Add("LabelRoleOrdinal", typeof(string));
-    ItemTable.Columns.Add("LabelLanguageOrdinal", typeof(double));
-    ItemTable.Columns.Add("RandomCode", typeof(int));
-    ItemTable.Columns.Add("SpacePrint", typeof(int));
-    ItemTable.Columns.Add("XbrlRange", typeof(int));
+    ItemTable.Columns.Add("Tag", typeof(string));
+    ItemTable.Columns.Add("Path", typeof(string));
+    ItemTable.Columns.Add("GroupName", typeof(string));
+    ItemTable.Columns.Add("Depth", typeof(int));
+    ItemTable.Columns.Add("Position", typeof(int));
+    ItemTable.Columns.Add("IsAbstract", typeof(int));
+    ItemTable.Columns.Add("IsHeader", typeof(int));
+    ItemTable.Columns.Add("IsGroup", typeof(int));
+    ItemTable.Columns.Add("IsList", typeof(int));
+    ItemTable.Columns.Add("ElementType", typeof(string));
+    ItemTable.Columns.Add("Sequence", typeof(int));
+    ItemTable.Columns.Add("OrderId", typeof(string));
+    ItemTable.Columns.Add("LinkId", typeof(string));
+    ItemTable.Columns.Add("ParentKey", typeof(string));
+    ItemTable.Columns.Add("Weight", typeof(double));
+    ItemTable.Columns.Add("TypeName", typeof(string));
+    ItemTable.Columns.Add("TotalId", typeof(int));
+    ItemTable.Columns.Add("DataType", typeof(string));
+    ItemTable.Columns.Add("Applicability", typeof(string));
+    ItemTable.Columns.Add("Axis", typeof(string));
+    ItemTable.Columns.Add("Context", typeof(string));
+    ItemTable.Columns.Add("Unit", typeof(string));
+    ItemTable.Columns.Add("UnitType", typeof(string));
+    ItemTable.Columns.Add("Precision", typeof(int));
     ItemTable.Columns.Add(StringTable.ku(2103624285), typeof(int));
     ItemTable.Columns.Add(StringTable.ku(2103601661));
 
@@ -422,30 +418,30 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
       ItemTable.Columns.Add(StringTable.ku(2103630091) + axisId, typeof(int));
       ItemTable.Columns.Add(StringTable.ku(2103630096) + axisId, typeof(int));
     }
-    this.ItemTable.PrimaryKey = new DataColumn[] { this.ItemTable.Columns["ObjectId"] };
+    this.ItemTable.PrimaryKey = new DataColumn[] { this.ItemTable.Columns["id"] };
 
     foreach (var drad in ColumnDefinitions.Rows.Cast<DataRow>())
     {
-      drad["ComboCode"] = ValueConverter.bpl(drad["AxisCode"]).ToString(StringTable.ku(2103586083)) + "/" + ValueConverter.bpl(drad["AxisName"]).ToString(StringTable.ku(2103586083));
-      drad["DisplayCode"] = ValueConverter.bpl(drad["AxisCode"]).ToString("D2") + "/" + ValueConverter.bpl(drad["AxisName"]).ToString("D2");
+      drad["ComboCode"] = ValueConverter.bpl(drad["StartDate"]).ToString(StringTable.ku(2103586083)) + "/" + ValueConverter.bpl(drad["EndDate"]).ToString(StringTable.ku(2103586083));
+      drad["DisplayCode"] = ValueConverter.bpl(drad["StartDate"]).ToString("D2") + "/" + ValueConverter.bpl(drad["EndDate"]).ToString("D2");
     }
     foreach (DataRow adrr in exportRows.Rows)
     {
-      if (!ValueConverter.bow(adrr["XbrlType"]) && !ValueConverter.bow(adrr["XbrlSchema"]) &&
-          ValueConverter.bpf(adrr["XbrlSchema"]).EndsWith("/" + ValueConverter.bpf(adrr["XbrlType"])) == false
+      if (!ValueConverter.bow(adrr["Code"]) && !ValueConverter.bow(adrr["Tag"]) &&
+          ValueConverter.bpf(adrr["Tag"]).EndsWith("/" + ValueConverter.bpf(adrr["Code"])) == false
           )
       {
-        this.linkTargets[ValueConverter.bpf(adrr["XbrlSchema"])] = ValueConverter.bpf(adrr["XbrlIdentifier"]) + "/" + ValueConverter.bpf(adrr["XbrlType"]);
+        this.linkTargets[ValueConverter.bpf(adrr["Tag"])] = ValueConverter.bpf(adrr["Axis"]) + " - " + ValueConverter.bpf(adrr["Code"]);
       }
     }
     if (this.OptionsTable.Rows.Count <= 0)
     {
       DataRow drqa = this.OptionsTable.NewRow();
       this.DefaultOwner = System.Guid.NewGuid().ToString();
-      drqa["AgreementCode"] = this.DefaultOwner;
-      drqa["AgreementNumber"] = this.companyId;
-      drqa["Memo"] = StringTable.ku(2103630249) + DateTime.Now.ToString("f") + StringTable.ku(2103600053);
-      drqa["FinalDate"] = DBNull.Value;
+      drqa["ReportId"] = this.DefaultOwner;
+      drqa["CompanyId"] = this.companyId;
+      drqa["Name"] = StringTable.ku(2103630249) + DateTime.Now.ToString("f") + StringTable.ku(2103600053);
+      drqa["PeriodEnd"] = DBNull.Value;
       this.OptionsTable.Rows.Add(drqa);
     }
   }

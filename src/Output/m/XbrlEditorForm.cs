@@ -139,8 +139,8 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
     }
     private void BuildTree(DataTable items) {
         DataRow options = OptionsTable.Rows[0];
-        foreach (DataRow item in items.Select("Balance IN ('credit','debit')")) {
-            string memberName = ValueConverter.bpf(item["7"]);
+        foreach (DataRow item in items.Select("ParentId IS NULL OR ParentId = ''")) {
+            string memberName = ValueConverter.bpf(item["Schedule"]);
             if (memberName.ToLower() == "LenderMember".ToLower()) {
                 if (ValueConverter.bpf(options["64"]).ToLower() == "Administrative".ToLower()) {
                     continue;
@@ -185,13 +185,13 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
             int primaryFlag = 0;
             int secondaryFlag = 0;
             int usageCount = 0;
-            if ((ValueConverter.boy(item["365"]))) {
+            if ((ValueConverter.boy(item["IsAbstract"]))) {
                 treeNode.ForeColor = System.Drawing.Color.FromArgb(55, 55, 55);
             }
-            treeNode.Name = ValueConverter.bpf(item["415"]) + "】】" + ValueConverter.bpf(item[StringTable.ku(2103601172)]) + "】】" + ValueConverter.bpf(item["7"]) + "】】" + ValueConverter.bpf(item[StringTable.ku(2103631515)]) + "】】" + ValueConverter.bpf(item[StringTable.ku(2103592428)]) + "】】" + ValueConverter.bpc(item[StringTable.ku(2103617949)]) + "】】" + ValueConverter.bpc(item["365"]) + "】】" + ValueConverter.bpc(item["382"]) + "】】" + primaryFlag + "】】" + secondaryFlag + "】】" + usageCount + StringTable.ku(2103618027) + ValueConverter.bpf(item[StringTable.ku(2103593603)]) + "】】" + ValueConverter.bpf(item["76"]);
+            treeNode.Name = ValueConverter.bpf(item["ElementId"]) + "】】" + ValueConverter.bpf(item[StringTable.ku(2103601172)]) + "】】" + ValueConverter.bpf(item["Schedule"]) + "】】" + ValueConverter.bpf(item[StringTable.ku(2103631515)]) + "】】" + ValueConverter.bpf(item[StringTable.ku(2103592428)]) + "】】" + ValueConverter.bpc(item[StringTable.ku(2103617949)]) + "】】" + ValueConverter.bpc(item["IsAbstract"]) + "】】" + ValueConverter.bpc(item["IsHeader"]) + "】】" + primaryFlag + "】】" + secondaryFlag + "】】" + usageCount + StringTable.ku(2103618027) + ValueConverter.bpf(item[StringTable.ku(2103593603)]) + "】】" + ValueConverter.bpf(item["Applicability"]);
             treeNode.ImageIndex = 3;
-            this.AddChildNodes(treeNode, items, ValueConverter.bpf(item["11"]), string.Empty);
-            if (!(ValueConverter.boy(item["365"])) || (treeNode.Nodes.Count > 0)) {
+            this.AddChildNodes(treeNode, items, ValueConverter.bpf(item["ElementId"]), string.Empty);
+            if (!(ValueConverter.boy(item["IsAbstract"])) || (treeNode.Nodes.Count > 0)) {
                 this.currentPageIndex++;
                 treeView.Nodes.Add(treeNode);
             }
@@ -272,43 +272,43 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
         Dictionary<string, bool> seenDomains = new Dictionary<string, bool>();
         for (int matchIndex = 0; matchIndex < matches.Length; matchIndex++) {
             DataRowView row = matches[matchIndex];
-            this.expandedNodes.ContainsKey(row["74"].ToString());
+            this.expandedNodes.ContainsKey(row["ElementId"].ToString());
             if ((ValueConverter.bpf(row[StringTable.ku(2103592428)]).ToLower() == "domaintypedimension") || (ValueConverter.bpf(row[StringTable.ku(2103593603)]).ToLower() == "domainitem")) {
-                if (seenDomains.ContainsKey(row["26"].ToString())) {
+                if (seenDomains.ContainsKey(row["ElementId"].ToString())) {
                     continue;
                 }
-                seenDomains[row["26"].ToString()] = true;
+                seenDomains[row["ElementId"].ToString()] = true;
             }
-            this.expandedNodes[row["74"].ToString()] = true;
+            this.expandedNodes[row["ElementId"].ToString()] = true;
             Telerik.WinControls.UI.RadTreeNode childNode = new Telerik.WinControls.UI.RadTreeNode(ValueConverter.bpf(row[StringTable.ku(2103602881)]));
-            if ((ValueConverter.boy(row["365"]))) {
+            if ((ValueConverter.boy(row["IsAbstract"]))) {
                 childNode.ForeColor = System.Drawing.Color.FromArgb(55, 55, 55);
             }
             int primaryFlag = 0;
             int secondaryFlag = 0;
             int usageCount = 0;
-            if ((!(ValueConverter.boy(row["363"])) && !(ValueConverter.boy(row["382"])))) {
+            if ((!(ValueConverter.boy(row["IsAbstract"])) && !(ValueConverter.boy(row["IsHeader"])))) {
                 DataRow orderRow = this.DocumentRepository.GetOrdering().Rows.Find(ValueConverter.bpc(row[StringTable.ku(2103617949)]));
                 if ((orderRow != null)) {
-                    primaryFlag = ValueConverter.bpc(orderRow["427"]);
-                    secondaryFlag = ValueConverter.bpc(orderRow["429"]);
-                    usageCount = ValueConverter.bpc(orderRow["389"]);
+                    primaryFlag = ValueConverter.bpc(orderRow["IsGroup"]);
+                    secondaryFlag = ValueConverter.bpc(orderRow["IsList"]);
+                    usageCount = ValueConverter.bpc(orderRow["LinkId"]);
                 }
             }
-            childNode.Name = ValueConverter.bpf(row["415"]) + "】】" + ValueConverter.bpf(row[StringTable.ku(2103601172)]) + "】】" + ValueConverter.bpf(row["7"]) + "】】" + ValueConverter.bpf(row[StringTable.ku(2103631515)]) + "】】" + ValueConverter.bpf(row[StringTable.ku(2103592428)]) + "】】" + ValueConverter.bpc(row[StringTable.ku(2103617949)]) + "】】" + ValueConverter.bpc(row["365"]) + "】】" + ValueConverter.bpc(row["382"]) + "】】" + primaryFlag + "】】" + secondaryFlag + "】】" + usageCount + "】】" + ValueConverter.bpf(row["34"]) + "】】" + ValueConverter.bpf(row[StringTable.ku(2103593603)]) + "】】" + ValueConverter.bpf(row["76"]);
+            childNode.Name = ValueConverter.bpf(row["ElementId"]) + "】】" + ValueConverter.bpf(row[StringTable.ku(2103601172)]) + "】】" + ValueConverter.bpf(row["Schedule"]) + "】】" + ValueConverter.bpf(row[StringTable.ku(2103631515)]) + "】】" + ValueConverter.bpf(row[StringTable.ku(2103592428)]) + "】】" + ValueConverter.bpc(row[StringTable.ku(2103617949)]) + "】】" + ValueConverter.bpc(row["IsAbstract"]) + "】】" + ValueConverter.bpc(row["IsHeader"]) + "】】" + primaryFlag + "】】" + secondaryFlag + "】】" + usageCount + "】】" + ValueConverter.bpf(row["MemberIds"]) + "】】" + ValueConverter.bpf(row[StringTable.ku(2103593603)]) + "】】" + ValueConverter.bpf(row["Applicability"]);
             if ((ValueConverter.bpf(row[StringTable.ku(2103592428)]).ToLower() == "domaintypedimension")) {
                 childNode.ImageIndex = 12;
             } else if ((ValueConverter.bpf(row[StringTable.ku(2103593603)]).ToLower() == "domainitem")) {
                 childNode.ImageIndex = 10;
             } else if ((ValueConverter.bpf(row[StringTable.ku(2103593603)]).ToLower() == "hypercube")) {
                 childNode.ImageIndex = 9;
-            } else if ((ValueConverter.boy(row["365"]))) {
+            } else if ((ValueConverter.boy(row["IsAbstract"]))) {
                 childNode.ImageIndex = 3;
             } else if ((ValueConverter.boy(primaryFlag) && ValueConverter.boy(secondaryFlag))) {
                 childNode.ImageIndex = 7;
             } else if ((ValueConverter.boy(primaryFlag))) {
                 childNode.ImageIndex = 2;
-            } else if ((ValueConverter.boy(row["382"]))) {
+            } else if ((ValueConverter.boy(row["IsHeader"]))) {
                 childNode.ImageIndex = 4;
             } else if ((usageCount > 0)) {
                 childNode.ImageIndex = 6;
@@ -316,13 +316,13 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
                 childNode.ImageIndex = 5;
             }
             string childPath = parentPath;
-            if ((ValueConverter.boy(row["382"]))) {
-                childPath = childPath + "." + ValueConverter.bpf(row["415"]);
+            if ((ValueConverter.boy(row["IsHeader"]))) {
+                childPath = childPath + "." + ValueConverter.bpf(row["ElementId"]);
                 childPath = childPath.Trim('>');
-                this.conceptNodes[ValueConverter.bpf(row["7"]) + " - " + ValueConverter.bpf(row["415"])] = childNode;
+                this.conceptNodes[ValueConverter.bpf(row["Schedule"]) + " - " + ValueConverter.bpf(row["ElementId"])] = childNode;
             }
             childNode.Tag = childPath;
-            this.AddChildNodes(childNode, source, ValueConverter.bpf(row["11"]), childPath);
+            this.AddChildNodes(childNode, source, ValueConverter.bpf(row["ElementId"]), childPath);
             parentNode.Nodes.Add(childNode);
             this.currentPageIndex++;
         }
@@ -358,7 +358,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
         stopwatch.Stop();
         this.ItemTable.EndLoadData();
         this.LeftViewByKeyA = new System.Data.DataView(this.ItemTable);
-        this.LeftViewByKeyA.Sort = "19,20";
+        this.LeftViewByKeyA.Sort = "LinkId";
         this.LeftViewByKeyB = new System.Data.DataView(this.ItemTable);
         this.LeftViewByKeyB.Sort = StringTable.ku(2103631611);
         this.LeftViewByKeyC = new System.Data.DataView(this.ItemTable);
@@ -380,36 +380,36 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
     }
     private void AddNodeRow(Telerik.WinControls.UI.RadTreeNode node, int id, int parentId, string rootDimension, DataTable table, bool lookupExisting) {
         DataRow row = table.NewRow();
-        row["ID"] = id;
+        row["id"] = id;
         if ((parentId > 0)) {
             row[StringTable.ku(2103602768)] = parentId;
         }
         row[StringTable.ku(2103602881)] = node.Text;
-        row["identifier"] = this.GetNodeFieldId(node.Name);
+        row["Code"] = this.GetNodeFieldId(node.Name);
         row[StringTable.ku(2103602752)] = rootDimension;
-        row["source"] = this.GetNodeSequence(node.Name);
+        row["Sequence"] = this.GetNodeSequence(node.Name);
         row[StringTable.ku(2103601172)] = this.GetNodeContext(node.Name);
         row[StringTable.ku(2103631499)] = this.GetNodeDimension(node.Name);
-        row["363"] = this.GetNodeVersion(node.Name);
-        row["382"] = this.GetNodeOrder(node.Name);
+        row["IsAbstract"] = this.GetNodeVersion(node.Name);
+        row["IsHeader"] = this.GetNodeOrder(node.Name);
         row[StringTable.ku(2103631515)] = this.GetNodeUnitId(node.Name);
-        row["34"] = this.GetNodeLabel(node.Name);
+        row["MemberIds"] = this.GetNodeLabel(node.Name);
         row[StringTable.ku(2103600086)] = ValueConverter.bpf(node.Tag);
         row[StringTable.ku(2103592428)] = this.GetNodePart(node.Name);
         row[StringTable.ku(2103593603)] = this.GetNodeNote(node.Name);
-        row["76"] = this.GetNodeTitle(node.Name);
+        row["Applicability"] = this.GetNodeTitle(node.Name);
         row[StringTable.ku(2103602842)] = node.Level;
         row[StringTable.ku(2103601532)] = node.Index;
         row[StringTable.ku(2103599849)] = this.BuildNodePath(node);
-        if (!(ValueConverter.boy(row["363"])) && !(ValueConverter.boy(row["382"]))) {
+        if (!(ValueConverter.boy(row["IsAbstract"])) && !(ValueConverter.boy(row["IsHeader"]))) {
             DataRow orderRow = DocumentRepository.GetOrdering().Rows.Find(ValueConverter.bpc(this.GetNodeSequence(node.Name)));
             if ((orderRow != null)) {
                 row[StringTable.ku(2103631599)] = orderRow[StringTable.ku(2103631599)];
                 row[StringTable.ku(2103601290)] = ValueConverter.bpf(orderRow[StringTable.ku(2103601290)]) + ValueConverter.bpf(row[StringTable.ku(2103600086)]);
                 row[StringTable.ku(2103631611)] = orderRow[StringTable.ku(2103631611)] + ValueConverter.bpf(row[StringTable.ku(2103600086)]);
                 row[StringTable.ku(2103578152)] = orderRow[StringTable.ku(2103578152)];
-                row["427"] = ValueConverter.bpc(orderRow["427"]);
-                row["429"] = ValueConverter.bpc(orderRow["429"]);
+                row["IsGroup"] = ValueConverter.bpc(orderRow["IsGroup"]);
+                row["IsList"] = ValueConverter.bpc(orderRow["IsList"]);
                 row[StringTable.ku(2103601302)] = orderRow[StringTable.ku(2103601302)];
                 row[StringTable.ku(2103631579)] = ValueConverter.bpc(orderRow[StringTable.ku(2103631579)]);
             }
@@ -418,29 +418,29 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
         table.Rows.Add(row);
     }
     private void ResolveRowLinks(DataRow row, bool lookupExisting) {
-        if ((ValueConverter.boy(row["363"]) || ValueConverter.boy(row["382"]))) {
-            if ((ValueConverter.box(row["34"]) && (ValueConverter.bpf(row[StringTable.ku(2103603620)]).ToLower() != "hypercube"))) {
+        if ((ValueConverter.boy(row["IsAbstract"]) || ValueConverter.boy(row["IsHeader"]))) {
+            if ((ValueConverter.box(row["MemberIds"]) && (ValueConverter.bpf(row[StringTable.ku(2103603620)]).ToLower() != "hypercube"))) {
                 return;
             }
         }
         for (int columnIndex = 0; (columnIndex < this.ColumnDefinitions.Rows.Count); columnIndex++) {
             DataRow columnRow = this.ColumnDefinitions.Rows[columnIndex];
-            string period = ValueConverter.bpf(columnRow["169"]);
+            string period = ValueConverter.bpf(columnRow["ColumnKey"]);
             DataRow existingFact = null;
             if ((lookupExisting)) {
-                existingFact = this.FindFirstRow(this.exportRows, ("[fact]='" + SqlEscaper.arn(ValueConverter.bpf(row["identifier"])) + "' and " + "[3]='" + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103601172)])) + "' and " + "[382]='" + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103631499)])) + "' and " + "[372]='" + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103631515)])) + StringTable.ku(2103617731) + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103600086)])) + StringTable.ku(2103601252) + SqlEscaper.arn(period) + "'"));
+                existingFact = this.FindFirstRow(this.exportRows, ("[Code]='" + SqlEscaper.arn(ValueConverter.bpf(row["Code"])) + "' and " + "[Context]='" + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103601172)])) + "' and " + "[Axis]='" + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103631499)])) + "' and " + "[Unit]='" + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103631515)])) + StringTable.ku(2103617731) + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103600086)])) + StringTable.ku(2103601252) + SqlEscaper.arn(period) + "'"));
             }
             if (!(ReferenceEquals(existingFact, null))) {
-                row["facts." + period] = existingFact["563"];
-                if ((ValueConverter.box(row["34"]))) {
-                    if (ValueConverter.box(existingFact["564"])) {
-                        row["credits." + period] = System.DBNull.Value;
+                row["Note_" + period] = existingFact["FactId"];
+                if ((ValueConverter.box(row["MemberIds"]))) {
+                    if (ValueConverter.box(existingFact["Value"])) {
+                        row["Value_" + period] = System.DBNull.Value;
                     } else if (ReportBuilder.IsFlagKind(ValueConverter.bpf(row[StringTable.ku(2103592428)]))) {
-                        row["debits." + period] = existingFact["564"];
+                        row["Text_" + period] = existingFact["Value"];
                     } else {
-                        row["credits." + period] = existingFact["564"];
+                        row["Value_" + period] = existingFact["Value"];
                     }
-                    row["unit." + period] = true;
+                    row["Has_" + period] = true;
                     row[StringTable.ku(2103637477)] = existingFact[StringTable.ku(2103637477)];
                     row[StringTable.ku(2103635461)] = existingFact[StringTable.ku(2103635461)];
                 } else {
@@ -455,9 +455,9 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
                     }
                 }
             } else {
-                row["facts." + period] = Guid.NewGuid().ToString();
-                row["unit." + period] = false;
-                row["credits." + period] = System.DBNull.Value;
+                row["Note_" + period] = Guid.NewGuid().ToString();
+                row["Has_" + period] = false;
+                row["Value_" + period] = System.DBNull.Value;
                 string typeName = ValueConverter.bpf(row[StringTable.ku(2103618343)]);
                 if ((ReportBuilder.IsNumericTypeName(typeName))) {
                     if ((ValueConverter.bow(row[StringTable.ku(2103637477)]))) {
@@ -469,23 +469,23 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
                 }
                 DataRow reportInfo = this.ReportInfoTable.Rows[0];
                 DataRow options = this.OptionsTable.Rows[0];
-                if ((ValueConverter.box(row["34"]))) {
-                    this.DocumentRepository.OnRowProcessed(row, reportInfo, options, period, ValueConverter.bpl(columnRow["423"]), ValueConverter.bpl(columnRow["374"]), this.DetailLevel);
+                if ((ValueConverter.box(row["MemberIds"]))) {
+                    this.DocumentRepository.OnRowProcessed(row, reportInfo, options, period, ValueConverter.bpl(columnRow["StartDate"]), ValueConverter.bpl(columnRow["EndDate"]), this.DetailLevel);
                 }
-                if ((!(ValueConverter.bow(row["credits." + period])))) {
-                    row["unit." + period] = true;
+                if ((!(ValueConverter.bow(row["Value_" + period])))) {
+                    row["Has_" + period] = true;
                 }
             }
-            row["contextHashIsScenario." + period] = !(this.DocumentRepository.ShouldIncludeItem(ValueConverter.bpf(row["identifier"]), ValueConverter.bpf(row[StringTable.ku(2103602752)]), period == this.languageCode));
-            if ((ValueConverter.boy(row["contextHashIsScenario." + period]))) {
-                row["credits." + period] = System.DBNull.Value;
-                row["debits." + period] = System.DBNull.Value;
-                row["unit." + period] = false;
+            row["Linked_" + period] = !(this.DocumentRepository.ShouldIncludeItem(ValueConverter.bpf(row["Code"]), ValueConverter.bpf(row[StringTable.ku(2103602752)]), period == this.languageCode));
+            if ((ValueConverter.boy(row["Linked_" + period]))) {
+                row["Value_" + period] = System.DBNull.Value;
+                row["Text_" + period] = System.DBNull.Value;
+                row["Has_" + period] = false;
             }
-            if ((ValueConverter.boy(row["unit." + period]))) {
+            if ((ValueConverter.boy(row["Has_" + period]))) {
                 this.SetNodeStyleByName(ValueConverter.bpf(row[StringTable.ku(2103599849)]), true);
             }
-            this.fieldValues[ValueConverter.bpf(row["facts." + period])] = new string[] { ValueConverter.bpc(row["ID"]).ToString(), period, ValueConverter.bpf(row[StringTable.ku(2103602881)]) };
+            this.fieldValues[ValueConverter.bpf(row["Note_" + period])] = new string[] { ValueConverter.bpc(row["id"]).ToString(), period, ValueConverter.bpf(row[StringTable.ku(2103602881)]) };
         }
     }
 }

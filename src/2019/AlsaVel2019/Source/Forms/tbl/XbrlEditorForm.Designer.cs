@@ -9,27 +9,27 @@ public sealed partial class XbrlEditorForm : RadForm
 {
     public System.Data.DataRowView[] FindRowViews(System.Data.DataTable table, string keyName, string keyValue)
     {
-        if (table.TableName == "FACTS" && keyName == "F_CONTEXTS_ID")
+        if (table.TableName == "Items" && keyName == "LinkId")
         {
             return LeftViewByKeyA.FindRows(keyValue);
         }
-        else if (table.TableName == "FACTS" && keyName == "REPORTS_ID")
+        else if (table.TableName == "Items" && keyName == "ParentKey")
         {
             return LeftViewByKeyB.FindRows(keyValue);
         }
-        else if (table.TableName == "FACTS" && keyName == "F_NAMES_ID")
+        else if (table.TableName == "Items" && keyName == "OrderId")
         {
             return LeftViewByKeyC.FindRows(keyValue);
         }
-        else if (table.TableName == "FACTS_ARCHIVE" && keyName == "F_CONTEXTS_ID")
+        else if (table.TableName == "GridItems" && keyName == "LinkId")
         {
             return RightViewByKeyA.FindRows(keyValue);
         }
-        else if (table.TableName == "FACTS_ARCHIVE" && keyName == "REPORTS_ID")
+        else if (table.TableName == "GridItems" && keyName == "ParentKey")
         {
             return RightViewByKeyB.FindRows(keyValue);
         }
-        else if (table.TableName == "FACTS_ARCHIVE" && keyName == "F_NAMES_ID")
+        else if (table.TableName == "GridItems" && keyName == "OrderId")
         {
             return RightViewByKeyC.FindRows(keyValue);
         }
@@ -54,8 +54,8 @@ public sealed partial class XbrlEditorForm : RadForm
             return;
         }
 
-        string reportId = ValueConverter.bpf(row["REPORTS_ID"]);
-        string nameId = ValueConverter.bpf(row["F_NAMES_ID"]);
+        string reportId = ValueConverter.bpf(row["ParentKey"]);
+        string nameId = ValueConverter.bpf(row["OrderId"]);
 
         Dictionary<string, double> sums = new Dictionary<string, double>();
         Dictionary<string, bool> hasValue = new Dictionary<string, bool>();
@@ -65,31 +65,31 @@ public sealed partial class XbrlEditorForm : RadForm
 
         if (nameId != string.Empty && nameId != StringTable.ku(2103587081))
         {
-            contextRows = FindRowViews(table, "F_CONTEXTS_ID", nameId);
+            contextRows = FindRowViews(table, "LinkId", nameId);
         }
 
         for (int i = 0; i < columns.Rows.Count; i += 1)
         {
-            string column = ValueConverter.bpf(columns.Rows[i]["COLUMN_NAME"]);
+            string column = ValueConverter.bpf(columns.Rows[i]["ColumnKey"]);
 
             if (columnName != string.Empty && columnName != column)
             {
                 continue;
             }
 
-            sums["F_" + column] = 0;
-            hasValue["F_" + column] = false;
+            sums["Value_" + column] = 0;
+            hasValue["Value_" + column] = false;
 
-            string factColumn = "F_" + column;
+            string factColumn = "Value_" + column;
 
             for (int j = 0; j < contextRows.Length; j += 1)
             {
                 contextRows[j].BeginEdit();
                 
                 contextRows[j][factColumn] = ValueConverter.bpa(row[factColumn]);
-                contextRows[j]["USR_EDIT_" + column] = ValueConverter.boy(row["USR_EDIT_" + column]);
+                contextRows[j]["Has_" + column] = ValueConverter.boy(row["Has_" + column]);
 
-                if (ValueConverter.boy(row["USR_EDIT_" + column]) == true)
+                if (ValueConverter.boy(row["Has_" + column]) == true)
                 {
                     contextRows[j][factColumn] = ValueConverter.bpa(row[factColumn]);
                 }
@@ -98,21 +98,21 @@ public sealed partial class XbrlEditorForm : RadForm
                     contextRows[j][factColumn] = System.DBNull.Value;
                 }
 
-                if (ValueConverter.bpf(contextRows[j]["STMT_DB_TYPE"]).ToLower() == StringTable.ku(2103620257).ToLower() || ValueConverter.bpf(contextRows[j]["STMT_DB_TYPE"]).ToLower() == StringTable.ku(2103620235).ToLower())
+                if (ValueConverter.bpf(contextRows[j]["Code"]).ToLower() == StringTable.ku(2103620257).ToLower() || ValueConverter.bpf(contextRows[j]["Code"]).ToLower() == StringTable.ku(2103620235).ToLower())
                 {
                     if (ValueConverter.bpa(contextRows[j][factColumn]) < 0)
                     {
-                        contextRows[j]["USR_EDIT_" + column] = false;
+                        contextRows[j]["Has_" + column] = false;
                         contextRows[j][factColumn] = System.DBNull.Value;
                     }
                 }
 
-                if (table.TableName != "FACTS_ARCHIVE")
+                if (table.TableName != "GridItems")
                 {
                     contextRows[j].EndEdit();
                 }
 
-                RecalculateRow(ValueConverter.bpc(contextRows[j]["F_ID"]), table, columnName);
+                RecalculateRow(ValueConverter.bpc(contextRows[j]["id"]), table, columnName);
             }
         }
 
@@ -120,10 +120,10 @@ public sealed partial class XbrlEditorForm : RadForm
 
         if (reportId.Trim() != "" && reportId.Trim() != StringTable.ku(2103587081))
         {
-            reportRows = FindRowViews(table, "REPORTS_ID", reportId);
+            reportRows = FindRowViews(table, "ParentKey", reportId);
         }
 
-        System.Data.DataRowView[] targetRows = FindRowViews(table, "F_NAMES_ID", reportId);
+        System.Data.DataRowView[] targetRows = FindRowViews(table, "OrderId", reportId);
 
         if (targetRows.Length > 0 && reportRows.Length > 0)
         {
@@ -137,40 +137,40 @@ public sealed partial class XbrlEditorForm : RadForm
 
                 for (int k = 0; k < columns.Rows.Count; k += 1)
                 {
-                    string column = ValueConverter.bpf(columns.Rows[k]["COLUMN_NAME"]);
+                    string column = ValueConverter.bpf(columns.Rows[k]["ColumnKey"]);
 
                     if (columnName != string.Empty && columnName != column)
                     {
                         continue;
                     }
 
-                    if (target.Row.Table.Columns.Contains("USR_OVERWRITE_" + column) == true && ValueConverter.boy(target["USR_OVERWRITE_" + column]) == true)
+                    if (target.Row.Table.Columns.Contains("Linked_" + column) == true && ValueConverter.boy(target["Linked_" + column]) == true)
                     {
                         continue;
                     }
 
-                    sums["F_" + column] = 0;
-                    hasValue["F_" + column] = false;
+                    sums["Value_" + column] = 0;
+                    hasValue["Value_" + column] = false;
 
-                    string factColumn = "F_" + column;
+                    string factColumn = "Value_" + column;
 
                     for (int j = 0; j < reportRows.Length; j += 1)
                     {
-                        if (seen.ContainsKey(ValueConverter.bpf(reportRows[j]["REPORT_ID"]) + "_" + column) == true)
+                        if (seen.ContainsKey(ValueConverter.bpf(reportRows[j]["Code"]) + "_" + column) == true)
                         {
                             continue;
                         }
 
-                        seen.Add(ValueConverter.bpf(reportRows[j]["REPORT_ID"]) + "_" + column, true);
+                        seen.Add(ValueConverter.bpf(reportRows[j]["Code"]) + "_" + column, true);
 
-                        if (ValueConverter.boy(reportRows[j]["USR_EDIT_" + column]) == true)
+                        if (ValueConverter.boy(reportRows[j]["Has_" + column]) == true)
                         {
-                            sums[factColumn] += Math.Round(ValueConverter.bpa(reportRows[j][factColumn]) * ValueConverter.bpa(reportRows[j]["CONSOLIDATION_WEIGHT"]), 2, MidpointRounding.AwayFromZero);
+                            sums[factColumn] += Math.Round(ValueConverter.bpa(reportRows[j][factColumn]) * ValueConverter.bpa(reportRows[j]["Weight"]), 2, MidpointRounding.AwayFromZero);
                             hasValue[factColumn] = true;
                         }
                     }
 
-                    if (ValueConverter.bpf(target["STMT_DB_TYPE"]).ToLower() == StringTable.ku(2103620329).ToLower())
+                    if (ValueConverter.bpf(target["Code"]).ToLower() == StringTable.ku(2103620329).ToLower())
                     {
                         System.Data.DataRow balanceRow = DocumentRepository.FindFirstRow(HierarchyTable, "NMS_NOTES_GAAP_" + column + "_BALANCE");
 
@@ -184,30 +184,30 @@ public sealed partial class XbrlEditorForm : RadForm
                     if (hasValue[factColumn] == true)
                     {
                         target[factColumn] = Math.Round(sums[factColumn], 2, MidpointRounding.AwayFromZero);
-                        target["USR_EDIT_" + column] = true;
+                        target["Has_" + column] = true;
                     }
                     else
                     {
                         target[factColumn] = System.DBNull.Value;
-                        target["USR_EDIT_" + column] = false;
+                        target["Has_" + column] = false;
                     }
 
-                    if (ValueConverter.bpf(target["STMT_DB_TYPE"]).ToLower() == StringTable.ku(2103620257).ToLower() || ValueConverter.bpf(target["STMT_DB_TYPE"]).ToLower() == StringTable.ku(2103620235).ToLower())
+                    if (ValueConverter.bpf(target["Code"]).ToLower() == StringTable.ku(2103620257).ToLower() || ValueConverter.bpf(target["Code"]).ToLower() == StringTable.ku(2103620235).ToLower())
                     {
                         if (ValueConverter.bpa(target[factColumn]) < 0)
                         {
                             target[factColumn] = System.DBNull.Value;
-                            target["USR_EDIT_" + column] = false;
+                            target["Has_" + column] = false;
                         }
                     }
                 }
 
-                if (table.TableName != "FACTS_ARCHIVE")
+                if (table.TableName != "GridItems")
                 {
                     target.EndEdit();
                 }
 
-                RecalculateRow(ValueConverter.bpc(target["F_ID"]), table, columnName);
+                RecalculateRow(ValueConverter.bpc(target["id"]), table, columnName);
             }
         }
     }
@@ -286,9 +286,9 @@ public sealed partial class XbrlEditorForm : RadForm
 
             if (rowView != null && ValueConverter.bow(args.CellElement.Text) == false)
             {
-                if (ValueConverter.bpf(rowView["PL_ENGLISH_LABEL"]).EndsWith(ValueConverter.bpf(rowView["STMT_DB_TYPE"])) == true)
+                if (ValueConverter.bpf(rowView["Tag"]).EndsWith(ValueConverter.bpf(rowView["Code"])) == true)
                 {
-                    string nodeValue = ExtractNodeValue(ValueConverter.bpf(rowView["PL_ENGLISH_LABEL"]), ValueConverter.bpf(rowView["STMT_DB_TYPE"]));
+                    string nodeValue = ExtractNodeValue(ValueConverter.bpf(rowView["Tag"]), ValueConverter.bpf(rowView["Code"]));
 
                     if (nodeValue == StringTable.ku(2103599818))
                     {
@@ -307,7 +307,7 @@ public sealed partial class XbrlEditorForm : RadForm
                     }
                 }
 
-                if (ValueConverter.bpc(rowView["TXT_NOTE_AVAILABLE"]) > 0)
+                if (ValueConverter.bpc(rowView["TotalId"]) > 0)
                 {
                     RadButtonElement noteButton = null;
 
@@ -326,7 +326,7 @@ public sealed partial class XbrlEditorForm : RadForm
                         noteButton = args.CellElement.Children[1] as RadButtonElement;
                     }
 
-                    noteButton.Tag = "view_note|" + ValueConverter.bpc(rowView["TXT_NOTE_AVAILABLE"]) + "|" + ValueConverter.bpf(rowView["R_ID"]);
+                    noteButton.Tag = "Total|" + ValueConverter.bpc(rowView["TotalId"]) + "|" + ValueConverter.bpf(rowView["Path"]);
                     noteButton.Text = args.CellElement.Text;
                     args.CellElement.ForeColor = Color.Transparent;
 
@@ -358,7 +358,7 @@ public sealed partial class XbrlEditorForm : RadForm
                 }
             }
 
-            if (rowView == null || ValueConverter.bpc(rowView["TXT_NOTE_AVAILABLE"]) <= 0)
+            if (rowView == null || ValueConverter.bpc(rowView["TotalId"]) <= 0)
             {
                 args.CellElement.ForeColor = Color.Black;
 
@@ -372,9 +372,9 @@ public sealed partial class XbrlEditorForm : RadForm
                 }
             }
         }
-        else if (args.Column.Name.StartsWith("F_"))
+        else if (args.Column.Name.StartsWith("Value_"))
         {
-            if (ValueConverter.boy(rowView[args.Column.Name.Replace("F_", "USR_EDIT_")]) == true)
+            if (ValueConverter.boy(rowView[args.Column.Name.Replace("Value_", "Has_")]) == true)
             {
                 args.CellElement.DrawFill = true;
                 args.CellElement.NumberOfColors = 1;
@@ -392,7 +392,7 @@ public sealed partial class XbrlEditorForm : RadForm
                     args.CellElement.BackColor = Color.White;
                 }
             }
-            else if (ValueConverter.boy(rowView[args.Column.Name.Replace("F_", "USR_OVERWRITE_")]) == true || ValueConverter.box(rowView["PL_ENGLISH_LABEL"]) == false)
+            else if (ValueConverter.boy(rowView[args.Column.Name.Replace("Value_", "Linked_")]) == true || ValueConverter.box(rowView["Tag"]) == false)
             {
                 args.CellElement.DrawFill = true;
                 args.CellElement.NumberOfColors = 1;
@@ -420,7 +420,7 @@ public sealed partial class XbrlEditorForm : RadForm
                 args.CellElement.Font = new Font(DataGrid.Font, FontStyle.Regular);
             }
 
-            if (rowView != null && ValueConverter.boy(rowView[args.Column.Name.Replace("F_", "USR_OVERWRITE_")]) == false && ValueConverter.box(rowView["PL_ENGLISH_LABEL"]) == true && ReportBuilder.IsFlagKind(ValueConverter.bpf(rowView["concept_type"])) == true)
+            if (rowView != null && ValueConverter.boy(rowView[args.Column.Name.Replace("Value_", "Linked_")]) == false && ValueConverter.box(rowView["Tag"]) == true && ReportBuilder.IsFlagKind(ValueConverter.bpf(rowView["DataType"])) == true)
             {
                 if (args.CellElement.Children.Count == 1 && args.CellElement.Children[0] is RadButtonElement && ((RadButtonElement)args.CellElement.Children[0]).Text == StringTable.ku(2103622681))
                 {
@@ -444,9 +444,9 @@ public sealed partial class XbrlEditorForm : RadForm
                     historyButton = args.CellElement.Children[0] as RadButtonElement;
                 }
 
-                historyButton.Tag = "calc_concept_history|" + ValueConverter.bpc(rowView["F_ID"]) + "|" + args.Column.Name;
+                historyButton.Tag = "Note|" + ValueConverter.bpc(rowView["id"]) + "|" + args.Column.Name;
 
-                if (ValueConverter.boy(rowView[args.Column.Name.Replace("F_", "USR_EDIT_")]) == true)
+                if (ValueConverter.boy(rowView[args.Column.Name.Replace("Value_", "Has_")]) == true)
                 {
                     historyButton.ForeColor = Color.Green;
                 }
@@ -460,7 +460,7 @@ public sealed partial class XbrlEditorForm : RadForm
                 return;
             }
 
-            if (rowView != null && ValueConverter.bpf(rowView["focus_context_id"]).ToLower() == StringTable.ku(2103622727).ToLower() && ValueConverter.boy(rowView[args.Column.Name.Replace("F_", "USR_OVERWRITE_")]) == false)
+            if (rowView != null && ValueConverter.bpf(rowView["Context"]).ToLower() == StringTable.ku(2103622727).ToLower() && ValueConverter.boy(rowView[args.Column.Name.Replace("Value_", "Linked_")]) == false)
             {
                 if (args.CellElement.Children.Count == 1 && args.CellElement.Children[0] is RadButtonElement && ((RadButtonElement)args.CellElement.Children[0]).Text == StringTable.ku(2103605124))
                 {
@@ -479,7 +479,7 @@ public sealed partial class XbrlEditorForm : RadForm
                     editorButton.Click += (object buttonSender, EventArgs buttonArgs) => {
                         string[] parts = ValueConverter.bpf(((RadButtonElement)buttonSender).Tag).Split('|');
                             System.Data.DataRow definition = DocumentRepository.GetDefinitions().Rows.Find(ValueConverter.bpc(parts[0]));
-                            ColumnEditorForm form = OpenDocumentForm(ValueConverter.bpf(definition["ENTITY_LOCAL_IDENT_ID"]), ValueConverter.bpf(definition["ENTITY_LOCAL_IDENT_VALUE"]), parts[1], false);
+                            ColumnEditorForm form = OpenDocumentForm(ValueConverter.bpf(definition["Schedule"]), ValueConverter.bpf(definition["ElementId"]), parts[1], false);
 
                         if (form != null)
                         {
@@ -508,7 +508,7 @@ public sealed partial class XbrlEditorForm : RadForm
                     editorButton = args.CellElement.Children[0] as RadButtonElement;
                 }
 
-                editorButton.Tag = ValueConverter.bpc(rowView["R_ID"]) + "|" + args.Column.Name.Replace("F_", string.Empty);                
+                editorButton.Tag = ValueConverter.bpc(rowView["Sequence"]) + "|" + args.Column.Name.Replace("Value_", string.Empty);                
                 editorButton.ForeColor = Color.Black;
 
                 editorButton.NotifyParentOnMouseInput = true;
@@ -529,7 +529,7 @@ public sealed partial class XbrlEditorForm : RadForm
 
         RadButtonElement button = sender as RadButtonElement;
 
-        if (ValueConverter.bpf(button.Tag).Contains("view_note|"))
+        if (ValueConverter.bpf(button.Tag).Contains("Total|"))
         {
             button.ForeColor = Color.Red;
             button.Font = new Font(button.Font, FontStyle.Regular);
@@ -542,7 +542,7 @@ public sealed partial class XbrlEditorForm : RadForm
 
         RadButtonElement button = sender as RadButtonElement;
 
-        if (ValueConverter.bpf(button.Tag).Contains("view_note|"))
+        if (ValueConverter.bpf(button.Tag).Contains("Total|"))
         {
             button.ForeColor = Color.Blue;
             button.Font = new Font(button.Font, FontStyle.Underline);
@@ -596,11 +596,11 @@ public sealed partial class XbrlEditorForm : RadForm
     {
         string description = string.Empty;
 
-        System.Data.DataRow[] rows = ItemTable.Select("SEC1S1 = '" + SqlEscaper.arn(key) + "'");
+        System.Data.DataRow[] rows = ItemTable.Select("Axis = '" + SqlEscaper.arn(key) + "'");
 
         if (rows.Length > 0)
         {
-            description = ValueConverter.bpf(rows[0]["SEC2H3"]);
+            description = ValueConverter.bpf(rows[0]["Label"]);
         }
 
         return description;
