@@ -394,9 +394,9 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     ItemTable.Columns.Add("LinkId", typeof(string));
     ItemTable.Columns.Add("ParentKey", typeof(string));
     ItemTable.Columns.Add("Weight", typeof(double));
-    ItemTable.Columns.Add("TypeName", typeof(string));
     ItemTable.Columns.Add("TotalId", typeof(int));
     ItemTable.Columns.Add("DataType", typeof(string));
+    ItemTable.Columns.Add("TypeName", typeof(string), "DataType");
     ItemTable.Columns.Add("Applicability", typeof(string));
     ItemTable.Columns.Add("Axis", typeof(string));
     ItemTable.Columns.Add("Context", typeof(string));
