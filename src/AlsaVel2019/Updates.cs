@@ -286,6 +286,7 @@ sealed class SchemaUpgrader
     {
         DirectoryInfo oDirRoot = new DirectoryInfo(AppSettingsStore.GetDefaultLogFolder());
         bool bCopied = false;
+        if (!oDirRoot.Exists) return bCopied;
         foreach (DirectoryInfo oDir in oDirRoot.GetDirectories())
         {
             string strFile = oDir.FullName + StringTable.ku(2103631726) + AppSettingsStore.GetDefaultPort();
@@ -379,7 +380,6 @@ sealed class SchemaUpgrader
                 strSql = StringTable.ku(2103662307) + strDestFile + StringTable.ku(2103664289) + strColumns + StringTable.ku(2103660845) + strColumns +
                     StringTable.ku(2103664271) + strItemId + StringTable.ku(2103657230);
                 dbSource.ExecuteCommand(strSql);
-                dbDest.ExecuteCommand(strSql);
 
                 bool bPeriodAdded = false;
                 string strPeriodKey = string.Empty;

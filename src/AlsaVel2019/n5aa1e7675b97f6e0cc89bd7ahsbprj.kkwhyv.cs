@@ -54,7 +54,7 @@ public sealed class BackupRestoreForm : RadForm {
          treeTable = ZipBackup.LoadDataTableFromZip(source, string.Empty, out instancePath, loadMode);
       }
 
-      if(treeTable.Rows.Count > 0) {
+      if(treeTable != null && treeTable.Rows.Count > 0) {
          FillTree(treeTable);
       }
    }
@@ -89,8 +89,8 @@ public sealed class BackupRestoreForm : RadForm {
                bool saved = false;
 
                DialogResult result = DialogResult.OK;
-               DataRow[] existingRows = libraryTable.Select("na9c0e051a6305473 = " + SqlEscaper.arn(selectedNode.Text)
-                       + " AND na7027c4579a19898 = " + SqlEscaper.arn(ValueConverter.bpf(selectedNode.Tag)) + "");
+               DataRow[] existingRows = libraryTable.Select("na9c0e051a6305473 = '" + SqlEscaper.arn(selectedNode.Text)
+                       + "' AND na7027c4579a19898 = '" + SqlEscaper.arn(ValueConverter.bpf(selectedNode.Tag)) + "'");
 
                if(!ValueConverter.box(selectedNode.Tag) && existingRows.Length > 0) {
                   string confirmMessage = "Library already contains " + selectedNode.Text + ". Do you want to replace this XBRL?";
@@ -132,7 +132,7 @@ public sealed class BackupRestoreForm : RadForm {
                else if(result == DialogResult.No) {
                   newName = ValueConverter.bpf(selectedNode.Text);
                   int counter = 0;
-                  while(libraryTable.Select("na9c0e051a6305473 = " + SqlEscaper.arn(newName) + " AND nfdcbb4f4225578da = False").Length > 0) {
+                  while(libraryTable.Select("na9c0e051a6305473 = '" + SqlEscaper.arn(newName) + "' AND nfdcbb4f4225578da = False").Length > 0) {
                      newName = ValueConverter.bpf(selectedNode.Text) + "(" + (++counter) + ")";
                   }
                   try {

@@ -9,6 +9,11 @@ CREATE TABLE Settings (
     PeriodEnd DATETIME
 );
 
+CREATE TABLE AlsaVel (
+    InfoKey TEXT NOT NULL PRIMARY KEY,
+    InfoValue TEXT
+);
+
 CREATE TABLE Company (
     CompanyId TEXT NOT NULL PRIMARY KEY,
     Name TEXT NOT NULL,
@@ -189,8 +194,8 @@ INSERT INTO ProfileType (Code, Description, IsActive) VALUES ('USD', 'US Dollar'
 INSERT INTO Classification (ClassificationId, ClassificationName, IsActive) VALUES ('CA', 'Cost audit report', 1);
 INSERT INTO Classification (ClassificationId, ClassificationName, IsActive) VALUES ('CC', 'Cost compliance report', 1);
 
-INSERT INTO ReportForm (FormCode, FormName, IsActive) VALUES ('CRA-3', 'Form CRA-3: Cost audit report', 1);
-INSERT INTO ReportForm (FormCode, FormName, IsActive) VALUES ('CRA-4', 'Form CRA-4: Cost audit report filing', 1);
+INSERT INTO ReportForm (FormCode, FormName, IsActive) VALUES ('3', 'Form CRA-3: Cost audit report', 1);
+INSERT INTO ReportForm (FormCode, FormName, IsActive) VALUES ('4', 'Form CRA-4: Cost audit report filing', 1);
 
 INSERT INTO Scale (ScaleName, Decimals) VALUES ('Rupees in thousands', -3);
 INSERT INTO Scale (ScaleName, Decimals) VALUES ('Rupees in lakhs', -5);

@@ -50,10 +50,12 @@ public sealed class StartupTasks : Form
         }
     }
 
-    // The blank company database and the taxonomy database, made from the shipped scripts when missing.
+    // The blank company database and the taxonomy database, made from the shipped scripts when missing,
+    // and the folder that takes the backups of replaced company databases.
     public static void CreateDatabaseFiles()
     {
         string scripts = Path.Combine(Application.StartupPath, "Database");
+        Directory.CreateDirectory(Application.StartupPath + StringTable.ku(2103620985));
         if (!File.Exists(AppSettingsStore.GetExportFolderPath()))
         {
             SqlEscaper.CreateDatabase(AppSettingsStore.GetExportFolderPath(), Path.Combine(scripts, "CompanyDatabase.sql"));

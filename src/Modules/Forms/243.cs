@@ -169,7 +169,7 @@ public sealed class ReportForm : RadForm {
         textGen.FieldName = "PatternCode";
         textGen.HeaderText = "PatternCode";
         textGen.IsVisible = false;
-        textGen.Name = "PatternCode";
+        textGen.Name = "FormCode";
         this.mappingGrid.MasterTemplate.AllowAddNewRow = false;
         this.mappingGrid.MasterTemplate.AllowCellContextMenu = false;
         this.mappingGrid.MasterTemplate.AllowColumnHeaderContextMenu = false;
