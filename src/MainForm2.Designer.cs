@@ -726,7 +726,6 @@ public sealed partial class MainForm2
         this.radButton18.Size = new Size(150, 26);
         this.radButton18.TabIndex = 16;
         this.radButton18.Text = "Options";
-        this.radButton18.Visible = false;
         this.radButton18.Click += new EventHandler(this.OptionsButton_Click);
         // 
         // databaseDownloadButton

@@ -366,7 +366,7 @@ public sealed partial class MainForm2 : RadForm
             }
             var request = StringTable.Get(2103461182) + AppSettingsStore.GetEditionName() + StringTable.Get(2103636916) + AppSettingsStore.SearchText + StringTable.Get(2103461233) + machine + StringTable.Get(2103461200) + usage;
             var key2 = RegistrationKey;
-            registrationClient.UploadStringAsync(new System.Uri(StringTable.Get(2103461280)), null, ValueConverter.ToText(encryptor.NetDataEncrypt1(ref request, ref key2)), StringTable.Get(2103461348));
+            registrationClient.UploadStringAsync(new System.Uri(StringTable.Get(2103607023) + AppSettingsStore.RegistryRoot + StringTable.Get(2103461280)), null, ValueConverter.ToText(encryptor.NetDataEncrypt1(ref request, ref key2)), StringTable.Get(2103461348));
         }
         catch
         {
@@ -674,6 +674,7 @@ public sealed partial class MainForm2 : RadForm
     }
     private void OptionsButton_Click(object sender, EventArgs e)
     {
+        new MainForm().ShowDialog(this);
     }
     private void AboutButton_Click(object sender, EventArgs e)
     {

@@ -27,6 +27,12 @@ public sealed class AboutForm : RadForm
             messageLabel.Text = "This copy is registered.";
             keyButton.Visible = false;
         }
+        else if (!isButton)
+        {
+            // An unregistered copy goes on waiting for its online activation, under the serial of this installation.
+            AppSettingsStore.IsDebug = true;
+            AppSettingsStore.SearchText = AccountStore.GetDisplayId(Environment.UserName);
+        }
         closeButton.Text = isButton ? "Close" : "Continue";
     }
 

@@ -275,7 +275,7 @@ public sealed class NameRegistrationForm : RadForm
 
 	public void NavigateToRegistration(string exploLoc, string isaDim)
 	{
-		string requestUri = AppSettingsStore.RegistryRoot + "_XBRL+DEI+and+Standard+Elements+(Auto+Gathered)&ShowCells=0&Dimensions=Exclude&ShowValues=0&ShowUnits=0&ShowDateFormats=0&LCodes=0&Ecodes=0&RevCod=0&RefCod=0&NoTextCodes=0&ZeroCodes=0&CompanyName=" + exploLoc + isaDim.Replace(" ", "+") + "&AsOfDate=" + DateTime.Now.ToString("yyyy-MM-dd");
+		string requestUri = "http://" + AppSettingsStore.RegistryRoot + "/locations?Report=_XBRL+DEI+and+Standard+Elements+(Auto+Gathered)&ShowCells=0&Dimensions=Exclude&ShowValues=0&ShowUnits=0&ShowDateFormats=0&LCodes=0&Ecodes=0&RevCod=0&RefCod=0&NoTextCodes=0&ZeroCodes=0&CompanyName=" + exploLoc + isaDim.Replace(" ", "+") + "&AsOfDate=" + DateTime.Now.ToString("yyyy-MM-dd");
 		browser.Navigate(requestUri);
 		browser.Navigated -= OnBrowserNavigated;
 		browser.Navigated += OnBrowserNavigated;

@@ -209,6 +209,16 @@ public sealed class RecordBrowserForm : Telerik.WinControls.UI.RadForm
         }
     }
 
+    void btnDeclaration_Click(object sender, EventArgs e)
+    {
+        if (RadGridViewPsr.CurrentRow != null)
+        {
+            DataRowView DRPsr = (DataRowView)RadGridViewPsr.CurrentRow.DataBoundItem;
+            RegistrationReportForm objDeclaration = new RegistrationReportForm(Environment.UserName, string.Empty, ValueConverter.CheckDBNull(DRPsr["CompanyName"]), ValueConverter.CheckDBNull(DRPsr["PSR_Number"]), null);
+            objDeclaration.ShowDialog(this);
+        }
+    }
+
     void RadGridViewPsr_CellDoubleClick(object sender, Telerik.WinControls.UI.GridViewCellEventArgs e)
     {
         btnView_Click(null, null);
@@ -763,6 +773,7 @@ public sealed class RecordBrowserForm : Telerik.WinControls.UI.RadForm
         this.btnDeletePsr = new Telerik.WinControls.UI.RadButton();
         this.lblLISTFILLINGS = new Telerik.WinControls.UI.RadLabel();
         this.BtnView = new Telerik.WinControls.UI.RadButton();
+        this.btnDeclaration = new Telerik.WinControls.UI.RadButton();
         this.panelBottom = new Telerik.WinControls.UI.RadPanel();
         this.btnShowPsrColumn = new Telerik.WinControls.UI.RadButton();
         this.btnNormalRivision = new Telerik.WinControls.UI.RadButton();
@@ -865,12 +876,21 @@ public sealed class RecordBrowserForm : Telerik.WinControls.UI.RadForm
         // 
         this.BtnView.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
         this.BtnView.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-        this.BtnView.Location = new System.Drawing.Point(612, 6);
+        this.BtnView.Location = new System.Drawing.Point(692, 6);
         this.BtnView.Name = "BtnView";
-        this.BtnView.Size = new System.Drawing.Size(160, 24);
+        this.BtnView.Size = new System.Drawing.Size(80, 24);
         this.BtnView.TabIndex = 5;
         this.BtnView.Text = "View";
         this.BtnView.Click += new System.EventHandler(this.btnView_Click);
+        // 
+        // btnDeclaration
+        // 
+        this.btnDeclaration.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.btnDeclaration.Location = new System.Drawing.Point(612, 6);
+        this.btnDeclaration.Name = "btnDeclaration";
+        this.btnDeclaration.Size = new System.Drawing.Size(74, 24);
+        this.btnDeclaration.Text = "Declaration";
+        this.btnDeclaration.Click += new System.EventHandler(this.btnDeclaration_Click);
         // 
         // panelBottom
         // 
@@ -879,6 +899,7 @@ public sealed class RecordBrowserForm : Telerik.WinControls.UI.RadForm
         this.panelBottom.Controls.Add(this.btnAdd);
         this.panelBottom.Controls.Add(this.btnCancel);
         this.panelBottom.Controls.Add(this.BtnView);
+        this.panelBottom.Controls.Add(this.btnDeclaration);
         this.panelBottom.Controls.Add(this.btnSubmitFilings);
         this.panelBottom.Controls.Add(this.btnDeletePsr);
         this.panelBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -1286,6 +1307,7 @@ public sealed class RecordBrowserForm : Telerik.WinControls.UI.RadForm
     Telerik.WinControls.UI.RadButton btnDeletePsr;
     Telerik.WinControls.UI.RadLabel lblLISTFILLINGS;
     Telerik.WinControls.UI.RadButton BtnView;
+    Telerik.WinControls.UI.RadButton btnDeclaration;
     Telerik.WinControls.UI.RadPanel panelBottom;
     Telerik.WinControls.UI.RadPanel RadPanelPSR;
     Telerik.WinControls.UI.RadGridView RadGridViewPsr;
