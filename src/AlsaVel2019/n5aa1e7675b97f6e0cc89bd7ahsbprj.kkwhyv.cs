@@ -402,7 +402,7 @@ public sealed class BackupRestoreForm : RadForm {
       this.Controls.Add(this.radPanel2);
       this.Controls.Add(this.radPanel1);
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
-      this.Icon = System.Drawing.SystemIcons.Application;
+      this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
       this.MaximizeBox = false;
       this.Name = "nec4dbed3970f5238da2e18f0";
       // 

@@ -1093,7 +1093,7 @@ public sealed class RegistrationDetailsForm : Telerik.WinControls.UI.RadForm
         this.ClientSize = new System.Drawing.Size(924, 564);
         this.Controls.Add(this.pnlMailing);
         this.Controls.Add(this.pnlCompany);
-        this.Icon = System.Drawing.SystemIcons.Application;
+        this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringTable.ku(2103602304))));
         this.Name = StringTable.ku(2103679647);
         this.RootElement.ApplyShapeToControl = true;
         this.ShowInTaskbar = false;
