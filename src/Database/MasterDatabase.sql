@@ -47,7 +47,9 @@ CREATE TABLE Element (
     MemberId TEXT,
     Balance TEXT,
     IsNillable INTEGER NOT NULL DEFAULT 1,
-    Title TEXT
+    Title TEXT,
+    TypeName TEXT,
+    Dimension TEXT
 );
 
 CREATE TABLE DimensionMember (
@@ -63,7 +65,10 @@ CREATE TABLE DimensionMember (
     Schedule TEXT,
     Label TEXT,
     value TEXT,
-    IsDefault INTEGER NOT NULL DEFAULT 0
+    IsDefault INTEGER NOT NULL DEFAULT 0,
+    IsSelectable INTEGER NOT NULL DEFAULT 1,
+    ShowDefault INTEGER NOT NULL DEFAULT 0,
+    ListDefault INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE ItemOption (
