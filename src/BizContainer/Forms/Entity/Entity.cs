@@ -211,6 +211,7 @@ public sealed partial class EntryEditorForm : RadForm
                 return;
             }
             AppSettingsStore.SetLogFolder(identifier);
+            database = ProviderFactory.CreateProvider();
 
             Guid newId = Guid.NewGuid();
             SetEntryId(newId.ToString());

@@ -19,7 +19,7 @@ public sealed partial class ExportDialog2 : Telerik.WinControls.UI.RadForm
         else
         {
             this.msg.Visible = false;
-            this.Height = 640;
+            this.Height -= this.msg.Height;
         }
     }
 
@@ -198,7 +198,7 @@ public sealed partial class ExportDialog2 : Telerik.WinControls.UI.RadForm
         string strPath;
         try
         {
-            strPath = this.cleanPath(this.pathText.Text);
+            strPath = this.cleanPath(this.pathText.Text).Replace('\\', System.IO.Path.DirectorySeparatorChar);
             if (!System.IO.Directory.Exists(strPath))
             {
                 System.IO.Directory.CreateDirectory(strPath);
