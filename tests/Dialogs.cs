@@ -10,6 +10,8 @@ internal sealed class Dialogs : IDisposable
     private readonly Timer timer = new Timer { Interval = 50 };
     private readonly Queue<DialogResult> answers;
     public readonly List<string> Texts = new List<string>();
+    // Paths typed into the file dialogs that open, in turn, before their Open/Save button is pressed.
+    public readonly Queue<string> Files = new Queue<string>();
 
     public Dialogs(params DialogResult[] answers)
     {
@@ -24,8 +26,27 @@ internal sealed class Dialogs : IDisposable
         {
             FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             Texts.Add(text != null ? (string)text.GetValue(form) : form.Text);
+            ComboBox fileName = Files.Count > 0 ? Descendants(form).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown) : null;
+            if (fileName != null && form.AcceptButton is Button)
+            {
+                fileName.Text = Files.Dequeue();
+                ((Button)form.AcceptButton).PerformClick();
+                continue;
+            }
             form.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
             form.Close();
+        }
+    }
+
+    private static IEnumerable<Control> Descendants(Control parent)
+    {
+        foreach (Control child in parent.Controls)
+        {
+            yield return child;
+            foreach (Control descendant in Descendants(child))
+            {
+                yield return descendant;
+            }
         }
     }
 

@@ -130,7 +130,8 @@ CREATE TABLE DimensionValue (
     HeaderText TEXT,
     IsLocked INTEGER NOT NULL DEFAULT 0,
     Formula TEXT,
-    Expression TEXT
+    Expression TEXT,
+    ColumnSuffix TEXT
 );
 
 CREATE TABLE Cell (

@@ -117,7 +117,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         repository.BuildOrderingRows(false);
         repository.GetDefinitions().DefaultView.Sort = StringTable.Get(2103630038);
         repository.GetDefinitionIndex().DefaultView.Sort = StringTable.Get(2103630641);
-        repository.Culture = this.ActiveKey;
+        repository.Culture = this.languageCode;
         repository.SetEnabled(this.autoApplyCheckBox.Checked);
         return repository;
     }

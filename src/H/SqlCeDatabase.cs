@@ -217,8 +217,9 @@ public sealed class SqlCeDatabase : IDatabase {
             conn.Open();
 
             DataRow report_drow = report.Rows[0];
+            string prior_period = guid != null && ValueConverter.boy(guid[StringTable.ku(2103634345)]) ? ValueConverter.bpf(guid[StringTable.ku(2103634305)]) : string.Empty;
             cmd.CommandText = StringTable.ku(2103635189) +
-                EscapeLiteral(ValueConverter.bpf(report_drow[StringTable.ku(2103579794)])) + StringTable.ku(2103599985);
+                EscapeLiteral(ValueConverter.bpf(report_drow[StringTable.ku(2103579794)])) + StringTable.ku(2103599985) + (prior_period == string.Empty ? string.Empty : " AND PeriodId <> '" + EscapeLiteral(prior_period) + "'");
             cmd.ExecuteNonQuery();
 
             cmd.CommandText = StringTable.ku(2103635758) +
@@ -263,6 +264,26 @@ public sealed class SqlCeDatabase : IDatabase {
                 }
             }
 
+
+            if (data_sheets != null) {
+                cmd.Parameters.Clear();
+                cmd.CommandText = "DELETE FROM DimensionValue WHERE ReportId = '" + EscapeLiteral(ValueConverter.bpf(report_drow[StringTable.ku(2103579794)])) + "'" + (prior_period == string.Empty ? string.Empty : " AND IFNULL(contextRef, '') <> '" + EscapeLiteral(prior_period) + "'");
+                cmd.ExecuteNonQuery();
+                string[] dimension_columns = { "RowId", "Code", "ColumnName", "Context", "contextRef", "Precision", "UnitType", "Value", "IsNew", "ItemName", "ItemNote", "HeaderText", "IsLocked", "Formula", "Expression", "ColumnSuffix" };
+                cmd.CommandText = "INSERT INTO DimensionValue (ReportId, RowId, Code, ColumnName, Context, contextRef, Precision, UnitType, Value, IsNew, ItemName, ItemNote, HeaderText, IsLocked, Formula, Expression, ColumnSuffix) VALUES (@ReportId, @RowId, @Code, @ColumnName, @Context, @contextRef, @Precision, @UnitType, @Value, IFNULL(@IsNew, 0), @ItemName, @ItemNote, @HeaderText, IFNULL(@IsLocked, 0), @Formula, @Expression, @ColumnSuffix)";
+                cmd.Parameters.Add(new SqlCeParameter("@ReportId", ValueConverter.bpf(report_drow[StringTable.ku(2103579794)])));
+                foreach (string column in dimension_columns) {
+                    cmd.Parameters.Add(new SqlCeParameter("@" + column, DBNull.Value));
+                }
+                foreach (DataRow dimension_drow in data_sheets.Rows) {
+                    if (dimension_drow.RowState != DataRowState.Deleted) {
+                        foreach (string column in dimension_columns) {
+                            cmd.Parameters["@" + column].Value = data_sheets.Columns.Contains(column) ? dimension_drow[column] : DBNull.Value;
+                        }
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            }
 
             cmd.CommandText = StringTable.ku(2103470623);
             cmd.Parameters.Clear();

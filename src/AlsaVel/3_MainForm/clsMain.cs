@@ -619,7 +619,8 @@ public sealed partial class XbrlEditorForm : RadForm
             blk = ReportFactory.ReportType.FinancialStatements;
         }
         this.DocumentRepository.GenerateReport(is_from_exit, dt_tree, dt_hierarchy, dttable, elementTable, MainTable, templatePath, Selection, blk, autoValidateCheckBox.Checked, filePath, out logs);
-        this.DocumentRepository.Culture = this.ActiveKey = orivalue;
+        this.ActiveKey = orivalue;
+        this.DocumentRepository.Culture = this.languageCode;
         newrow.Delete();
         this.ColumnDefinitions.DefaultView.RowFilter = String.Empty;
         this.elementTable.DefaultView.RowFilter = String.Empty;

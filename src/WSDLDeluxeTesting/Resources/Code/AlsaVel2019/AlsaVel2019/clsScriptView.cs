@@ -1073,6 +1073,7 @@ internal sealed class ReportBuilder2
         dimensionValueTable.Columns.Add(StringTable.Get(2103637185));
         dimensionValueTable.Columns.Add(StringTable.Get(2103637202));
         dimensionValueTable.Columns.Add(StringTable.Get(2103637797), typeof(int));
+        dimensionValueTable.Columns.Add(StringTable.Get(2103609318));
         if (periodTable.Rows.Count > 0)
         {
             Data.Period = ValueConverter.ToStr(periodTable.Rows[0][StringTable.Get(2103592004)]);
@@ -1843,7 +1844,7 @@ internal sealed class ReportBuilder2
         }
         bool emptyHere = true;
         bool emptyMirror = true;
-        for (int c = dataStartColumn; c < dataEndColumn; c++)
+        for (int c = dataStartColumn; c <= dataEndColumn; c++)
         {
             if (ValueConverter.ToDouble(sheet.Cells[row, c].Value) != 0d)
             {
