@@ -65,15 +65,16 @@ INSERT INTO Enumeration (TypeName, Kind, Choices, Length, Pattern) VALUES
 ('in-ca-types:panitemtype', 'pattern', NULL, 10, '[A-Z]{5}[0-9]{4}[A-Z]'),
 ('in-ca-types:cetacodeitemtype', 'pattern', NULL, 8, '[0-9]{8}');
 
--- Calculation links: OrderId = Sequence of the element, ParentKey and TotalId = Sequence of its total (IsGroup = 1)
+-- Calculation links: OrderId = Sequence of the element, ParentKey and TotalId = Sequence of its total (IsGroup = 1),
+-- LinkId = OrderId of the element whose value this one repeats (NULL: a value of its own, which a cell can be tagged with)
 INSERT INTO Ordering (OrderId, LinkId, ParentKey, TotalId, Weight, IsGroup, IsList) VALUES
-(300, 1, '330', 330, 1, 0, 0),
-(310, 1, '330', 330, 1, 0, 0),
-(320, 1, '330', 330, 1, 0, 0),
-(330, 1, NULL, NULL, 1, 1, 0),
-(400, 2, '420', 420, 1, 0, 0),
-(410, 2, '420', 420, -1, 0, 0),
-(420, 2, NULL, NULL, 1, 1, 0);
+(300, NULL, '330', 330, 1, 0, 0),
+(310, NULL, '330', 330, 1, 0, 0),
+(320, NULL, '330', 330, 1, 0, 0),
+(330, NULL, NULL, NULL, 1, 1, 0),
+(400, NULL, '420', 420, 1, 0, 0),
+(410, NULL, '420', 420, -1, 0, 0),
+(420, NULL, NULL, NULL, 1, 1, 0);
 
 -- Product groups by CETA code (checked against the product names)
 INSERT INTO ProductGroup (GroupCode, GroupName) VALUES

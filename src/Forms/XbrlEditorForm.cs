@@ -202,8 +202,8 @@ public sealed partial class XbrlEditorForm : RadForm
 
         Point radPoint = GetAbsoluteLocation(this);
 
-        dragLabel.Top = Cursor.Position.Y - 10 - radPoint.Y;
-        dragLabel.Left = Cursor.Position.X - 10 - radPoint.X;
+        dragLabel.Top = Cursor.Position.Y + 10 - radPoint.Y;
+        dragLabel.Left = Cursor.Position.X + 10 - radPoint.X;
     }
 
     void OnDragTimerTick(object sender, System.EventArgs e)

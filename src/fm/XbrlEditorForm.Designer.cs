@@ -241,9 +241,8 @@ public sealed partial class XbrlEditorForm : RadForm {
     }
 
     private Cell GetCellAtCursor() {
-        Point origin = GetAbsoluteLocation(spreadSheet);
-        System.Drawing.Point cursor = System.Windows.Forms.Cursor.Position;
-        FarPoint.Win.Spread.Model.CellRange range = spreadSheet.GetCellFromPixel(0, 0, cursor.X - origin.X, cursor.Y - origin.Y - 25);
+        System.Drawing.Point cursor = spreadSheet.PointToClient(System.Windows.Forms.Cursor.Position);
+        FarPoint.Win.Spread.Model.CellRange range = spreadSheet.GetCellFromPixel(0, 0, cursor.X, cursor.Y);
         if (range != null && range.Row > -1 && range.Column > -1) {
             return spreadSheet.ActiveSheet.Cells[range.Row, range.Column];
         }

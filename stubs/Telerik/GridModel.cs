@@ -230,11 +230,13 @@ namespace Telerik.WinControls.UI
             dgv.Resizable = allowResize ? DataGridViewTriState.True : DataGridViewTriState.False;
             dgv.SortMode = allowSort ? DataGridViewColumnSortMode.Programmatic : DataGridViewColumnSortMode.NotSortable;
             // In a fill grid the columns share the width; the mode then only serves BestFit, as in Telerik.
-            dgv.AutoSizeMode = Owner != null && Owner.AutoSizeColumnsMode == GridViewAutoSizeColumnsMode.Fill ? DataGridViewAutoSizeColumnMode.NotSet
+            // A pinned column keeps its width: DataGridView refuses a fill grid with a frozen column that would fill.
+            var mode = Owner != null && Owner.AutoSizeColumnsMode == GridViewAutoSizeColumnsMode.Fill ? DataGridViewAutoSizeColumnMode.NotSet
                 : autoSizeMode == BestFitColumnMode.HeaderCells ? DataGridViewAutoSizeColumnMode.ColumnHeader
                 : autoSizeMode == BestFitColumnMode.AllCells ? DataGridViewAutoSizeColumnMode.AllCells
                 : autoSizeMode == BestFitColumnMode.DisplayedCells ? DataGridViewAutoSizeColumnMode.DisplayedCells
                 : DataGridViewAutoSizeColumnMode.NotSet;
+            dgv.AutoSizeMode = isPinned && mode == DataGridViewAutoSizeColumnMode.NotSet ? DataGridViewAutoSizeColumnMode.None : mode;
             dgv.DefaultCellStyle.Alignment = ToGridAlignment(textAlignment);
             dgv.DefaultCellStyle.WrapMode = wrapText ? DataGridViewTriState.True : DataGridViewTriState.NotSet;
             Owner?.grid?.OnColumnPropertyChanged();

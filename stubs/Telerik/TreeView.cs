@@ -217,7 +217,7 @@ namespace Telerik.WinControls.UI
         private readonly RadScrollBarElement hScroll = new RadScrollBarElement();
         private ImageList images;
         private readonly Dictionary<Image, string> imageKeys = new Dictionary<Image, string>();
-        private bool checkBoxes, selecting;
+        private bool checkBoxes, selecting, clickSelecting;
         private RadTreeNode selected;
         private int spacing;
         private TreeNodeFormattingEventHandler nodeFormatting;
@@ -231,7 +231,9 @@ namespace Telerik.WinControls.UI
             {
                 if (selecting) return;
                 var a = new RadTreeViewCancelEventArgs(e.Node?.Tag as RadTreeNode, this);
-                SelectedNodeChanging?.Invoke(this, a);
+                clickSelecting = true;
+                try { SelectedNodeChanging?.Invoke(this, a); }
+                finally { clickSelecting = false; }
                 e.Cancel = a.Cancel;
             };
             tree.AfterSelect += (s, e) =>
@@ -289,7 +291,8 @@ namespace Telerik.WinControls.UI
                 if (a.Cancel) return;
                 selected = value;
                 selecting = true;
-                try { tree.SelectedNode = value?.node; }
+                // Clearing the selection while a click selects a node leaves that selection to go on, as in Telerik.
+                try { if (value != null || !clickSelecting) tree.SelectedNode = value?.node; }
                 finally { selecting = false; }
                 SelectedNodeChanged?.Invoke(this, new RadTreeViewEventArgs(value));
             }

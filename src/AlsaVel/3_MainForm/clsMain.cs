@@ -215,7 +215,7 @@ public sealed partial class XbrlEditorForm : RadForm
     }
     private void HandleExitRequest(object sender, EventArgs e)
     {
-        if (Debugger.IsAttached)
+        if (Debugger.IsAttached && Environment.OSVersion.Platform != PlatformID.Unix) // no user32 SetWindowText under Mono on Linux
         {
             string[] arrArgs = Environment.GetCommandLineArgs();
             IntPtr classhwnd = (System.IntPtr)ValueConverter.ToInt(arrArgs[arrArgs.Length - 1]);

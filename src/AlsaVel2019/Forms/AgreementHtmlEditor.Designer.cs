@@ -405,6 +405,9 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     ItemTable.Columns.Add("Precision", typeof(int));
     ItemTable.Columns.Add(StringTable.ku(2103624285), typeof(int));
     ItemTable.Columns.Add(StringTable.ku(2103601661));
+    ItemTable.Columns.Add("RowNo", typeof(int), "id");
+    ItemTable.Columns.Add("ItemCode", typeof(string), "Code");
+    ItemTable.Columns.Add("IsTable", typeof(bool), "IsAbstract = 1");
 
     foreach (DataRow axis in ColumnDefinitions.Rows)
     {

@@ -29,8 +29,8 @@ public sealed class SelectionForm : RadForm
 		InitializeComponent();
 		this.m_Main = main;
 		this.m_DTSFileName = DTSFilename;
-		this.cboAddinLists.DisplayMember = "code";
-		this.cboAddinLists.ValueMember = "CID";
+		this.cboAddinLists.DisplayMember = "PrecisionName";
+		this.cboAddinLists.ValueMember = "Decimals";
 		this.cboAddinLists.DataSource = dtbl;
 	}
 
@@ -199,11 +199,11 @@ public sealed class SelectionForm : RadForm
 			this.rdoSaveAsNewAddin.IsChecked = true;
 			for (int i = 0; i < this.m_Main.ItemTable.Rows.Count; i++)
 			{
-				if (ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["status"]).ToLower() == "o")
+				if (ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["Depth"]) == "0")
 				{
 					radTreeNode2 = new RadTreeNode();
-					radTreeNode2.Value = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["DisplayLabel"]);
-					radTreeNode2.Name = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["Name"]);
+					radTreeNode2.Value = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["Label"]);
+					radTreeNode2.Name = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["GroupName"]);
 					radTreeNode2.Checked = true;
 					this.trv.Nodes.Add(radTreeNode2);
 				}
@@ -423,6 +423,13 @@ public sealed class ProcessHostForm : Form
 			processStartInfo.FileName = Application.ExecutablePath;
 			processStartInfo.Arguments = "/create \"" + DTSFileName + "\" \"" + URLAccousticString + "\" \"" + selectStatement + "\" \"" + promptMsg + "\" \"" + formMsg + "\" \"" + URLAccousticStringDisplay.Replace("/env", "/X") + "\" " + excelHandle.ToString();
 			hostProcess = Process.Start(processStartInfo);
+			// Mono gives no main window handle of another process and no user32 SetParent: the editor keeps its own window.
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				AppSettingsStore.GlobalCounter = hostProcess.Id;
+				Close();
+				return;
+			}
 			while (dtsHandleFROM == IntPtr.Zero)
 			{
 				Application.DoEvents();

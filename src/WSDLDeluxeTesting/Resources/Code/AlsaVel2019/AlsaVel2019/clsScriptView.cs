@@ -1143,7 +1143,7 @@ internal sealed class ReportBuilder2
             log.Write(StringTable.Get(2103465888));
         }
         dimensionValueTable.Clear();
-        valueTable.Clear();
+        if (!updateOnly) { valueTable.Clear(); }
         SheetView infoSheet = spread.Sheets.Find(StringTable.Get(2103465867));
         string version = ValueConverter.ToStr(infoSheet.Cells[0, 1].Value);
         if (isTemplate && ValueConverter.ToStr(infoSheet.Cells[0, 2].Value) != StringTable.Get(2103630820))
