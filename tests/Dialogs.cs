@@ -22,7 +22,8 @@ internal sealed class Dialogs : IDisposable
 
     private void AnswerOpenDialogs()
     {
-        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+        // The newest modal form only: a button it presses may open another, answered at a later tick.
+        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).Reverse().Take(1).ToList())
         {
             FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             Texts.Add(text != null ? (string)text.GetValue(form) : form.Text);
@@ -30,7 +31,7 @@ internal sealed class Dialogs : IDisposable
             if (fileName != null && form.AcceptButton is Button)
             {
                 fileName.Text = Files.Dequeue();
-                ((Button)form.AcceptButton).PerformClick();
+                form.BeginInvoke(new MethodInvoker(((Button)form.AcceptButton).PerformClick));
                 continue;
             }
             form.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
