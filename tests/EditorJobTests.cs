@@ -125,9 +125,14 @@ public class EditorJobTests
             int rows = editor.ItemTable.Rows.Count;
             Call(editor, "OnOpenPanelClick");
             ReportViewForm statements = Application.OpenForms.OfType<ReportViewForm>().Single();
+            Field<FpSpread>(statements, "spread").Sheets["Balance Sheet"].Cells[4, 11].Value = 750;
             Field<RadButton>(statements, "saveButton").PerformClick();
             statements.Close();
             Assert.Equal(rows, editor.ItemTable.Rows.Count);
+            Assert.Equal("750", editor.ItemTable.Select("Code = 'in-ca_MaterialCost'")[0]["Value_" + Current].ToString());
+            Assert.Equal("750", editor.ItemTable.Select("Code = 'in-ca_CostOfProduction'")[0]["Value_" + Current].ToString());
+            Call(editor, "LaunchBackgroundUpdater");
+            Assert.Equal("750", ProviderFactory.CreateProvider().QueryScalar("SELECT Value FROM Fact WHERE Code = 'in-ca_MaterialCost'"));
             Assert.Contains("Save the values of the statements to the report?", dialogs.Texts);
         }
     }
@@ -146,6 +151,7 @@ public class EditorJobTests
             Call(editor, "HandleOpenReportClick", Field<RadMenuItem>(editor, "hideItem"));
             RecordTreeForm calculation = Application.OpenForms.OfType<RecordTreeForm>().Single();
             Assert.Equal("Calculation: Cost of production", calculation.Text);
+            Assert.Subset(Field<DataTable>(calculation, "treeTable").Rows.Cast<DataRow>().Select(r => r["Label"].ToString()).ToHashSet(), new[] { "Material cost", "Employee cost", "Direct expenses", "Cost of production" }.ToHashSet());
             calculation.Close();
             Assert.Empty(dialogs.Texts);
         }

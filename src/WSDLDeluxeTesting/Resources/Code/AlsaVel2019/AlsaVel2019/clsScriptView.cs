@@ -1490,7 +1490,16 @@ internal sealed class ReportBuilder2
                                         {
                                             if (updateOnly)
                                             {
-                                                valueRow.BeginEdit();
+                                                DataRow item = FindRow(valueTable, StringTable.Get(2103599624) + SqlEscaper.Escape(ValueConverter.ToStr(valueRow[StringTable.Get(2103601203)])) + StringTable.Get(2103599646) + SqlEscaper.Escape(ValueConverter.ToStr(valueRow[StringTable.Get(2103601172)])) + StringTable.Get(2103599734) + SqlEscaper.Escape(ValueConverter.ToStr(valueRow[StringTable.Get(2103631499)])) + StringTable.Get(2103599694) + SqlEscaper.Escape(ValueConverter.ToStr(valueRow[StringTable.Get(2103631515)])) + StringTable.Get(2103599786));
+                                                foreach (string key in new string[] { firstPeriod, secondPeriod })
+                                                {
+                                                    if (item != null && !string.IsNullOrEmpty(key) && ValueConverter.ToBool(valueRow[StringTable.Get(2103599775) + key]))
+                                                    {
+                                                        item[StringTable.Get(2103599756) + key] = valueRow[StringTable.Get(2103599756) + key];
+                                                        item[StringTable.Get(2103599775) + key] = true;
+                                                        rowIds.Add(ValueConverter.ToInt(item[StringTable.Get(2103602831)]));
+                                                    }
+                                                }
                                             }
                                             else
                                             {
