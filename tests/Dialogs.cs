@@ -16,6 +16,8 @@ internal sealed class Dialogs : IDisposable
     public Dialogs(params DialogResult[] answers)
     {
         this.answers = new Queue<DialogResult>(answers);
+        // Mono's file dialogs open on the desktop folder, and refuse to open where it is missing.
+        System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
         timer.Tick += (sender, e) => AnswerOpenDialogs();
         timer.Start();
     }
