@@ -28,6 +28,7 @@ public class EditorJobTests
 
             Drop(editor, "in-ca_MaterialCost", spread, 1, 1);
             Drop(editor, "in-ca_DirectExpenses", spread, 3, 1);
+            Drop(editor, "in-ca_MaterialCost", spread, 1, 1);
 
             DataRow material = editor.ItemTable.Select("Code = 'in-ca_MaterialCost'")[0];
             Assert.Equal("1200", material["Value_" + Current]);
@@ -165,7 +166,10 @@ public class EditorJobTests
         {
             string path = Workbook();
             typeof(XbrlEditorForm).GetField("exportPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, path);
-            Field<FpSpread>(editor, "spreadSheet").OpenExcel(path, (FarPoint.Excel.ExcelOpenFlags)1024);
+            FpSpread spread = Field<FpSpread>(editor, "spreadSheet");
+            spread.OpenExcel(path, (FarPoint.Excel.ExcelOpenFlags)1024);
+            SelectSideNodes(editor, Current, "INR", "0", "1");
+            Drop(editor, "in-ca_MaterialCost", spread, 1, 1);
             Field<RadButton>(editor, "saveWorkbookButton").PerformClick();
 
             using (FileStream file = File.OpenRead(path))
@@ -173,7 +177,12 @@ public class EditorJobTests
                 IWorkbook book = new XSSFWorkbook(file);
                 Assert.Equal(new[] { "Cost statement", "Element Mapping", "Cell Mapping", "Period Mapping", "Note Mapping", "Unit Mapping" },
                     Enumerable.Range(0, book.NumberOfSheets).Select(book.GetSheetName));
-                Assert.Equal("in-ca_NameOfCompany", book.GetSheet("Cell Mapping").GetRow(0).GetCell(4).ToString());
+                ISheet mapping = book.GetSheet("Cell Mapping");
+                Assert.Equal("in-ca_NameOfCompany", mapping.GetRow(0).GetCell(4).ToString());
+                // The cell tagged in this session is written with its place in the workbook.
+                IRow tagged = Enumerable.Range(0, mapping.LastRowNum + 1).Select(mapping.GetRow).Single(r => r.GetCell(4).ToString() == "in-ca_MaterialCost");
+                Assert.Contains("Cost statement_row2_col2", tagged.GetCell(12).ToString());
+                Assert.Equal("Cell", tagged.GetCell(15).ToString());
             }
         }
     }

@@ -100,7 +100,10 @@ CREATE TABLE Fact (
     Unit TEXT,
     UnitType TEXT,
     Precision INTEGER,
-    Value TEXT
+    Value TEXT,
+    CellRef TEXT,
+    RowIndex INTEGER,
+    ColIndex INTEGER
 );
 
 CREATE TABLE FactNote (

@@ -501,7 +501,8 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         this.saveWorkbookButton.Text = "Save Workbook";
         this.saveWorkbookButton.Click += delegate (object sender, EventArgs e)
         {
-            if (this.exportPath != string.Empty)
+            this.FlushPendingChanges();
+            if (this.exportPath != string.Empty && this.TryRecalculate(true))
             {
                 this.ExportWorkbook();
             }

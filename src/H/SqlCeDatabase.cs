@@ -240,6 +240,9 @@ public sealed class SqlCeDatabase : IDatabase {
             cmd.Parameters.Add(new SqlCeParameter(StringTable.ku(2103470625), System.Data.SqlDbType.NVarChar));
             cmd.Parameters.Add(new SqlCeParameter(StringTable.ku(2103470645), System.Data.SqlDbType.NVarChar));
             cmd.Parameters.Add(new SqlCeParameter(StringTable.ku(2103470596), System.Data.SqlDbType.NVarChar));
+            cmd.Parameters.Add(new SqlCeParameter("@CellRef", System.Data.SqlDbType.NVarChar));
+            cmd.Parameters.Add(new SqlCeParameter("@RowIndex", System.Data.SqlDbType.Int));
+            cmd.Parameters.Add(new SqlCeParameter("@ColIndex", System.Data.SqlDbType.Int));
             cmd.Prepare();
 
             for (int i = 0; i < data_sheet.Rows.Count; i++) {
@@ -259,6 +262,10 @@ public sealed class SqlCeDatabase : IDatabase {
                         cmd.Parameters[StringTable.ku(2103470625)].Value = ValueConverter.bpf(report_drow[StringTable.ku(2103579794)]);
                         cmd.Parameters[StringTable.ku(2103470645)].Value = ValueConverter.bpf(element_value_drow[StringTable.ku(2103635570)]);
                         cmd.Parameters[StringTable.ku(2103470596)].Value = ValueConverter.bpf(element_value_drow[StringTable.ku(2103635522)]);
+                        bool mapped = data_sheet.Columns.Contains("CellKey_" + attribute_id);
+                        cmd.Parameters["@CellRef"].Value = mapped ? element_value_drow["CellKey_" + attribute_id] : DBNull.Value;
+                        cmd.Parameters["@RowIndex"].Value = mapped ? element_value_drow["CellRow_" + attribute_id] : DBNull.Value;
+                        cmd.Parameters["@ColIndex"].Value = mapped ? element_value_drow["CellColumn_" + attribute_id] : DBNull.Value;
                         cmd.ExecuteNonQuery();
                     }
                 }

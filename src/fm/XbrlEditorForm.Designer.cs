@@ -270,9 +270,9 @@ public sealed partial class XbrlEditorForm : RadForm {
         }
         FarPoint.Win.Spread.SheetView sheet = spreadSheet.Sheets.Find(sheetName);
         if (sheet != null) {
-            key = key.Replace(sheetName + "_row", string.Empty).Replace("_col", string.Empty);
+            key = key.Replace(sheetName + "_row", string.Empty);
             int rowIndex = ValueConverter.bpc(key.Substring(0, key.IndexOf("_col"))) - 1;
-            key = key.Substring(key.IndexOf("_col") + 1);
+            key = key.Substring(key.IndexOf("_col") + 4);
             int columnIndex = ValueConverter.bpc(key) - 1;
             if (rowIndex >= 0 && columnIndex >= 0) {
                 return sheet.Cells[rowIndex, columnIndex];

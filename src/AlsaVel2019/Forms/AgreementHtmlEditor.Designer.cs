@@ -311,8 +311,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     {
       AppSettingsStore.SetEnabled(true);
     }
-    sql = "SELECT *, 'Text' AS MapType, '' AS CellRef, 0 AS RowIndex, 0 AS ColIndex FROM Fact WHERE ReportId = '" + EscapeSql(DefaultOwner) + "'";
-    exportRows = calcEngine.QueryTable(sql);
+    LoadExportRows();
     sql = "SELECT * FROM DimensionValue WHERE ReportId = '" + EscapeSql(DefaultOwner) + "'";
     HierarchyTable = calcEngine.QueryTable(sql);
     sql = StringTable.ku(2103631322) + EscapeSql(DefaultOwner) + StringTable.ku(2103630867);
@@ -447,6 +446,11 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
       drqa["PeriodEnd"] = DBNull.Value;
       this.OptionsTable.Rows.Add(drqa);
     }
+  }
+
+  private void LoadExportRows()
+  {
+    exportRows = calcEngine.QueryTable("SELECT *, CASE WHEN IFNULL(CellRef, '') = '' THEN 'Text' ELSE 'Cell' END AS MapType FROM Fact WHERE ReportId = '" + EscapeSql(DefaultOwner) + "'");
   }
 
   public void ImportSpreadSheetRows()

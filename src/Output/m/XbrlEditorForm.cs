@@ -432,6 +432,9 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
             }
             if (!(ReferenceEquals(existingFact, null))) {
                 row["Note_" + period] = existingFact["FactId"];
+                row["CellKey_" + period] = existingFact["CellRef"];
+                row["CellRow_" + period] = existingFact["RowIndex"];
+                row["CellColumn_" + period] = existingFact["ColIndex"];
                 if ((ValueConverter.box(row["MemberIds"]))) {
                     if (ValueConverter.box(existingFact["Value"])) {
                         row["Value_" + period] = System.DBNull.Value;

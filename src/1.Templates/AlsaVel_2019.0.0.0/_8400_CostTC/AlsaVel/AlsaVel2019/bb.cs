@@ -148,6 +148,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         else if (this.calcEngine.GetConnectionString() == string.Empty)
         {
             this.IsEditing = false;
+            this.LoadExportRows();
             if (!silent)
             {
                 Notifier.ShowInfo(StringTable.Get(2103623500));
