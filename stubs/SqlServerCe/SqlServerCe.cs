@@ -197,40 +197,9 @@ namespace System.Data.SqlServerCe {
                 case SqlDbType.VarChar:
                 case SqlDbType.NText:
                 case SqlDbType.Text:
-                case SqlDbType.NChar:
-                case SqlDbType.Char:
-                case SqlDbType.Xml:
                     return DbType.String;
                 case SqlDbType.Int:
                     return DbType.Int32;
-                case SqlDbType.BigInt:
-                    return DbType.Int64;
-                case SqlDbType.SmallInt:
-                    return DbType.Int16;
-                case SqlDbType.TinyInt:
-                    return DbType.Byte;
-                case SqlDbType.Bit:
-                    return DbType.Boolean;
-                case SqlDbType.Float:
-                    return DbType.Double;
-                case SqlDbType.Real:
-                    return DbType.Single;
-                case SqlDbType.Decimal:
-                case SqlDbType.Money:
-                case SqlDbType.SmallMoney:
-                    return DbType.Decimal;
-                case SqlDbType.DateTime:
-                case SqlDbType.SmallDateTime:
-                case SqlDbType.Date:
-                case SqlDbType.DateTime2:
-                    return DbType.DateTime;
-                case SqlDbType.UniqueIdentifier:
-                    return DbType.Guid;
-                case SqlDbType.Binary:
-                case SqlDbType.VarBinary:
-                case SqlDbType.Image:
-                case SqlDbType.Timestamp:
-                    return DbType.Binary;
                 default:
                     return DbType.Object;
             }
