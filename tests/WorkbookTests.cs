@@ -115,6 +115,11 @@ public class WorkbookTests
 
             GridReportForm report = Application.OpenForms.OfType<GridReportForm>().Single();
             Assert.Equal(new[] { "in-ca_MembershipNumberOfCostAuditor " + broken }, Field<DataTable>(report, "reportTable").Rows.Cast<DataRow>().Select(row => row["Element"] + " " + row["Message"]));
+            // A second rule broken in the editor and validated again: the list exported is the new one.
+            DataRow firm = editor.ItemTable.Select("Code = 'in-ca_FirmRegistrationNumberOfCostAuditor'")[0];
+            firm["Value_" + TestFiling.Current] = "12";
+            firm["Has_" + TestFiling.Current] = true;
+            Call(editor, "OnRefreshClick");
             dialogs.Files.Enqueue(errors);
             Field<RadButton>(report, "exportButton").PerformClick();
             Assert.Equal("The error list has been exported.", dialogs.Texts.Last());
@@ -122,6 +127,7 @@ public class WorkbookTests
         ISheet sheet = WorkbookFactory.Create(errors).GetSheetAt(0);
         Assert.Equal("Acme Cement Ltd", sheet.GetRow(1).GetCell(1).StringCellValue);
         Assert.Equal(new[] { "1", "in-ca_MembershipNumberOfCostAuditor", broken }, sheet.GetRow(5).Cells.Select(c => c.StringCellValue));
+        Assert.Equal(new[] { "2", "in-ca_FirmRegistrationNumberOfCostAuditor", "The firm registration number must have 6 digits for the period from 2018-04-01 to 2019-03-31." }, sheet.GetRow(6).Cells.Select(c => c.StringCellValue));
     }
 
     [Fact]

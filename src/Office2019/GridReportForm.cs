@@ -586,6 +586,7 @@ public sealed class GridReportForm : RadForm
     }
     internal void BindData(DataTable table)
     {
+        reportTable = table;
         reportGrid.DataSource = table;
         reportGrid.MasterTemplate.SortDescriptors.Add(StringTable.ku(2103593253), ListSortDirection.Ascending);
     }
