@@ -144,9 +144,16 @@ public class EditorJobTests
         using (Dialogs dialogs = new Dialogs())
         using (XbrlEditorForm editor = OpenEditor(Current))
         {
-            Field<RadTextBox>(editor, "filePathTextBox").Text = "employee";
+            RadTextBox search = Field<RadTextBox>(editor, "filePathTextBox");
+            search.Text = "turbine";
+            Call(editor, "RunSearch");
+            // A miss disables the match list only: the search box, Find and the search options stay within reach.
+            Assert.False(Field<RadDropDownList>(editor, "matchDropDown").Enabled);
+            Assert.True(search.Enabled && Field<RadButton>(editor, "browseButton").Enabled && Field<RadButton>(editor, "searchOptionsButton").Enabled);
+            search.Text = "employee";
             Call(editor, "RunSearch");
             Assert.Equal("Employee cost", Field<RadTreeView>(editor, "treeView").SelectedNode.Text);
+            Assert.True(Field<RadDropDownList>(editor, "matchDropDown").Enabled);
 
             typeof(XbrlEditorForm).GetField("contextRow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, editor.ItemTable.Select("Code = 'in-ca_CostOfProduction'")[0]);
             Call(editor, "HandleOpenReportClick", Field<RadMenuItem>(editor, "hideItem"));
@@ -154,7 +161,7 @@ public class EditorJobTests
             Assert.Equal("Calculation: Cost of production", calculation.Text);
             Assert.Subset(Field<DataTable>(calculation, "treeTable").Rows.Cast<DataRow>().Select(r => r["Label"].ToString()).ToHashSet(), new[] { "Material cost", "Employee cost", "Direct expenses", "Cost of production" }.ToHashSet());
             calculation.Close();
-            Assert.Empty(dialogs.Texts);
+            Assert.Equal(new[] { "No matching items were found." }, dialogs.Texts);
         }
     }
 

@@ -620,17 +620,20 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         this.leftSplitPanel.Controls.Add(this.treePanel);
         this.leftSplitPanel.Controls.Add(treeSplitter);
         this.leftSplitPanel.Controls.Add(this.bottomSplitPanel);
+        // The search row sits above the docked match list, which a search without matches disables.
         this.treePanel.Dock = DockStyle.Fill;
         this.treePanel.Name = "treePanel";
+        this.treePanel.Padding = new Padding(0, 28, 0, 0);
+        this.treePanel.Size = new Size(320, 456);
         this.treePanel.Controls.Add(this.treeView);
         this.treePanel.Controls.Add(this.filterPanel);
         this.treePanel.Controls.Add(this.checkPanel);
+        this.treePanel.Controls.Add(this.filePathTextBox);
+        this.treePanel.Controls.Add(this.browseButton);
+        this.treePanel.Controls.Add(this.searchOptionsButton);
         this.filterPanel.Dock = DockStyle.Top;
         this.filterPanel.Name = "filterPanel";
-        this.filterPanel.Size = new Size(320, 58);
-        this.filterPanel.Controls.Add(this.filePathTextBox);
-        this.filterPanel.Controls.Add(this.browseButton);
-        this.filterPanel.Controls.Add(this.searchOptionsButton);
+        this.filterPanel.Size = new Size(320, 28);
         this.filterPanel.Controls.Add(this.matchDropDown);
         this.filePathTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
         this.filePathTextBox.Location = new Point(4, 4);
@@ -652,7 +655,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         this.searchOptionsButton.Click += this.ToggleSearchPanel;
         this.matchDropDown.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
         this.matchDropDown.DropDownStyle = RadDropDownStyle.DropDownList;
-        this.matchDropDown.Location = new Point(4, 30);
+        this.matchDropDown.Location = new Point(4, 4);
         this.matchDropDown.Name = "matchDropDown";
         this.matchDropDown.Size = new Size(312, 20);
         this.matchDropDown.SelectedIndexChanged += this.HandleMatchChanged;
