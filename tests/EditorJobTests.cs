@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -203,6 +204,41 @@ public class EditorJobTests
             Call(editor, "OnOptionsClick");
             Call(editor, "OnHelpLinkClicked", null, new LinkLabelLinkClickedEventArgs(null));
             Assert.Equal(2, dialogs.Texts.Count);
+        }
+    }
+
+    [Fact]
+    public void OptionsStayOpenAfterAValueTheyRefuseAndWriteTheOkdValuesToTheFilingsRow()
+    {
+        using (XbrlEditorForm editor = OpenEditor(Current))
+        {
+            HelpForm options = new HelpForm(editor);
+            DataTable rows = Field<DataTable>(options, "options");
+            RadButton ok = options.Controls.OfType<RadPanel>().SelectMany(p => p.Controls.OfType<RadButton>()).Single(b => b.Text == "OK");
+            Action<string, string> set = (option, value) => rows.Select("Option = '" + option + "'")[0]["Value"] = value;
+            int closings = 0, closingsAfterError = -1;
+            List<string> errors = null;
+            options.FormClosing += (sender, e) => closings++;
+            options.Shown += (sender, e) =>
+            {
+                set("Name", "Cost audit 2018-19 (revised)");
+                set("Scale", "abc");
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    ok.PerformClick();
+                    errors = dialogs.Texts;
+                }
+                closingsAfterError = closings;
+                set("Scale", "3");
+                ok.PerformClick();
+            };
+            Assert.Equal(DialogResult.OK, options.ShowDialog());
+
+            Assert.Equal(new[] { "Scale: Input string was not in a correct format." }, errors);
+            Assert.Equal(0, closingsAfterError);
+            DataRow filing = ProviderFactory.CreateProvider().QueryTable("SELECT Name, Scale FROM Report WHERE ReportId = '" + editor.DefaultOwner + "'").Rows[0];
+            Assert.Equal("Cost audit 2018-19 (revised)", filing["Name"]);
+            Assert.Equal(3L, filing["Scale"]);
         }
     }
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Telerik.WinControls.UI;
 
 // The options of the filing open in the editor (its row of settings), one per line; OK writes the changed values
-// back and leaves the editor with unsaved changes.
+// back to the editor's row and to the filing's row in the company database, and closes only when all were taken.
 public sealed class HelpForm : RadForm
 {
     private readonly XbrlEditorForm editor;
@@ -43,7 +43,6 @@ public sealed class HelpForm : RadForm
         buttonPanel.Controls.Add(okButton);
         buttonPanel.Controls.Add(cancelButton);
         okButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        okButton.DialogResult = DialogResult.OK;
         okButton.Location = new Point(308, 5);
         okButton.Size = new Size(80, 24);
         okButton.Text = "OK";
@@ -69,10 +68,11 @@ public sealed class HelpForm : RadForm
         DataTable source = this.editor.OptionsTable;
         if (source == null || source.Rows.Count == 0)
         {
+            this.DialogResult = DialogResult.OK;
             return;
         }
         DataRow target = source.Rows[0];
-        bool changed = false;
+        string assignments = string.Empty;
         foreach (DataRow option in this.options.Rows)
         {
             if (option.RowState != DataRowState.Modified)
@@ -83,19 +83,27 @@ public sealed class HelpForm : RadForm
             string text = ValueConverter.ToText(option["Value"]).Trim();
             try
             {
-                target[column] = text == string.Empty ? DBNull.Value : Convert.ChangeType(text, column.DataType, CultureInfo.InvariantCulture);
-                changed = true;
+                object value = text == string.Empty ? DBNull.Value : Convert.ChangeType(text, column.DataType, CultureInfo.InvariantCulture);
+                target[column] = value;
+                assignments += (assignments == string.Empty ? string.Empty : ", ") + column.ColumnName + " = " + (value is DBNull ? "NULL"
+                    : "'" + ValueConverter.ToSqlText(value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd") : Convert.ToString(value, CultureInfo.InvariantCulture)) + "'");
             }
             catch (Exception error)
             {
                 Notifier.ShowError(column.ColumnName + ": " + error.Message);
-                this.DialogResult = DialogResult.None;
                 return;
             }
         }
-        if (changed)
+        if (assignments != string.Empty)
         {
-            this.editor.IsEditing = true;
+            IDatabase database = ProviderFactory.CreateProvider();
+            if (database.ExecuteCommand("UPDATE Report SET " + assignments + " WHERE ReportId = '" + ValueConverter.ToSqlText(this.editor.DefaultOwner) + "'") < 0)
+            {
+                Notifier.ShowError(database.GetConnectionString());
+                return;
+            }
+            this.options.AcceptChanges();
         }
+        this.DialogResult = DialogResult.OK;
     }
 }
