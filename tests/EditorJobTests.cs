@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -144,9 +145,16 @@ public class EditorJobTests
         using (Dialogs dialogs = new Dialogs())
         using (XbrlEditorForm editor = OpenEditor(Current))
         {
-            Field<RadTextBox>(editor, "filePathTextBox").Text = "employee";
+            RadTextBox search = Field<RadTextBox>(editor, "filePathTextBox");
+            search.Text = "turbine";
+            Call(editor, "RunSearch");
+            // A miss disables the match list only: the search box, Find and the search options stay within reach.
+            Assert.False(Field<RadDropDownList>(editor, "matchDropDown").Enabled);
+            Assert.True(search.Enabled && Field<RadButton>(editor, "browseButton").Enabled && Field<RadButton>(editor, "searchOptionsButton").Enabled);
+            search.Text = "employee";
             Call(editor, "RunSearch");
             Assert.Equal("Employee cost", Field<RadTreeView>(editor, "treeView").SelectedNode.Text);
+            Assert.True(Field<RadDropDownList>(editor, "matchDropDown").Enabled);
 
             typeof(XbrlEditorForm).GetField("contextRow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, editor.ItemTable.Select("Code = 'in-ca_CostOfProduction'")[0]);
             Call(editor, "HandleOpenReportClick", Field<RadMenuItem>(editor, "hideItem"));
@@ -154,7 +162,7 @@ public class EditorJobTests
             Assert.Equal("Calculation: Cost of production", calculation.Text);
             Assert.Subset(Field<DataTable>(calculation, "treeTable").Rows.Cast<DataRow>().Select(r => r["Label"].ToString()).ToHashSet(), new[] { "Material cost", "Employee cost", "Direct expenses", "Cost of production" }.ToHashSet());
             calculation.Close();
-            Assert.Empty(dialogs.Texts);
+            Assert.Equal(new[] { "No matching items were found." }, dialogs.Texts);
         }
     }
 
@@ -196,6 +204,41 @@ public class EditorJobTests
             Call(editor, "OnOptionsClick");
             Call(editor, "OnHelpLinkClicked", null, new LinkLabelLinkClickedEventArgs(null));
             Assert.Equal(2, dialogs.Texts.Count);
+        }
+    }
+
+    [Fact]
+    public void OptionsStayOpenAfterAValueTheyRefuseAndWriteTheOkdValuesToTheFilingsRow()
+    {
+        using (XbrlEditorForm editor = OpenEditor(Current))
+        {
+            HelpForm options = new HelpForm(editor);
+            DataTable rows = Field<DataTable>(options, "options");
+            RadButton ok = options.Controls.OfType<RadPanel>().SelectMany(p => p.Controls.OfType<RadButton>()).Single(b => b.Text == "OK");
+            Action<string, string> set = (option, value) => rows.Select("Option = '" + option + "'")[0]["Value"] = value;
+            int closings = 0, closingsAfterError = -1;
+            List<string> errors = null;
+            options.FormClosing += (sender, e) => closings++;
+            options.Shown += (sender, e) =>
+            {
+                set("Name", "Cost audit 2018-19 (revised)");
+                set("Scale", "abc");
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    ok.PerformClick();
+                    errors = dialogs.Texts;
+                }
+                closingsAfterError = closings;
+                set("Scale", "3");
+                ok.PerformClick();
+            };
+            Assert.Equal(DialogResult.OK, options.ShowDialog());
+
+            Assert.Equal(new[] { "Scale: Input string was not in a correct format." }, errors);
+            Assert.Equal(0, closingsAfterError);
+            DataRow filing = ProviderFactory.CreateProvider().QueryTable("SELECT Name, Scale FROM Report WHERE ReportId = '" + editor.DefaultOwner + "'").Rows[0];
+            Assert.Equal("Cost audit 2018-19 (revised)", filing["Name"]);
+            Assert.Equal(3L, filing["Scale"]);
         }
     }
 
