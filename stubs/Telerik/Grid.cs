@@ -99,6 +99,8 @@ namespace Telerik.WinControls.UI
             dgv.UserDeletingRow += OnUserDeletingRow;
             dgv.NewRowNeeded += OnNewRowNeeded;
             dgv.RowValidated += OnRowValidated;
+            dgv.RowLeave += OnRowLeave;
+            dgv.Leave += (s, e) => { if (pendingRow != null && dgv.EndEdit()) CommitNewRow(); };
             dgv.CancelRowEdit += OnCancelRowEdit;
             dgv.RowHeightInfoNeeded += (s, e) =>
             {
@@ -1396,6 +1398,13 @@ namespace Telerik.WinControls.UI
             if (pendingRow == null || e.RowIndex != visible.Count) return;
             if (IsHandleCreated) BeginInvoke(new Action(CommitNewRow));
             else CommitNewRow();
+        }
+
+        // Mono's DataGridView leaves a row without validating it, and passes through the new row on its way to the next
+        // cell of the same row: the new row is committed once the current cell has left it.
+        private void OnRowLeave(object sender, DataGridViewCellEventArgs e)
+        {
+            if (pendingRow != null && IsHandleCreated) BeginInvoke(new Action(() => { if (dgv.CurrentCellAddress.Y != visible.Count) OnRowValidated(sender, e); }));
         }
 
         private void CommitNewRow()
