@@ -126,8 +126,15 @@ public class EditorJobTests
             int rows = editor.ItemTable.Rows.Count;
             Call(editor, "OnOpenPanelClick");
             ReportViewForm statements = Application.OpenForms.OfType<ReportViewForm>().Single();
-            Field<FpSpread>(statements, "spread").Sheets["Balance Sheet"].Cells[4, 11].Value = 750;
+            SheetView balance = Field<FpSpread>(statements, "spread").Sheets["Balance Sheet"];
+            int first = Enumerable.Range(0, balance.RowCount).First(r => ValueConverter.ToText(balance.Cells[r, 10].Value) == "Material cost");
+            balance.Cells[first, 11].Value = 750;
             Field<RadButton>(statements, "saveButton").PerformClick();
+            statements.Close();
+            // The view opened again shows the typed value in the sheet's first data row.
+            Call(editor, "OnOpenPanelClick");
+            statements = Application.OpenForms.OfType<ReportViewForm>().Single();
+            Assert.Equal("750", ValueConverter.ToText(Field<FpSpread>(statements, "spread").Sheets["Balance Sheet"].Cells[first, 11].Value));
             statements.Close();
             Assert.Equal(rows, editor.ItemTable.Rows.Count);
             Assert.Equal("750", editor.ItemTable.Select("Code = 'in-ca_MaterialCost'")[0]["Value_" + Current].ToString());
@@ -135,6 +142,61 @@ public class EditorJobTests
             Call(editor, "LaunchBackgroundUpdater");
             Assert.Equal("750", ProviderFactory.CreateProvider().QueryScalar("SELECT Value FROM Fact WHERE Code = 'in-ca_MaterialCost'"));
             Assert.Contains("Save the values of the statements to the report?", dialogs.Texts);
+        }
+    }
+
+    [Fact]
+    public void AddColumnsInTheDetailsOfATableKeepsItsLayoutThroughLaterSaves()
+    {
+        using (Dialogs dialogs = new Dialogs())
+        using (XbrlEditorForm editor = OpenEditor(Current))
+        {
+            RadTreeView tree = Field<RadTreeView>(editor, "treeView");
+            tree.SelectedNode = tree.Nodes[1];
+            ClickCellMenu(editor, "in-ca_ProductOrServiceCode", "aboutMenuItem");
+            ColumnEditorForm details = Application.OpenForms.OfType<ColumnEditorForm>().Single();
+            Field<RadButton>(details, "applyButton").PerformClick();
+            Field<RadButton>(details, "showCheckedButton").PerformClick();
+            Field<RadButton>(details, "okButton").PerformClick();
+            Call(editor, "LaunchBackgroundUpdater");
+            Call(editor, "LaunchBackgroundUpdater");
+            details.Close();
+
+            DataTable layout = ProviderFactory.CreateProvider().QueryTable("SELECT Code, contextRef, IsNew FROM DimensionValue WHERE ReportId = '" + editor.DefaultOwner + "'");
+            Assert.Equal("in-ca_ProductAxis#in-ca_AllProductsMember", layout.Rows.Cast<DataRow>().Single()["Code"]);
+            Assert.Equal(Current, layout.Rows[0]["contextRef"]);
+            Assert.Equal(new[] { "The facts have been saved.", "The facts have been saved." }, dialogs.Texts);
+        }
+    }
+
+    [Fact]
+    public void ATextBlockNoteTypedOnAFactIsSavedAndShownAgain()
+    {
+        string reportId;
+        using (XbrlEditorForm editor = OpenEditor(Current))
+        {
+            reportId = editor.DefaultOwner;
+            // The note typed into the new row of the Text Block dialog, then the focus leaves the grid for Close.
+            OnTextBlock(editor, form =>
+            {
+                DataGridView view = (DataGridView)Field<RadGridView>(form, "dataGridView").Controls[0];
+                view.CurrentCell = view.Rows[view.NewRowIndex].Cells[1];
+                view.Rows[view.NewRowIndex].Cells[1].Value = "Turnover includes excise duty.";
+                typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { EventArgs.Empty });
+            });
+            using (new Dialogs())
+            {
+                Call(editor, "LaunchBackgroundUpdater");
+            }
+        }
+        Assert.Equal("Acme Steel Ltd", ProviderFactory.CreateProvider().QueryScalar("SELECT OwnerId FROM FactNote WHERE ReportId = '" + reportId + "' AND Note = 'Turnover includes excise duty.'"));
+
+        using (XbrlEditorForm editor = new XbrlEditorForm(reportId, "C1"))
+        {
+            editor.Show();
+            int shown = -1;
+            OnTextBlock(editor, form => shown = Field<RadGridView>(form, "dataGridView").Rows.Count);
+            Assert.Equal(1, shown);
         }
     }
 
@@ -285,6 +347,40 @@ public class EditorJobTests
             }
         }
         return null;
+    }
+
+    // A right click on the item's cell of this year in the fact grid, then the item of the menu that opens.
+    private static void ClickCellMenu(XbrlEditorForm editor, string code, string item)
+    {
+        RadGridView grid = Field<RadGridView>(editor, "DataGrid");
+        GridViewRowInfo row = Enumerable.Range(0, grid.Rows.Count).Select(i => grid.Rows[i]).First(r => ((DataRowView)r.DataBoundItem)["Code"].Equals(code));
+        object cell = typeof(RadGridView).GetMethod("CellElement", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { row, grid.Columns["Value_" + Current] });
+        object opening = Activator.CreateInstance(typeof(ContextMenuOpeningEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { cell }, null);
+        Call(editor, "HandleContextMenuOpening", grid, (EventArgs)opening);
+        Call(editor, "HandleCellMenuItemClick", Field<RadMenuItem>(editor, item));
+    }
+
+    // Text Block... on the company's name: what the user does in the notes dialog, then its Close.
+    private static void OnTextBlock(XbrlEditorForm editor, Action<DataGridForm> user)
+    {
+        DataGridForm shown = null;
+        using (Timer timer = new Timer { Interval = 20 })
+        {
+            timer.Tick += (sender, e) =>
+            {
+                DataGridForm form = Application.OpenForms.OfType<DataGridForm>().FirstOrDefault(f => f.Visible);
+                if (form == null || shown != null)
+                {
+                    return;
+                }
+                shown = form;
+                user(form);
+                Field<RadButton>(form, "cancelButton").PerformClick();
+            };
+            timer.Start();
+            ClickCellMenu(editor, "in-ca_NameOfCompany", "applyItem");
+        }
+        Assert.NotNull(shown);
     }
 
     // A value typed into the fact grid: the grid's row of the item takes it, and the item row behind it.
