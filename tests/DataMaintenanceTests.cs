@@ -53,7 +53,9 @@ public class DataMaintenanceTests
         new ReportBuilder2("20182019", string.Empty, false).Generate(new ExportLog(), AppSettingsStore.GetIconPath(), false, "CO1", "R1", false, "Index", string.Empty, string.Empty, null, new Hashtable());
 
         IDatabase database = ProviderFactory.CreateProvider();
-        Assert.Equal(53L, database.QueryScalar("SELECT COUNT(*) FROM Fact WHERE ReportId = 'R1'"));
+        Assert.Equal(38L, database.QueryScalar("SELECT COUNT(*) FROM Fact WHERE ReportId = 'R1'"));
+        // Company information is given for the current year only: the sample leaves its previous-year cells empty and locked.
+        Assert.Equal(0L, database.QueryScalar("SELECT COUNT(*) FROM Fact WHERE Axis = 'CompanyInformation' AND PeriodId = '20172018'"));
         Assert.Equal("2019-03-31", database.QueryScalar("SELECT Value FROM Fact WHERE Code = 'in-ca_DateOfEndOfReportingPeriod' AND PeriodId = '20182019'"));
         Assert.Equal("7400000", database.QueryScalar("SELECT Value FROM Fact WHERE Code = 'in-ca_NetSalesRealisation' AND PeriodId = '20172018'"));
     }

@@ -15,12 +15,13 @@ using Xunit;
 public class EditorJobTests
 {
     private const string Current = "20182019";
+    private const string Previous = "20172018";
 
     [Fact]
     public void CellsDroppedOnTheWorkbookAreTaggedAndANonNumberInANumericCellIsTakenAsZero()
     {
         using (Dialogs dialogs = new Dialogs())
-        using (XbrlEditorForm editor = OpenEditor(Current, "20172018"))
+        using (XbrlEditorForm editor = OpenEditor(Current, Previous))
         {
             FpSpread spread = Field<FpSpread>(editor, "spreadSheet");
             spread.OpenExcel(Workbook(), (FarPoint.Excel.ExcelOpenFlags)1024);
@@ -37,6 +38,12 @@ public class EditorJobTests
             Assert.Equal("0", editor.ItemTable.Select("Code = 'in-ca_DirectExpenses'")[0]["Value_" + Current]);
             Assert.Equal("1200", editor.ItemTable.Select("Code = 'in-ca_CostOfProduction'")[0]["Value_" + Current]);
             Assert.NotNull(spread.Sheets[0].Cells[1, 1].Tag);
+
+            // The statements' previous-year column is open: a cell tagged for 2017-18 keeps its value and adds to that year's total.
+            SelectSideNodes(editor, Previous, "INR", "0", "1");
+            Drop(editor, "in-ca_EmployeeCost", spread, 2, 1);
+            Assert.Equal("600", editor.ItemTable.Select("Code = 'in-ca_EmployeeCost'")[0]["Value_" + Previous]);
+            Assert.Equal("600", editor.ItemTable.Select("Code = 'in-ca_CostOfProduction'")[0]["Value_" + Previous]);
             Assert.Empty(dialogs.Texts);
         }
     }

@@ -21,6 +21,7 @@ public class EditorTests
             database.ExecuteCommand(StringTable.Get(2103693347) + Guid.NewGuid() + "', '" + reportId + "', '" + period + "')");
         }
         database.ExecuteCommand("INSERT INTO Fact (FactId, Tag, Code, PeriodId, contextRef, Precision, UnitType, Value, Context, ReportId, Axis, Unit) VALUES ('F1', '', 'in-ca_NameOfCompany', '20182019', '20182019', 0, '', 'Acme Steel Ltd', '', '" + reportId + "', 'CompanyInformation', '')");
+        database.ExecuteCommand("INSERT INTO Fact (FactId, Tag, Code, PeriodId, contextRef, Precision, UnitType, Value, Context, ReportId, Axis, Unit) VALUES ('F2', '', 'in-ca_MaterialCost', '20172018', '20172018', 0, 'INR', '2400', '', '" + reportId + "', 'CostStatement', 'INR')");
 
         // RecordBrowserForm's View, in-process: the editor made for the filing and the company, then shown.
         using (Dialogs dialogs = new Dialogs())
@@ -48,6 +49,11 @@ public class EditorTests
             Assert.Equal(1, editor.ChildTable.Select("Label = 'Company information'").Length);
             Assert.Equal("Acme Steel Ltd", rows[0]["Value_20182019"]);
             Assert.Equal(true, rows[0]["Has_20182019"]);
+            // The statements are given for both years and their previous-year column is open; company information is current-year only.
+            DataRow material = editor.ItemTable.Select("Code = 'in-ca_MaterialCost'")[0];
+            Assert.Equal("2400", material["Value_20172018"]);
+            Assert.Equal(false, material["Linked_20172018"]);
+            Assert.Equal(true, rows[0]["Linked_20172018"]);
             Assert.Equal(19, grid.Rows.Count);
         }
     }

@@ -29,6 +29,8 @@ public class ReportEngineTests
     {
         TestFiling filing = new TestFiling();
         filing.Fact("in-ca_MaterialCost", TestFiling.Current, "1000");
+        filing.Fact("in-ca_MaterialCost", TestFiling.Previous, "900");
+        filing.Fact("in-ca_NameOfCompany", TestFiling.Previous, "Acme Cement");
         filing.Fact("in-ca_CapacityUtilisation", TestFiling.Current, "85");
         filing.Fact("in-ca_CategoryOfReport", TestFiling.Current, "Cost audit report");
         filing.Member("in-ca_QuantityProduced", TestFiling.Current, "in-ca_ProductOneMember", "12");
@@ -41,13 +43,15 @@ public class ReportEngineTests
         ns.AddNamespace("in-ca", "http://www.mca.gov.in/XBRL/2014/08/31/Taxonomy/CostAudit/in-ca");
         string[] Texts(string path) => instance.SelectNodes(path, ns).Cast<XmlNode>().Select(n => n.InnerText).ToArray();
 
-        Assert.Equal(new[] { "D20180401_20190331", "D20180401_20190331_M1" }, Texts("//xbrli:context/@id"));
-        Assert.Equal(new[] { TestFiling.Cin, TestFiling.Cin }, Texts("//xbrli:identifier"));
+        Assert.Equal(new[] { "D20180401_20190331", "D20170401_20180331", "D20180401_20190331_M1" }, Texts("//xbrli:context/@id"));
+        Assert.Equal(new[] { TestFiling.Cin, TestFiling.Cin, TestFiling.Cin }, Texts("//xbrli:identifier"));
         Assert.Equal(new[] { "2018-04-01", "2019-03-31" }, Texts("//xbrli:context[@id='D20180401_20190331']/xbrli:period/*"));
         Assert.Equal(new[] { "in-ca:ProductOneMember" }, Texts("//xbrli:context[@id='D20180401_20190331_M1']//xbrldi:explicitMember[@dimension='in-ca:ProductAxis']"));
         Assert.Equal(new[] { "INR", "percent", "pure" }, Texts("//xbrli:unit/@id"));
         Assert.Equal(new[] { "iso4217:INR", "xbrli:pure", "xbrli:pure" }, Texts("//xbrli:unit/xbrli:measure"));
-        Assert.Equal(new[] { "D20180401_20190331", "INR", "0", "1000" }, Texts("//in-ca:MaterialCost/@* | //in-ca:MaterialCost/text()"));
+        // The cost statement is reported for both years, company information for the current year only.
+        Assert.Equal(new[] { "D20180401_20190331", "INR", "0", "1000", "D20170401_20180331", "INR", "0", "900" }, Texts("//in-ca:MaterialCost/@* | //in-ca:MaterialCost/text()"));
+        Assert.Empty(Texts("//in-ca:NameOfCompany"));
         Assert.Equal(new[] { "D20180401_20190331", "percent", "INF", "0.85" }, Texts("//in-ca:CapacityUtilisation/@* | //in-ca:CapacityUtilisation/text()"));
         Assert.Equal(new[] { "D20180401_20190331", "Cost audit report" }, Texts("//in-ca:CategoryOfReport/@* | //in-ca:CategoryOfReport/text()"));
         Assert.Equal(new[] { "D20180401_20190331_M1", "pure", "INF", "12" }, Texts("//in-ca:QuantityProduced/@* | //in-ca:QuantityProduced/text()"));

@@ -129,6 +129,7 @@ public class WorkbookTests
     {
         Upload(new TestWorkbook().Save(), "ckbPSRBSFS", "checkBoxPrevFilings");
         string path = Path.Combine(Path.GetTempPath(), "alsavel-test-" + Guid.NewGuid().ToString("N") + ".xml");
+        string preview = Path.Combine(Path.GetTempPath(), "alsavel-test-" + Guid.NewGuid().ToString("N") + ".xml");
         using (Dialogs dialogs = new Dialogs())
         using (XbrlEditorForm editor = new XbrlEditorForm("R1", "C1"))
         {
@@ -140,31 +141,62 @@ public class WorkbookTests
             Assert.Equal("This copy is not registered, so no XBRL instance is generated for Acme Cement Ltd (" + TestFiling.Cin + ").\nRegister the copy with the key issued by the vendor.", dialogs.Texts.Last());
             Assert.False(File.Exists(path));
 
-            // What the export runs once the copy is registered.
+            // What the export runs once the copy is registered, and the preview that the validation and Open Copy write.
             object type = Call(editor, "ParseStatementType", Field<RadMenuItem>(editor, "saveAsMenuItem").Tag);
             Assert.True((bool)Call(editor, "RunReportGeneration", false, type, path));
+            Assert.True((bool)Call(editor, "RunReportGeneration", true, type, preview));
         }
+        XmlDocument previewInstance = new XmlDocument();
+        previewInstance.Load(preview);
+        Assert.Equal(new[] { "D20180401_20190331 1000", "D20170401_20180331 900" },
+            previewInstance.DocumentElement.ChildNodes.Cast<XmlNode>().Where(n => n.LocalName == "MaterialCost").Select(n => n.Attributes["contextRef"].Value + " " + n.InnerText));
         XmlDocument instance = new XmlDocument();
         instance.Load(path);
         XmlNamespaceManager ns = new XmlNamespaceManager(instance.NameTable);
         ns.AddNamespace("xbrli", "http://www.xbrl.org/2003/instance");
         string[] Texts(string path) => instance.SelectNodes(path, ns).Cast<XmlNode>().Select(n => n.InnerText).ToArray();
-        Assert.Equal(new[] { "D20180401_20190331", "D20180401_20190331_M1", "D20170401_20180331_M1" }, Texts("//xbrli:context/@id"));
-        Assert.Equal(new[] { "2018-04-01", "2019-03-31", "2018-04-01", "2019-03-31", "2017-04-01", "2018-03-31" }, Texts("//xbrli:period/*"));
+        Assert.Equal(new[] { "D20180401_20190331", "D20170401_20180331", "D20180401_20190331_M1", "D20170401_20180331_M1" }, Texts("//xbrli:context/@id"));
+        Assert.Equal(new[] { "2018-04-01", "2019-03-31", "2017-04-01", "2018-03-31", "2018-04-01", "2019-03-31", "2017-04-01", "2018-03-31" }, Texts("//xbrli:period/*"));
         Assert.Equal(new[] { "in-ca:ProductOneMember", "in-ca:ProductOneMember" }, Texts("//xbrli:segment/*[@dimension='in-ca:ProductAxis']"));
         Assert.Equal(new[] { "xbrli:pure", "iso4217:INR" }, Texts("//xbrli:unit/xbrli:measure"));
-        // The statements' previous-year column is not reported (the builder's schedules are current-year only), the product table's is.
+        // Company information is reported for the current year only; the statements and the product table for both years.
         Assert.Equal(new[] {
             "CorporateIdentityNumber D20180401_20190331   " + TestFiling.Cin, "NameOfCompany D20180401_20190331   Acme Cement Ltd",
             "DateOfEndOfReportingPeriod D20180401_20190331   2019-03-31", "NumberOfMonthsInReportingPeriod D20180401_20190331 pure 0 12",
             "NameOfCostAuditor D20180401_20190331   Rao and Rao", "MembershipNumberOfCostAuditor D20180401_20190331   12345",
-            "MaterialCost D20180401_20190331 INR 0 1000", "EmployeeCost D20180401_20190331 INR 0 400", "CostOfProduction D20180401_20190331 INR 0 1400",
-            "NetSalesRealisation D20180401_20190331 INR 0 5000",
+            "MaterialCost D20180401_20190331 INR 0 1000", "MaterialCost D20170401_20180331 INR 0 900", "EmployeeCost D20180401_20190331 INR 0 400",
+            "EmployeeCost D20170401_20180331 INR 0 350", "CostOfProduction D20180401_20190331 INR 0 1400", "CostOfProduction D20170401_20180331 INR 0 1250",
+            "NetSalesRealisation D20180401_20190331 INR 0 5000", "NetSalesRealisation D20170401_20180331 INR 0 4500",
             "ProductOrServiceCode D20180401_20190331_M1   25232910", "ProductOrServiceCode D20170401_20180331_M1   25232910",
             "ProductOrServiceName D20180401_20190331_M1   Portland cement", "ProductOrServiceName D20170401_20180331_M1   Portland cement",
             "QuantityProduced D20180401_20190331_M1 pure 0 12", "QuantityProduced D20170401_20180331_M1 pure 0 10" },
             instance.DocumentElement.ChildNodes.Cast<XmlNode>().Where(n => n.Prefix == "in-ca").Select(n => n.LocalName + " " + n.Attributes["contextRef"]?.Value + " "
                 + n.Attributes["unitRef"]?.Value + " " + n.Attributes["decimals"]?.Value + " " + n.InnerText));
+    }
+
+    [Fact]
+    public void BothYearsOfAnUploadAreShownInTheEditorAndKeptBySaveAndReopen()
+    {
+        Upload(new TestWorkbook().Save(), "ckbPSRBSFS", "checkBoxPrevFilings");
+        string[] stored = Rows("SELECT Code, PeriodId, Value FROM Fact WHERE ReportId = 'R1' ORDER BY Code, PeriodId");
+        Assert.Contains("in-ca_MaterialCost " + TestFiling.Previous + " 900", stored);
+
+        // View, Save, close; then View and Save again.
+        for (int view = 0; view < 2; view++)
+        {
+            using (Dialogs dialogs = new Dialogs())
+            using (XbrlEditorForm editor = new XbrlEditorForm("R1", "C1"))
+            {
+                editor.Show();
+                DataRow material = editor.ItemTable.Select("Code = 'in-ca_MaterialCost'")[0];
+                Assert.Equal("900", material["Value_" + TestFiling.Previous]);
+                Assert.Equal(false, material["Linked_" + TestFiling.Previous]);
+                AppSettingsStore.SetRetentionDays(int.MaxValue);
+                Call(editor, "LaunchBackgroundUpdater");
+                Assert.Equal(new[] { "The facts have been saved." }, dialogs.Texts);
+            }
+            Assert.Equal(stored, Rows("SELECT Code, PeriodId, Value FROM Fact WHERE ReportId = 'R1' ORDER BY Code, PeriodId"));
+        }
     }
 
     [Fact]

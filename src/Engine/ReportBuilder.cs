@@ -301,9 +301,11 @@ public class ReportBuilder
             {
                 continue;
             }
+            // The Previous column that RunReportGeneration adds ends the day before the previous year: opening balances, instants only.
+            bool instant = ValueConverter.bpf(typeRow[StringTable.ku(2103598487)]).ToLower() == StringTable.ku(2103593711).ToLower();
             foreach (string period in writer.PeriodKeys)
             {
-                if (!items.Columns.Contains(StringTable.ku(2103599756) + period) || IsSuppressed(row, period, preview))
+                if (!items.Columns.Contains(StringTable.ku(2103599756) + period) || (period == StringTable.ku(2103621399) && !instant) || IsSuppressed(row, period, preview))
                 {
                     continue;
                 }
