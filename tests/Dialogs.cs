@@ -12,6 +12,8 @@ internal sealed class Dialogs : IDisposable
     public readonly List<string> Texts = new List<string>();
     // Paths typed into the file dialogs that open, in turn, before their Open/Save button is pressed.
     public readonly Queue<string> Files = new Queue<string>();
+    // Dialogs that a test fills in itself, by type, once each: the action sets the fields and presses the dialog's button.
+    public readonly Dictionary<Type, Action<Form>> Forms = new Dictionary<Type, Action<Form>>();
 
     public Dialogs(params DialogResult[] answers)
     {
@@ -29,6 +31,13 @@ internal sealed class Dialogs : IDisposable
         {
             FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             Texts.Add(text != null ? (string)text.GetValue(form) : form.Text);
+            Action<Form> fill;
+            if (Forms.TryGetValue(form.GetType(), out fill))
+            {
+                Forms.Remove(form.GetType());
+                fill(form);
+                continue;
+            }
             ComboBox fileName = Files.Count > 0 ? Descendants(form).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown) : null;
             if (fileName != null && form.AcceptButton is Button)
             {

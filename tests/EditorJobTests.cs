@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using NPOI.SS.UserModel;
@@ -89,26 +91,67 @@ public class EditorJobTests
     }
 
     [Fact]
-    public void CopyPeriodOffersOnlyThePeriodsOfTheFilingAndCopiesTheValues()
+    public void CopyPeriodCopiesTheValuesThatTheColumnShowsAndTheEditorItClosesEndsItsMessageLoop()
     {
-        using (Dialogs dialogs = new Dialogs(DialogResult.Yes))
-        using (XbrlEditorForm editor = OpenEditor(Current, "20172018"))
+        string reportId = NewFiling(Current, Previous);
+        IDatabase database = ProviderFactory.CreateProvider();
+        database.ExecuteCommand("INSERT INTO Period (PeriodId, StartDate, EndDate, Caption) VALUES ('20162017', '2016-04-01', '2017-03-31', '2016-17')");
+        database.ExecuteCommand("INSERT INTO Fact (FactId, Tag, Code, PeriodId, contextRef, Precision, UnitType, Value, Context, ReportId, Axis, Unit) VALUES ('F2', '', 'in-ca_MaterialCost', '" + Current + "', '" + Current + "', 0, 'INR', '900', '', '" + reportId + "', 'CostStatement', 'INR')");
+        string[] offered = null;
+        List<string> texts = null;
+        Exception error = null;
+        // Mode B of Program.Main: the editor is the main form of its process's message loop; Tools > Copy Period opens the dialog.
+        Thread process = new Thread(() =>
         {
-            ProviderFactory.CreateProvider().ExecuteCommand("INSERT INTO Period (PeriodId, StartDate, EndDate, Caption) VALUES ('20162017', '2016-04-01', '2017-03-31', '2016-17')");
-            SetValue(editor, "in-ca_MaterialCost", "900");
-            Call(editor, "LaunchBackgroundUpdater");
-            editor.IsEditing = false;
-            ReportSelectionForm copy = new ReportSelectionForm(editor);
-            copy.Show();
-            RadDropDownList periods = Field<RadDropDownList>(copy, "periodDropDown");
-            Assert.Equal(new[] { "20172018", "20182019" }, Enumerable.Range(0, periods.Items.Count).Select(i => ValueConverter.ToText(periods.Items[i].Value)).OrderBy(p => p));
-            Field<RadDropDownList>(copy, "columnDropDown").SelectedValue = "20172018";
-            periods.SelectedValue = Current;
-            Field<RadButton>(copy, "applyButton").PerformClick();
-
-            Assert.Equal("900", ProviderFactory.CreateProvider().QueryScalar("SELECT Value FROM Fact WHERE Code = 'in-ca_MaterialCost' AND PeriodId = '20172018'"));
-            Assert.Contains("The values were copied.", dialogs.Texts);
+            try
+            {
+                using (Dialogs dialogs = new Dialogs(DialogResult.Yes))
+                {
+                    dialogs.Forms[typeof(ReportSelectionForm)] = copy =>
+                    {
+                        RadDropDownList periods = Field<RadDropDownList>(copy, "periodDropDown");
+                        offered = Enumerable.Range(0, periods.Items.Count).Select(i => ValueConverter.ToText(periods.Items[i].Value)).OrderBy(p => p).ToArray();
+                        Field<RadDropDownList>(copy, "columnDropDown").SelectedValue = Previous;
+                        periods.SelectedValue = Current;
+                        copy.BeginInvoke(new MethodInvoker(Field<RadButton>(copy, "applyButton").PerformClick));
+                    };
+                    XbrlEditorForm editor = new XbrlEditorForm(reportId, "C1");
+                    editor.Shown += (sender, e) => editor.BeginInvoke(new MethodInvoker(() => Call(editor, "OnDialogClick")));
+                    Application.Run(editor);
+                    texts = dialogs.Texts;
+                }
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
+        });
+        process.IsBackground = true;
+        process.SetApartmentState(ApartmentState.STA);
+        process.Start();
+        bool ended = process.Join(TimeSpan.FromSeconds(60));
+        if (!ended)
+        {
+            process.Abort();
         }
+        Assert.True(ended, "The editor closed by Copy Period left its message loop running.");
+        Assert.Null(error);
+        Assert.Equal(new[] { Previous, Current }, offered);
+        Assert.Equal(new[] { "The values of the selected column will be replaced. Continue?", "The values were copied.", "The filing will now close. Open it again to see the copied values." }, texts.Skip(1));
+        Assert.Equal("900", database.QueryScalar("SELECT Value FROM Fact WHERE Code = 'in-ca_MaterialCost' AND PeriodId = '" + Previous + "'"));
+        // Company information is given for the current year only, so it is not copied into the previous year.
+        Assert.Equal(0L, database.QueryScalar("SELECT COUNT(*) FROM Fact WHERE Axis = 'CompanyInformation' AND PeriodId = '" + Previous + "'"));
+
+        // Opened again, the copied value is shown in its column and the next Save keeps it.
+        using (Dialogs dialogs = new Dialogs())
+        using (XbrlEditorForm editor = new XbrlEditorForm(reportId, "C1"))
+        {
+            editor.Show();
+            Assert.Equal("900", editor.ItemTable.Select("Code = 'in-ca_MaterialCost'")[0]["Value_" + Previous]);
+            AppSettingsStore.SetRetentionDays(int.MaxValue);
+            Call(editor, "LaunchBackgroundUpdater");
+        }
+        Assert.Equal("900", database.QueryScalar("SELECT Value FROM Fact WHERE Code = 'in-ca_MaterialCost' AND PeriodId = '" + Previous + "'"));
     }
 
     [Fact]
@@ -209,6 +252,15 @@ public class EditorJobTests
     // A filing of a test company over the given periods, made as ExportDialog2 makes it, opened as View opens it.
     private static XbrlEditorForm OpenEditor(params string[] periods)
     {
+        XbrlEditorForm editor = new XbrlEditorForm(NewFiling(periods), "C1");
+        Assert.False(editor.isDirty);
+        editor.Show();
+        return editor;
+    }
+
+    // The filing with the name of the company given for the current year; its report id.
+    private static string NewFiling(params string[] periods)
+    {
         TestCompany.Create("Acme Steel", "L27100MH1990PLC012345");
         IDatabase database = ProviderFactory.CreateProvider();
         database.ExecuteCommand("INSERT INTO Company (CompanyId, Name, Code, ProfileType, Scale, ClassificationId) VALUES ('C1', 'Acme Steel', 'L27100MH1990PLC012345', 'INR', 2, 'CA')");
@@ -219,10 +271,7 @@ public class EditorJobTests
             database.ExecuteCommand(StringTable.Get(2103693347) + Guid.NewGuid() + "', '" + reportId + "', '" + period + "')");
         }
         database.ExecuteCommand("INSERT INTO Fact (FactId, Tag, Code, PeriodId, contextRef, Precision, UnitType, Value, Context, ReportId, Axis, Unit) VALUES ('F1', '', 'in-ca_NameOfCompany', '" + Current + "', '" + Current + "', 0, '', 'Acme Steel Ltd', '', '" + reportId + "', 'CompanyInformation', '')");
-        XbrlEditorForm editor = new XbrlEditorForm(reportId, "C1");
-        Assert.False(editor.isDirty);
-        editor.Show();
-        return editor;
+        return reportId;
     }
 
     // A workbook a user fills: labels in column A, this year's amounts in column B ("n/a" where there is none).

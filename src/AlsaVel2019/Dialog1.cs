@@ -270,7 +270,8 @@ public sealed class ReportSelectionForm : RadForm
 				base.Close();
 				Notifier.ara(StringTable.ku(2103678965));
 				Notifier.ara(StringTable.ku(2103678498));
-				this.editorForm.Close();
+				// Closed once this dialog's loop has ended: a main form closed inside a modal loop leaves Mono's main loop running.
+				this.editorForm.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.editorForm.Close));
 			}
 		}
 		catch
