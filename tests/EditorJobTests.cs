@@ -462,7 +462,7 @@ public class EditorJobTests
     private static void OnTextBlock(XbrlEditorForm editor, Action<DataGridForm> user)
     {
         DataGridForm shown = null;
-        using (Timer timer = new Timer { Interval = 20 })
+        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 })
         {
             timer.Tick += (sender, e) =>
             {
