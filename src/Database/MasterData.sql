@@ -24,7 +24,7 @@ INSERT INTO Element (ElementId, ElementName, Label, DataType, ElementType, Perio
 ('in-ca_DateOfSigningOfCostAuditReport', 'in-ca_DateOfSigningOfCostAuditReport', 'Date of signing of the cost audit report', 'xbrli:dateitemtype', 'item', 'duration', NULL, NULL, 'CompanyInformation', 160, 0, 0, 0, 0, '0,1,CA,CC', NULL),
 ('in-ca_DateOfBoardMeeting', 'in-ca_DateOfBoardMeeting', 'Date of the board meeting approving the cost statements', 'xbrli:dateitemtype', 'item', 'duration', NULL, NULL, 'CompanyInformation', 170, 0, 0, 0, 0, '0,1,CA,CC', NULL),
 ('in-ca_WhetherPreviousYearFiguresAreApplicable', 'in-ca_WhetherPreviousYearFiguresAreApplicable', 'Whether previous year figures are applicable', 'xbrli:booleanitemtype', 'item', 'duration', NULL, NULL, 'CompanyInformation', 180, 0, 0, 0, 0, '0,1,CA,CC', NULL),
-('in-ca_ProductAxis', 'in-ca_ProductAxis', 'Products or services [Axis]', NULL, 'dimensionitem', 'duration', NULL, NULL, 'ProductDetails', 200, 1, 0, 0, 1, 'CA,CC', NULL),
+('in-ca_ProductAxis', 'in-ca_ProductAxis', 'Products or services [Axis]', 'domaintypedimension', 'dimensionitem', 'duration', NULL, NULL, 'ProductDetails', 200, 1, 0, 0, 1, 'CA,CC', NULL),
 ('in-ca_ProductOrServiceCode', 'in-ca_ProductOrServiceCode', 'CETA code of the product or service', 'in-ca-types:cetacodeitemtype', 'item', 'duration', NULL, NULL, 'ProductDetails', 210, 0, 0, 0, 0, 'CA,CC', 'in-ca_ProductAxis#in-ca_AllProductsMember'),
 ('in-ca_ProductOrServiceName', 'in-ca_ProductOrServiceName', 'Name of the product or service', 'xbrli:stringitemtype', 'item', 'duration', NULL, NULL, 'ProductDetails', 220, 0, 0, 0, 0, 'CA,CC', 'in-ca_ProductAxis#in-ca_AllProductsMember'),
 ('in-ca_TypeOfSale', 'in-ca_TypeOfSale', 'Type of sale', 'in-ca-types:typeofsaleitemtype', 'item', 'duration', NULL, NULL, 'ProductDetails', 230, 0, 0, 0, 0, 'CA,CC', NULL),
@@ -164,3 +164,10 @@ INSERT INTO Element (ElementId, ElementName, Element, MemberId, Label, DataType,
 ('in-ca_QuantitativeInformationAbstract', 'in-ca_QuantitativeInformationAbstract', 'in-ca_QuantitativeInformationAbstract', 'in-ca_QuantitativeInformationAbstract', 'Quantitative information', 'xbrli:stringitemtype', 'item', 'duration', 'QuantitativeInformation', 3, 1, '0,1,CA,CC'),
 ('in-ca_CostStatementAbstract', 'in-ca_CostStatementAbstract', 'in-ca_CostStatementAbstract', 'in-ca_CostStatementAbstract', 'Cost statement', 'xbrli:stringitemtype', 'item', 'duration', 'CostStatement', 4, 1, '0,CA'),
 ('in-ca_ProfitabilityStatementAbstract', 'in-ca_ProfitabilityStatementAbstract', 'in-ca_ProfitabilityStatementAbstract', 'in-ca_ProfitabilityStatementAbstract', 'Profitability statement', 'xbrli:stringitemtype', 'item', 'duration', 'ProfitabilityStatement', 5, 1, '0,1,CA,CC');
+
+-- The members of the product axis under it (ElementType domainitem; the axis has DataType domaintypedimension):
+-- the details of the product table list them, each member chosen there adds a column.
+INSERT INTO Element (ElementId, ElementName, Element, MemberId, ParentId, Label, ElementType, PeriodType, Schedule, Sequence, IsAbstract, Applicability) VALUES
+('in-ca_AllProductsMember', 'in-ca_AllProductsMember', 'in-ca_AllProductsMember', 'in-ca_AllProductsMember', 'in-ca_ProductAxis', 'All products [domain]', 'domainitem', 'duration', 'ProductDetails', 201, 1, 'CA,CC'),
+('in-ca_ProductOneMember', 'in-ca_ProductOneMember', 'in-ca_ProductOneMember', 'in-ca_ProductOneMember', 'in-ca_AllProductsMember', 'Product 1 [member]', 'domainitem', 'duration', 'ProductDetails', 202, 1, 'CA,CC'),
+('in-ca_ProductTwoMember', 'in-ca_ProductTwoMember', 'in-ca_ProductTwoMember', 'in-ca_ProductTwoMember', 'in-ca_AllProductsMember', 'Product 2 [member]', 'domainitem', 'duration', 'ProductDetails', 203, 1, 'CA,CC');

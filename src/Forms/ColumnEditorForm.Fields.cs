@@ -649,16 +649,15 @@ public sealed partial class ColumnEditorForm : RadForm
                 this.ShowLevelChoice(level);
             };
         }
+        // The picker's own buttons sit left of its Add button, where the scaled form has put that one.
         this.showTreeButton = new RadButton();
         this.showTreeButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        this.showTreeButton.Location = new Point(505, 301);
-        this.showTreeButton.Size = new Size(96, 24);
+        this.showTreeButton.Bounds = new Rectangle(this.addMemberButton.Left - this.addMemberButton.Width - 6, this.addMemberButton.Top, this.addMemberButton.Width, this.addMemberButton.Height);
         this.showTreeButton.Text = "Change";
         this.showTreeButton.Click += this.SaveColumnEdit;
         this.showCheckedButton = new RadButton();
         this.showCheckedButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        this.showCheckedButton.Location = new Point(505, 301);
-        this.showCheckedButton.Size = new Size(96, 24);
+        this.showCheckedButton.Bounds = this.showTreeButton.Bounds;
         this.showCheckedButton.Text = "Add Columns";
         this.showCheckedButton.Click += this.SaveSelection;
         this.pickerPanel.Controls.Add(this.showTreeButton);

@@ -274,6 +274,13 @@ namespace Telerik.WinControls.UI
 
         public RadTreeNodeCollection Nodes { get; }
 
+        // A control placed on the tree (a header with its Close button) lies over the nodes, as in Telerik.
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control != tree) e.Control.BringToFront();
+        }
+
         // Selection raises its events here, also while the tree has no window yet.
         public RadTreeNode SelectedNode
         {
