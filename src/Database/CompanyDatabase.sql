@@ -139,7 +139,10 @@ CREATE TABLE DimensionValue (
     IsLocked INTEGER NOT NULL DEFAULT 0,
     Formula TEXT,
     Expression TEXT,
-    ColumnSuffix TEXT
+    ColumnSuffix TEXT,
+    id INTEGER,
+    IsReported INTEGER,
+    IsHidden INTEGER
 );
 
 CREATE TABLE Cell (
