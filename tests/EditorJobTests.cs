@@ -198,24 +198,53 @@ public class EditorJobTests
     [Fact]
     public void AddColumnsInTheDetailsOfATableKeepsItsLayoutThroughLaterSaves()
     {
+        string reportId;
         using (Dialogs dialogs = new Dialogs())
         using (XbrlEditorForm editor = OpenEditor(Current))
         {
-            RadTreeView tree = Field<RadTreeView>(editor, "treeView");
-            tree.SelectedNode = tree.Nodes[1];
-            ClickCellMenu(editor, "in-ca_ProductOrServiceCode", "aboutMenuItem");
-            ColumnEditorForm details = Application.OpenForms.OfType<ColumnEditorForm>().Single();
+            reportId = editor.DefaultOwner;
+            ColumnEditorForm details = OpenProductDetails(editor);
             Field<RadButton>(details, "applyButton").PerformClick();
-            Field<RadButton>(details, "showCheckedButton").PerformClick();
+            // The member list of the product axis: both products checked, Add Columns.
+            RadTreeView members = Field<RadTreeView>(details, "levelTree1");
+            Assert.Equal(1, members.Nodes.Count);
+            Assert.Equal("All products [domain]", members.Nodes[0].Text);
+            for (int i = 0; i < members.Nodes[0].Nodes.Count; i++)
+            {
+                members.Nodes[0].Nodes[i].CheckState = Telerik.WinControls.Enumerations.ToggleState.On;
+            }
+            RadButton addColumns = Field<RadButton>(details, "showCheckedButton");
+            Assert.True(addColumns.Top >= Field<RadDropDownList>(details, "memberLabelDropDown").Bottom, "Add Columns lies under the member list.");
+            addColumns.PerformClick();
+            Assert.Equal(new[] { "Product 1 [member]", "Product 2 [member]" }, ValueColumns(details).Select(c => c.HeaderText).ToArray());
+
+            // A quantity typed into the first product's column, as the grid's editor ends.
+            RadGridView grid = details.DataGrid;
+            grid.CurrentRow = QuantityRow(details);
+            DataGridView cells = grid.Controls.OfType<DataGridView>().Single();
+            cells.CurrentCell = cells.Rows[cells.CurrentCell.RowIndex].Cells["in-ca_ProductOneMember"];
+            cells.BeginEdit(true);
+            cells.EditingControl.Text = "125";
+            cells.EndEdit();
+
             Field<RadButton>(details, "okButton").PerformClick();
             Call(editor, "LaunchBackgroundUpdater");
             Call(editor, "LaunchBackgroundUpdater");
             details.Close();
-
-            DataTable layout = ProviderFactory.CreateProvider().QueryTable("SELECT Code, contextRef, IsNew FROM DimensionValue WHERE ReportId = '" + editor.DefaultOwner + "'");
-            Assert.Equal("in-ca_ProductAxis#in-ca_AllProductsMember", layout.Rows.Cast<DataRow>().Single()["Code"]);
-            Assert.Equal(Current, layout.Rows[0]["contextRef"]);
             Assert.Equal(new[] { "The facts have been saved.", "The facts have been saved." }, dialogs.Texts);
+        }
+        DataTable saved = ProviderFactory.CreateProvider().QueryTable("SELECT Code, ColumnName, Value FROM DimensionValue WHERE ReportId = '" + reportId + "' AND contextRef = '" + Current + "' ORDER BY Code");
+        Assert.Equal(new[] { "in-ca_ProductAxis#in-ca_AllProductsMember  in-ca_ProductOneMember|in-ca_ProductTwoMember", "in-ca_QuantityProduced in-ca_ProductOneMember 125" },
+            saved.Rows.Cast<DataRow>().Select(r => r["Code"] + " " + r["ColumnName"] + " " + r["Value"]).ToArray());
+
+        // Viewed again: the details show the columns and the value.
+        using (XbrlEditorForm editor = new XbrlEditorForm(reportId, "C1"))
+        {
+            editor.Show();
+            ColumnEditorForm details = OpenProductDetails(editor);
+            Assert.Equal(new[] { "in-ca_ProductOneMember", "in-ca_ProductTwoMember" }, ValueColumns(details).Select(c => c.Name).ToArray());
+            Assert.Equal("125", QuantityRow(details).Cells["in-ca_ProductOneMember"].Value);
+            details.Close();
         }
     }
 
@@ -456,6 +485,26 @@ public class EditorJobTests
         object opening = Activator.CreateInstance(typeof(ContextMenuOpeningEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { cell }, null);
         Call(editor, "HandleContextMenuOpening", grid, (EventArgs)opening);
         Call(editor, "HandleCellMenuItemClick", Field<RadMenuItem>(editor, item));
+    }
+
+    // Details... on the product code of the product table: the details editor of its rows.
+    private static ColumnEditorForm OpenProductDetails(XbrlEditorForm editor)
+    {
+        RadTreeView tree = Field<RadTreeView>(editor, "treeView");
+        tree.SelectedNode = tree.Nodes[1];
+        ClickCellMenu(editor, "in-ca_ProductOrServiceCode", "aboutMenuItem");
+        return Application.OpenForms.OfType<ColumnEditorForm>().Single();
+    }
+
+    private static GridViewColumn[] ValueColumns(ColumnEditorForm details)
+    {
+        return Enumerable.Range(details.fixedColumnCount, details.DataGrid.Columns.Count - details.fixedColumnCount).Select(i => details.DataGrid.Columns[i]).ToArray();
+    }
+
+    private static GridViewRowInfo QuantityRow(ColumnEditorForm details)
+    {
+        GridViewRowInfo table = details.DataGrid.Rows[0];
+        return Enumerable.Range(0, table.ChildRows.Count).Select(i => table.ChildRows[i]).First(r => ((DataRowView)r.DataBoundItem)["Code"].Equals("in-ca_QuantityProduced"));
     }
 
     // Text Block... on the company's name: what the user does in the notes dialog, then its Close.
