@@ -297,7 +297,8 @@ public class EditorJobTests
                 Assert.Equal(new[] { "Cost statement", "Element Mapping", "Cell Mapping", "Period Mapping", "Note Mapping", "Unit Mapping" },
                     Enumerable.Range(0, book.NumberOfSheets).Select(book.GetSheetName));
                 ISheet mapping = book.GetSheet("Cell Mapping");
-                Assert.Equal("in-ca_NameOfCompany", mapping.GetRow(0).GetCell(4).ToString());
+                // The first fact of the filing: the CIN, filled in from the company.
+                Assert.Equal("in-ca_CorporateIdentityNumber", mapping.GetRow(0).GetCell(4).ToString());
                 // The cell tagged in this session is written with its place in the workbook.
                 IRow tagged = Enumerable.Range(0, mapping.LastRowNum + 1).Select(mapping.GetRow).Single(r => r.GetCell(4).ToString() == "in-ca_MaterialCost");
                 Assert.Contains("Cost statement_row2_col2", tagged.GetCell(12).ToString());

@@ -13,9 +13,9 @@ public class EditorTests
         TestCompany.Create("Acme Steel", "L27100MH1990PLC012345");
         IDatabase database = ProviderFactory.CreateProvider();
         database.ExecuteCommand("INSERT INTO Company (CompanyId, Name, Code, ProfileType, Scale, ClassificationId) VALUES ('C1', 'Acme Steel', 'L27100MH1990PLC012345', 'INR', 2, 'CA')");
-        // The filing as ExportDialog2 writes it: the Report row, one ReportPeriod row a chosen period.
+        // The filing as ExportDialog2 writes it (Type of statements: Consolidated): the Report row, one ReportPeriod row a chosen period.
         string reportId = Guid.NewGuid().ToString();
-        database.ExecuteCommand(StringTable.Get(2103691896) + reportId + "', 'Cost audit 2018-19', 'CA', 'INR', 2, 'Taxonomy/www.mca.gov.in/XBRL/2014/08/31/Taxonomy/CostAudit/in-ca-entry-2014-08-31.xsd', 'C1', 'Output', '2019-05-01', '2018-04-01', '2019-03-31', 'Actual', 'CRA-3', 'Standalone', 'Indirect', 'Standalone', 0, 0, 0, 1)");
+        database.ExecuteCommand(StringTable.Get(2103691896) + reportId + "', 'Cost audit 2018-19', 'CA', 'INR', 2, 'Taxonomy/www.mca.gov.in/XBRL/2014/08/31/Taxonomy/CostAudit/in-ca-entry-2014-08-31.xsd', 'C1', 'Output', '2019-05-01', '2018-04-01', '2019-03-31', 'Actual', 'CRA-3', 'Standalone', 'Indirect', 'Consolidated', 0, 0, 0, 1)");
         foreach (string period in new[] { "20182019", "20172018" })
         {
             database.ExecuteCommand(StringTable.Get(2103693347) + Guid.NewGuid() + "', '" + reportId + "', '" + period + "')");
@@ -54,6 +54,13 @@ public class EditorTests
             Assert.Equal("2400", material["Value_20172018"]);
             Assert.Equal(false, material["Linked_20172018"]);
             Assert.Equal(true, rows[0]["Linked_20172018"]);
+            // What the filing has no fact for is filled in from the company and the filing: the CIN, the nature of the report,
+            // and the reporting period's dates, which are given for the previous year too.
+            Assert.Equal("L27100MH1990PLC012345", editor.ItemTable.Select("Code = 'in-ca_CorporateIdentityNumber'")[0]["Value_20182019"]);
+            Assert.Equal("Consolidated", editor.ItemTable.Select("Code = 'in-ca_NatureOfReport'")[0]["Value_20182019"]);
+            DataRow start = editor.ItemTable.Select("Code = 'in-ca_DateOfStartOfReportingPeriod'")[0];
+            Assert.Equal("2017-04-01", start["Value_20172018"]);
+            Assert.Equal(false, start["Linked_20172018"]);
             Assert.Equal(19, grid.Rows.Count);
         }
     }

@@ -74,10 +74,13 @@ public class ReportEngineTests
     {
         TestFiling filing = new TestFiling();
         filing.Fact("in-ca_NameOfCompany", TestFiling.Current, "Rao and Rao");
-        filing.Fact("in-ca_NameOfCostAuditor", TestFiling.Current, "Rao and Rao");
+        filing.Fact("in-ca_NameOfCostAuditor", TestFiling.Current, "EVALUATION COPY");
+        filing.Fact("in-ca_PermanentAccountNumberOfCompany", TestFiling.Current, "Rao and Rao");
 
-        Assert.Contains("The value Rao and Rao must differ from NameOfCompany, which is also Rao and Rao, in context D20180401_20190331.",
-            Messages(filing.Validator(ReportFactory.ReportType.CostAudit).Validate()));
+        // This copy is not registered, so its instance names the company EVALUATION COPY.
+        string[] messages = Messages(filing.Validator(ReportFactory.ReportType.CostAudit).Validate());
+        Assert.Contains("The value EVALUATION COPY must differ from NameOfCompany, which is also EVALUATION COPY, in context D20180401_20190331.", messages);
+        Assert.Contains("The value Rao and Rao is not a valid PAN in context D20180401_20190331.", messages);
     }
 
     [Fact]

@@ -165,10 +165,15 @@ public class WorkbookTests
         Assert.Equal(new[] { "2018-04-01", "2019-03-31", "2017-04-01", "2018-03-31", "2018-04-01", "2019-03-31", "2017-04-01", "2018-03-31" }, Texts("//xbrli:period/*"));
         Assert.Equal(new[] { "in-ca:ProductOneMember", "in-ca:ProductOneMember" }, Texts("//xbrli:segment/*[@dimension='in-ca:ProductAxis']"));
         Assert.Equal(new[] { "xbrli:pure", "iso4217:INR" }, Texts("//xbrli:unit/xbrli:measure"));
-        // Company information is reported for the current year only; the statements and the product table for both years.
+        // Company information is reported for the current year only, but for the reporting period's dates, and with what the editor
+        // filled in from the company and the filing; this copy is not registered, so the company is named EVALUATION COPY. The
+        // statements and the product table are reported for both years.
         Assert.Equal(new[] {
-            "CorporateIdentityNumber D20180401_20190331   " + TestFiling.Cin, "NameOfCompany D20180401_20190331   Acme Cement Ltd",
-            "DateOfEndOfReportingPeriod D20180401_20190331   2019-03-31", "NumberOfMonthsInReportingPeriod D20180401_20190331 pure 0 12",
+            "CorporateIdentityNumber D20180401_20190331   " + TestFiling.Cin, "NameOfCompany D20180401_20190331   EVALUATION COPY",
+            "NatureOfReport D20180401_20190331   Standalone", "ReportingCurrency D20180401_20190331   INR",
+            "DateOfStartOfReportingPeriod D20180401_20190331   2018-04-01", "DateOfStartOfReportingPeriod D20170401_20180331   2017-04-01",
+            "DateOfEndOfReportingPeriod D20180401_20190331   2019-03-31", "DateOfEndOfReportingPeriod D20170401_20180331   2018-03-31",
+            "NumberOfMonthsInReportingPeriod D20180401_20190331 pure 0 12",
             "NameOfCostAuditor D20180401_20190331   Rao and Rao", "MembershipNumberOfCostAuditor D20180401_20190331   12345",
             "MaterialCost D20180401_20190331 INR 0 1000", "MaterialCost D20170401_20180331 INR 0 900", "EmployeeCost D20180401_20190331 INR 0 400",
             "EmployeeCost D20170401_20180331 INR 0 350", "CostOfProduction D20180401_20190331 INR 0 1400", "CostOfProduction D20170401_20180331 INR 0 1250",
@@ -186,6 +191,10 @@ public class WorkbookTests
         Upload(new TestWorkbook().Save(), "ckbPSRBSFS", "checkBoxPrevFilings");
         string[] stored = Rows("SELECT Code, PeriodId, Value FROM Fact WHERE ReportId = 'R1' ORDER BY Code, PeriodId");
         Assert.Contains("in-ca_MaterialCost " + TestFiling.Previous + " 900", stored);
+        // What the workbook does not give is filled in from the company and the filing as the editor opens, and saved with the rest.
+        string[] saved = stored.Concat(new[] { "in-ca_DateOfEndOfReportingPeriod " + TestFiling.Previous + " 2018-03-31", "in-ca_DateOfStartOfReportingPeriod " + TestFiling.Previous + " 2017-04-01",
+            "in-ca_DateOfStartOfReportingPeriod " + TestFiling.Current + " 2018-04-01", "in-ca_NatureOfReport " + TestFiling.Current + " Standalone",
+            "in-ca_ReportingCurrency " + TestFiling.Current + " INR" }).OrderBy(r => r, StringComparer.Ordinal).ToArray();
 
         // View, Save, close; then View and Save again.
         for (int view = 0; view < 2; view++)
@@ -201,7 +210,7 @@ public class WorkbookTests
                 Call(editor, "LaunchBackgroundUpdater");
                 Assert.Equal(new[] { "The facts have been saved." }, dialogs.Texts);
             }
-            Assert.Equal(stored, Rows("SELECT Code, PeriodId, Value FROM Fact WHERE ReportId = 'R1' ORDER BY Code, PeriodId"));
+            Assert.Equal(saved, Rows("SELECT Code, PeriodId, Value FROM Fact WHERE ReportId = 'R1' ORDER BY Code, PeriodId"));
         }
     }
 
