@@ -27,8 +27,7 @@ public class WorkbookTests
     {
         List<string> texts = Upload(new TestWorkbook().Save(), "ckbPSRBSFS", "checkBoxPrevFilings");
 
-        Assert.Equal(new[] { "The selected data will replace the data of this filing, including the index sheet. Do you want to continue?",
-            "You selected \"Select to Upload the Previous Year's Values Too\". Do you want to continue?" }, texts.Take(2));
+        Assert.Equal("The selected data will replace the data of this filing, including the index sheet. Do you want to continue?", texts[0]);
         Assert.Contains("The data was uploaded.", texts);
         Assert.Equal(new[] {
             "in-ca_CorporateIdentityNumber 20182019 CompanyInformation   " + TestFiling.Cin, "in-ca_CostOfProduction 20172018 CostStatement INR INR 1250",

@@ -1070,7 +1070,7 @@ public sealed class RecordBrowserForm : Telerik.WinControls.UI.RadForm
         this.checkBoxPrevFilings.Name = "checkBoxPrevFilings";
         this.checkBoxPrevFilings.Size = new System.Drawing.Size(246, 17);
         this.checkBoxPrevFilings.TabIndex = 7;
-        this.checkBoxPrevFilings.Text = "Select to Upload the Previous Year's Values Too";
+        this.checkBoxPrevFilings.Text = "Select to Change Client-Side Charges";
         this.checkBoxPrevFilings.UseVisualStyleBackColor = true;
         // 
         // panelxbrl
