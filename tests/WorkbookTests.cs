@@ -140,8 +140,9 @@ public class WorkbookTests
         using (XbrlEditorForm editor = new XbrlEditorForm("R1", "C1"))
         {
             editor.Show();
-            Call(editor, "OnRefreshClick");
-            Assert.Equal("No errors were found in the report.", dialogs.Texts.Last());
+            // The Validate button runs the validation once.
+            Call(Field<RadSplitButton>(editor, "saveSplitButton"), "OnClick", EventArgs.Empty);
+            Assert.Equal(new[] { "No errors were found in the report." }, dialogs.Texts);
             dialogs.Files.Enqueue(path);
             Call(editor, "OnExportClick");
             Assert.Equal("This copy is not registered, so no XBRL instance is generated for Acme Cement Ltd (" + TestFiling.Cin + ").\nRegister the copy with the key issued by the vendor.", dialogs.Texts.Last());

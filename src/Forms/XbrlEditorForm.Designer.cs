@@ -521,7 +521,6 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         this.exportXlsMenuItem.Tag = StringTable.ku(2103625980);
         this.exportXlsMenuItem.Click += this.OnRefreshAllClick;
         this.saveSplitButton.Items.AddRange(new RadItem[] { this.exportCsvMenuItem, this.exportXlsMenuItem });
-        this.saveSplitButton.DefaultItem = this.exportCsvMenuItem;
         this.saveSplitButton.Location = new Point(276, 4);
         this.saveSplitButton.Name = "saveSplitButton";
         this.saveSplitButton.Size = new Size(90, 26);
