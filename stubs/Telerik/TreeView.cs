@@ -245,7 +245,9 @@ namespace Telerik.WinControls.UI
             tree.MouseDown += (s, e) =>
             {
                 var n = tree.GetNodeAt(e.Location);
-                if (n != null && e.Button == MouseButtons.Right) SelectedNode = (RadTreeNode)n.Tag;
+                // A press selects, as in Telerik, but not on the expander, which only expands.
+                if (n != null && (e.Button == MouseButtons.Right || e.Button == MouseButtons.Left && tree.HitTest(e.Location).Location != TreeViewHitTestLocations.PlusMinus))
+                    SelectedNode = (RadTreeNode)n.Tag;
                 if (n != null) NodeMouseDown?.Invoke(this, new RadTreeViewMouseEventArgs((RadTreeNode)n.Tag, this));
             };
             tree.MouseUp += (s, e) =>
