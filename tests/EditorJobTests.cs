@@ -42,6 +42,31 @@ public class EditorJobTests
     }
 
     [Fact]
+    public void ClearTagsOnADroppedCellClearsItsFactAndItsColour()
+    {
+        using (Dialogs dialogs = new Dialogs())
+        using (XbrlEditorForm editor = OpenEditor(Current))
+        {
+            FpSpread spread = Field<FpSpread>(editor, "spreadSheet");
+            spread.OpenExcel(Workbook(), (FarPoint.Excel.ExcelOpenFlags)1024);
+            SelectSideNodes(editor, Current, "INR", "0", "1");
+            System.Drawing.Color colour = spread.Sheets[0].Cells[1, 1].BackColor;
+            Drop(editor, "in-ca_MaterialCost", spread, 1, 1);
+
+            ContextMenuStrip menu = Field<ContextMenuStrip>(editor, "contextMenuStrip");
+            ToolStripItem clearTags = menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Clear Tags");
+            Call(editor, "OnMenuItemClicked", menu, new ToolStripItemClickedEventArgs(clearTags));
+
+            DataRow material = editor.ItemTable.Select("Code = 'in-ca_MaterialCost'")[0];
+            Assert.Equal(false, material["Has_" + Current]);
+            Assert.Equal(DBNull.Value, material["Value_" + Current]);
+            Assert.Null(spread.Sheets[0].Cells[1, 1].Tag);
+            Assert.Equal(colour, spread.Sheets[0].Cells[1, 1].BackColor);
+            Assert.Empty(dialogs.Texts);
+        }
+    }
+
+    [Fact]
     public void ADropOnAColumnThatNoPeriodIsMappedToTagsNothing()
     {
         using (Dialogs dialogs = new Dialogs())

@@ -931,9 +931,9 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         // 
         this.insertMenuItem.Name = StringTable.ku(2103626326);
         this.insertMenuItem.Text = "Tag Selected Cells";
-        this.contextMenuItem.Name = StringTable.ku(2103626425);
+        this.contextMenuItem.Name = StringTable.ku(2103626341);
         this.contextMenuItem.Text = "Clear Tags";
-        this.removeMenuItem.Name = StringTable.ku(2103626341);
+        this.removeMenuItem.Name = StringTable.ku(2103626425);
         this.removeMenuItem.Text = "Clear Mapping";
         this.contextMenuStrip.Items.AddRange(new ToolStripItem[] { this.insertMenuItem, this.contextMenuItem, this.removeMenuItem });
         this.contextMenuStrip.Name = "contextMenuStrip";
