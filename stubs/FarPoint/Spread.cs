@@ -175,6 +175,7 @@ namespace FarPoint.Win.Spread
     public sealed class FpSpread : Control
     {
         private const int TabStripHeight = 22;
+        private const int TabButtonWidth = 16;
         private readonly VScrollBar verticalBar = new VScrollBar();
         private readonly HScrollBar horizontalBar = new HScrollBar();
         private readonly Dictionary<string, Font> zoomFonts = new Dictionary<string, Font>();
@@ -190,6 +191,7 @@ namespace FarPoint.Win.Spread
         private int downRow = -1;
         private int downColumn = -1;
         private bool downHeader;
+        private int firstTab;
 
         public FpSpread()
         {
@@ -338,6 +340,7 @@ namespace FarPoint.Win.Spread
 
         internal void OnSheetsChanged()
         {
+            firstTab = 0;
             Calc.Reset();
             UpdateScrollBars();
             Invalidate();
@@ -656,10 +659,11 @@ namespace FarPoint.Win.Spread
         private List<KeyValuePair<int, Rectangle>> TabBounds()
         {
             List<KeyValuePair<int, Rectangle>> tabs = new List<KeyValuePair<int, Rectangle>>();
-            int x = 2;
+            int x = 2 + 2 * TabButtonWidth;
+            int skipped = 0;
             for (int i = 0; i < Sheets.Count; i++)
             {
-                if (!Sheets[i].Visible)
+                if (!Sheets[i].Visible || skipped++ < firstTab)
                 {
                     continue;
                 }
@@ -673,6 +677,8 @@ namespace FarPoint.Win.Spread
         private void PaintTabs(Graphics g)
         {
             g.SetClip(new Rectangle(0, GridBottom, Math.Max(0, horizontalBar.Left), TabStripHeight));
+            ControlPaint.DrawScrollButton(g, 0, GridBottom, TabButtonWidth, TabStripHeight, ScrollButton.Left, firstTab > 0 ? ButtonState.Normal : ButtonState.Inactive);
+            ControlPaint.DrawScrollButton(g, TabButtonWidth, GridBottom, TabButtonWidth, TabStripHeight, ScrollButton.Right, ButtonState.Normal);
             using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center, FormatFlags = StringFormatFlags.NoWrap })
             {
                 foreach (KeyValuePair<int, Rectangle> tab in TabBounds())
@@ -743,7 +749,18 @@ namespace FarPoint.Win.Spread
             downRow = downColumn = -1;
             if (e.Y >= GridBottom)
             {
-                foreach (KeyValuePair<int, Rectangle> tab in TabBounds())
+                // The arrows left of the tabs scroll them while the last one is cut off, as FarPoint's tab strip buttons do.
+                List<KeyValuePair<int, Rectangle>> tabs = TabBounds();
+                if (e.X < TabButtonWidth)
+                {
+                    firstTab = Math.Max(0, firstTab - 1);
+                }
+                else if (e.X < 2 * TabButtonWidth && tabs.Count > 0 && tabs[tabs.Count - 1].Value.Right > horizontalBar.Left)
+                {
+                    firstTab++;
+                }
+                Invalidate();
+                foreach (KeyValuePair<int, Rectangle> tab in tabs)
                 {
                     if (tab.Value.Contains(e.Location))
                     {
