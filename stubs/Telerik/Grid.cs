@@ -500,9 +500,11 @@ namespace Telerik.WinControls.UI
             if (suspend == 0) SyncView();
         }
 
-        // Makes the DataGridView show the visible rows and the current row.
+        // Makes the DataGridView show the visible rows and the current row; a disposed grid, as Telerik's, keeps
+        // its data and shows nothing.
         private void SyncView()
         {
+            if (IsDisposed) return;
             EnsureBuilt();
             viewStale = false;
             syncing = true;
