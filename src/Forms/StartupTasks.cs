@@ -12,6 +12,9 @@ public sealed class StartupTasks : Form
     public StartupTasks()
     {
         ShowInTaskbar = false;
+        // An error no handler catches is shown with the choice to go on or to quit, as on Windows; Mono, whose
+        // Environment.UserInteractive is always false, would print it and close every window.
+        Application.ThreadException += (sender, e) => new ThreadExceptionDialog(e.Exception).ShowDialog();
     }
 
     public static void Run()
