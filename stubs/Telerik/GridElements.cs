@@ -254,6 +254,9 @@ namespace Telerik.WinControls.UI
         public bool EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey) => EditorKeys.Wants(keyData, dataGridViewWantsInputKey);
         public void PrepareEditingControlForEdit(bool selectAll) { if (selectAll) Select(0, Text.Length); }
 
+        // Telerik's spin editor opens with its text selected, so that what is typed replaces it.
+        protected override void OnEnter(EventArgs e) { base.OnEnter(e); BeginInvoke((MethodInvoker)(() => Select(0, Text.Length))); }
+
         protected override void OnValueChanged(EventArgs e)
         {
             base.OnValueChanged(e);
