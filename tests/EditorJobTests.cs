@@ -25,9 +25,7 @@ public class EditorJobTests
         using (Dialogs dialogs = new Dialogs())
         using (XbrlEditorForm editor = OpenEditor(Current, Previous))
         {
-            FpSpread spread = Field<FpSpread>(editor, "spreadSheet");
-            spread.OpenExcel(Workbook(), (FarPoint.Excel.ExcelOpenFlags)1024);
-            SelectSideNodes(editor, Current, "INR", "0", "1");
+            FpSpread spread = OpenWorkbookToTag(editor, Workbook());
 
             Drop(editor, "in-ca_MaterialCost", spread, 1, 1);
             Drop(editor, "in-ca_DirectExpenses", spread, 3, 1);
@@ -56,9 +54,7 @@ public class EditorJobTests
         using (Dialogs dialogs = new Dialogs())
         using (XbrlEditorForm editor = OpenEditor(Current))
         {
-            FpSpread spread = Field<FpSpread>(editor, "spreadSheet");
-            spread.OpenExcel(Workbook(), (FarPoint.Excel.ExcelOpenFlags)1024);
-            SelectSideNodes(editor, Current, "INR", "0", "1");
+            FpSpread spread = OpenWorkbookToTag(editor, Workbook());
             System.Drawing.Color colour = spread.Sheets[0].Cells[1, 1].BackColor;
             Drop(editor, "in-ca_MaterialCost", spread, 1, 1);
 
@@ -81,9 +77,7 @@ public class EditorJobTests
         using (Dialogs dialogs = new Dialogs())
         using (XbrlEditorForm editor = OpenEditor(Current))
         {
-            FpSpread spread = Field<FpSpread>(editor, "spreadSheet");
-            spread.OpenExcel(Workbook(), (FarPoint.Excel.ExcelOpenFlags)1024);
-            SelectSideNodes(editor, Current, "INR", "0", "1");
+            FpSpread spread = OpenWorkbookToTag(editor, Workbook());
             Field<RadToggleButton>(editor, "filterToggleButton").ToggleState = Telerik.WinControls.Enumerations.ToggleState.On;
 
             Drop(editor, "in-ca_MaterialCost", spread, 1, 1);
@@ -339,9 +333,7 @@ public class EditorJobTests
         {
             string path = Workbook();
             typeof(XbrlEditorForm).GetField("exportPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, path);
-            FpSpread spread = Field<FpSpread>(editor, "spreadSheet");
-            spread.OpenExcel(path, (FarPoint.Excel.ExcelOpenFlags)1024);
-            SelectSideNodes(editor, Current, "INR", "0", "1");
+            FpSpread spread = OpenWorkbookToTag(editor, path);
             Drop(editor, "in-ca_MaterialCost", spread, 1, 1);
             Field<RadButton>(editor, "saveWorkbookButton").PerformClick();
 
@@ -461,6 +453,15 @@ public class EditorJobTests
     }
 
     // The period, unit, decimals and scale chosen in the side trees before a concept is dropped.
+    // The workbook opened in the editor, with the current period, the unit and the decimals chosen that a drop needs.
+    private static FpSpread OpenWorkbookToTag(XbrlEditorForm editor, string path)
+    {
+        FpSpread spread = Field<FpSpread>(editor, "spreadSheet");
+        spread.OpenExcel(path, (FarPoint.Excel.ExcelOpenFlags)1024);
+        SelectSideNodes(editor, Current, "INR", "0", "1");
+        return spread;
+    }
+
     private static void SelectSideNodes(XbrlEditorForm editor, string period, string unit, string decimals, string scale)
     {
         string[] keys = { period, unit, decimals, scale };
