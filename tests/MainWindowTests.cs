@@ -104,14 +104,17 @@ public class MainWindowTests
     }
 
     [Fact]
-    public void MissingDocumentsGiveTheirErrorsAndTheLinkPanelsToggle()
+    public void EveryDocumentLinkFindsItsShippedDocumentAndTheLinkPanelsToggle()
     {
         Dialogs dialogs = new Dialogs();
         using (dialogs)
         using (MainForm2 main = OpenMainWindow())
         {
-            Call(main, "StartupFileLink4_LinkClicked", null, null);
-            Call(main, "StartupFileLink1_LinkClicked", null, null);
+            Call(main, "StartupFileButton_Click", null, EventArgs.Empty);
+            for (int link = 1; link <= 12; link++)
+            {
+                Call(main, "StartupFileLink" + link + "_LinkClicked", null, null);
+            }
             Call(main, "DocumentLink_Click", Field<LinkLabel>(main, "linkLabel20"), EventArgs.Empty);
 
             Panel links = Field<FlowLayoutPanel>(main, "extraLinksPanel");
@@ -119,8 +122,10 @@ public class MainWindowTests
             Call(main, "ToggleExtraLinksButton_Click", null, EventArgs.Empty);
             Assert.NotEqual(shown, links.Visible);
         }
-        Assert.Equal(2, dialogs.Texts.Count);
-        Assert.EndsWith(Application.StartupPath + "/Help/Cost Audit Report Guide.pdf", dialogs.Texts[0]);
+        // Mono hands no document to a desktop opener here: each found document ends in its refusal, none is missing.
+        Assert.Equal(13, dialogs.Texts.Count);
+        Assert.All(dialogs.Texts, text => Assert.DoesNotContain("Cannot find", text));
+        Assert.EndsWith(Application.StartupPath + "/Help/Cost Audit Report Guide.pdf", dialogs.Texts[4]);
     }
 
     // Two companies made in a fresh data folder, and the main window shown on it.
