@@ -174,6 +174,61 @@ public class EditorJobTests
     }
 
     [Fact]
+    public void CopyPeriodWithUnsavedChangesAsksToSaveThemFirst()
+    {
+        using (Dialogs dialogs = new Dialogs())
+        using (XbrlEditorForm editor = OpenEditor(Current, Previous))
+        {
+            SetValue(editor, "in-ca_MaterialCost", "950");
+            Call(editor, "OnDialogClick");
+            Assert.Equal(new[] { "Save the changes of the report first, then copy the period." }, dialogs.Texts);
+        }
+    }
+
+    [Fact]
+    public void AnErrorNoHandlerCatchesIsShownInTheEditorsProcessWhichGoesOnAfterIgnore()
+    {
+        string reportId = NewFiling(Current, Previous);
+        List<string> shown = new List<string>();
+        Exception error = null;
+        // Mode B of Program.Main: the editor is the main form of its process's message loop; an error ends the handler it came from.
+        Thread process = new Thread(() =>
+        {
+            try
+            {
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    XbrlEditorForm editor = new XbrlEditorForm(reportId, "C1");
+                    dialogs.Forms[typeof(ThreadExceptionDialog)] = dialog =>
+                    {
+                        shown.Add(editor.Visible + " " + dialog.Controls.OfType<Label>().Select(l => l.Text).FirstOrDefault(t => t == "Access denied"));
+                        dialog.DialogResult = DialogResult.Ignore;
+                        dialog.Close();
+                        editor.BeginInvoke(new MethodInvoker(editor.Close));
+                    };
+                    // A press of the mouse on the editor, as the display hands it to the message queue, to a handler that fails.
+                    editor.MouseDown += (sender, e) => { throw new UnauthorizedAccessException("Access denied"); };
+                    Type message = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");
+                    MethodInfo post = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { typeof(IntPtr), message, typeof(IntPtr), typeof(IntPtr) }, null);
+                    editor.Shown += (sender, e) => post.Invoke(null, new object[] { editor.Handle, Enum.ToObject(message, 0x201), IntPtr.Zero, IntPtr.Zero });
+                    Application.Run(editor);
+                }
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
+        });
+        process.IsBackground = true;
+        process.SetApartmentState(ApartmentState.STA);
+        process.Start();
+        bool ended = process.Join(TimeSpan.FromSeconds(20));
+        Assert.Null(error);
+        Assert.Equal(new[] { "True Access denied" }, shown);
+        Assert.True(ended);
+    }
+
+    [Fact]
     public void ExportToExcelWritesTheFactsAndTheStatementsViewSavesWithoutLosingThem()
     {
         using (Dialogs dialogs = new Dialogs(DialogResult.OK, DialogResult.Yes))
@@ -257,6 +312,7 @@ public class EditorJobTests
             saved.Rows.Cast<DataRow>().Select(r => r["Code"] + " " + r["ColumnName"] + " " + r["Value"]).ToArray());
 
         // Viewed again: the details show the columns and the value.
+        using (Dialogs dialogs = new Dialogs())
         using (XbrlEditorForm editor = new XbrlEditorForm(reportId, "C1"))
         {
             editor.Show();
@@ -264,6 +320,14 @@ public class EditorJobTests
             Assert.Equal(new[] { "in-ca_ProductOneMember", "in-ca_ProductTwoMember" }, ValueColumns(details).Select(c => c.Name).ToArray());
             Assert.Equal("125", QuantityRow(details).Cells["in-ca_ProductOneMember"].Value);
             details.Close();
+            // Preview XBRL Instance: the quantity's context names its product on the product axis.
+            string path = Path.Combine(Path.GetTempPath(), "alsavel-test-" + Guid.NewGuid().ToString("N") + ".xml");
+            Assert.True((bool)editor.GetType().GetMethod("RunReportGeneration", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { false, ReportFactory.ReportType.CostAudit, path }));
+            System.Xml.XmlDocument instance = new System.Xml.XmlDocument();
+            instance.Load(path);
+            string context = instance.GetElementsByTagName("in-ca:QuantityProduced")[0].Attributes["contextRef"].Value;
+            System.Xml.XmlNode member = instance.SelectSingleNode("//*[@id='" + context + "']//*[local-name()='explicitMember']");
+            Assert.Equal("in-ca:ProductAxis in-ca:ProductOneMember", member.Attributes["dimension"].Value + " " + member.InnerText);
         }
     }
 

@@ -216,6 +216,21 @@ public class WorkbookTests
     }
 
     [Fact]
+    public void WithTheOpeningBalanceDateTheUploadKeepsThePreviousYearAndTheEditorShowsThatDateByItself()
+    {
+        // The period that the filing form adds for a fact sheet's opening balance, which has no caption.
+        database.ExecuteCommand("INSERT INTO Period (PeriodId, StartDate, EndDate) VALUES ('OB', '2018-03-31', '2018-03-31')");
+        database.ExecuteCommand(StringTable.Get(2103693347) + "RPOB', 'R1', 'OB')");
+        Upload(new TestWorkbook().Save(), "ckbPSRBSFS", "checkBoxPrevFilings");
+        Assert.Equal(new[] { TestFiling.Previous }, Rows("SELECT PeriodId FROM Fact WHERE Code = 'in-ca_MaterialCost' AND Value = '900'"));
+        using (Dialogs dialogs = new Dialogs())
+        using (XbrlEditorForm editor = new XbrlEditorForm("R1", "C1"))
+        {
+            Assert.Equal(new[] { "2018-19", "31/03/2018", "2017-18" }, editor.ColumnDefinitions.Rows.Cast<DataRow>().Select(r => r["Caption"]));
+        }
+    }
+
+    [Fact]
     public void ACurrentYearUploadKeepsThePreviousYearAndReadsTheFixedAndGeneralInformationSheets()
     {
         Upload(new TestWorkbook().Save(), "ckbPSRBSFS", "checkBoxPrevFilings");

@@ -604,6 +604,12 @@ public class ReportBuilder
         {
             DateTime[] range = dates[period];
             string id = (instant ? "I" : "D" + range[0].ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "_") + range[1].ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+            // A column added in a table's details keeps its member alone: it is named on its axis, as the member table gives it.
+            DataRow memberRow = builder.GetDefinitionIndex().Rows.Find(memberPath);
+            if (memberRow != null)
+            {
+                memberPath = ValueConverter.bpf(memberRow["MemberIds"]);
+            }
             if (memberPath != string.Empty)
             {
                 string suffix;

@@ -12,9 +12,24 @@ public sealed class StartupTasks : Form
     public StartupTasks()
     {
         ShowInTaskbar = false;
-        // An error no handler catches is shown with the choice to go on or to quit, as on Windows; Mono, whose
-        // Environment.UserInteractive is always false, would print it and close every window.
-        Application.ThreadException += (sender, e) => new ThreadExceptionDialog(e.Exception).ShowDialog();
+        ShowErrors();
+    }
+
+    // An error no handler catches is shown with the choice to go on or to quit, as on Windows; Mono, whose
+    // Environment.UserInteractive is always false, would print it and close every window. The main window's
+    // process and the editor's (Program.Main with /create) each ask for it once.
+    public static void ShowErrors()
+    {
+        Application.ThreadException -= ShowError;
+        Application.ThreadException += ShowError;
+    }
+
+    private static void ShowError(object sender, System.Threading.ThreadExceptionEventArgs e)
+    {
+        if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort)
+        {
+            Environment.Exit(0);
+        }
     }
 
     public static void Run()

@@ -28,12 +28,14 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     {
         this.DefaultOwner = filingCode;
         this.companyId = companyNumber;
+        StartupTasks.ShowErrors();
         this.InitializeComponent();
         this.InitializeState();
         try
         {
             this.calcEngine = ProviderFactory.CreateProvider();
             this.LoadReportData();
+            this.NamePeriods();
             this.SelectPeriods();
             this.DocumentRepository = this.CreateRepository();
             DataTable concepts = this.DocumentRepository.GetDefinitions().Copy();
@@ -95,6 +97,21 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         this.searchFilter = string.Empty;
         this.currentLanguage = string.Empty;
         this.lastSaveTime = DateTime.Now;
+    }
+
+    // A period that the program adds itself (a fact sheet's opening balance, a year brought forward) has no caption:
+    // it is shown by its dates.
+    private void NamePeriods()
+    {
+        foreach (DataRow period in this.ColumnDefinitions.Rows)
+        {
+            if (ValueConverter.ToText(period[StringTable.ku(2103601547)]) == string.Empty)
+            {
+                string start = ValueConverter.ToDate(period["StartDate"]).ToString("dd/MM/yyyy");
+                string end = ValueConverter.ToDate(period["EndDate"]).ToString("dd/MM/yyyy");
+                period[StringTable.ku(2103601547)] = start == end ? end : start + " to " + end;
+            }
+        }
     }
 
     // The current period (its values are the ones shown and edited) and the one compared with it.
