@@ -963,7 +963,9 @@ namespace Telerik.WinControls.UI
             bool hidden = cell.HasForeColor && cell.ForeColor.A == 0;
             int own = (command ? 1 : 0) + (cell is GridDataCellElement dc && dc.Indent != null && dc.Indent.Parent == cell ? 1 : 0);
             bool children = cell.Children.Count > own;
-            if (!(indent || command || markup || hidden || children)) return;
+            // Text with '&' is painted here, as it is: the inner grid would take '&' as a mnemonic prefix and drop it.
+            bool ampersand = !markup && cell.Text != null && cell.Text.Contains("&");
+            if (!(indent || command || markup || hidden || children || ampersand)) return;
 
             bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
             var g = e.Graphics;
@@ -1002,7 +1004,7 @@ namespace Telerik.WinControls.UI
                 if (!hidden)
                 {
                     if (markup) Markup.Draw(g, cell.Text, font, fore, tr, col.TextAlignment);
-                    else TextRenderer.DrawText(g, cell.Text, font, tr, fore, Markup.Flags(col.TextAlignment) | TextFormatFlags.EndEllipsis
+                    else TextRenderer.DrawText(g, cell.Text, font, tr, fore, Markup.Flags(col.TextAlignment) | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix
                         | (col.WrapText || autoSizeRows ? 0 : TextFormatFlags.SingleLine));
                 }
                 int cx = x;

@@ -227,9 +227,10 @@ namespace Telerik.WinControls.UI
             Nodes = new RadTreeNodeCollection(tree.Nodes, () => this);
             Controls.Add(tree);
             Forward(tree);
+            // A click's release selects again what its press selected: that is one selection, raised at the press.
             tree.BeforeSelect += (s, e) =>
             {
-                if (selecting) return;
+                if (selecting || e.Node?.Tag == SelectedNode) return;
                 var a = new RadTreeViewCancelEventArgs(e.Node?.Tag as RadTreeNode, this);
                 clickSelecting = true;
                 try { SelectedNodeChanging?.Invoke(this, a); }
@@ -238,7 +239,7 @@ namespace Telerik.WinControls.UI
             };
             tree.AfterSelect += (s, e) =>
             {
-                if (selecting) return;
+                if (selecting || e.Node?.Tag == SelectedNode) return;
                 selected = e.Node?.Tag as RadTreeNode;
                 SelectedNodeChanged?.Invoke(this, new RadTreeViewEventArgs(selected));
             };
