@@ -216,6 +216,32 @@ public class WorkbookTests
     }
 
     [Fact]
+    public void TheSamplesPercentagesAreShownKeptBySaveAndReportedAsFractions()
+    {
+        // The shipped sample's share of the product in the turnover is shown in the editor and kept by its Save.
+        Upload(AppSettingsStore.GetIconPath(), "ckbPSRBSFS", "checkBoxPrevFilings");
+        string path = Path.Combine(Path.GetTempPath(), "alsavel-test-" + Guid.NewGuid().ToString("N") + ".xml");
+        using (Dialogs dialogs = new Dialogs())
+        using (XbrlEditorForm editor = new XbrlEditorForm("R1", "C1"))
+        {
+            editor.Show();
+            DataRow share = editor.ItemTable.Select("Code = 'in-ca_ShareOfProductInTurnover'")[0];
+            Assert.Equal(new object[] { "100", "100" }, new[] { share["Value_" + TestFiling.Current], share["Value_" + TestFiling.Previous] });
+            Call(editor, "LaunchBackgroundUpdater");
+            object type = Call(editor, "ParseStatementType", Field<RadMenuItem>(editor, "saveAsMenuItem").Tag);
+            Assert.True((bool)Call(editor, "RunReportGeneration", false, type, path));
+        }
+        Assert.Equal(new[] { "20172018 100", "20182019 100" }, Rows("SELECT PeriodId, Value FROM Fact WHERE Code = 'in-ca_ShareOfProductInTurnover' ORDER BY PeriodId"));
+        // The workbook asks for numbers of per cent; the instance holds fractions.
+        XmlDocument instance = new XmlDocument();
+        instance.Load(path);
+        Assert.Equal(new[] { "CapacityUtilisation D20180401_20190331 0.85", "CapacityUtilisation D20170401_20180331 0.8",
+            "ShareOfProductInTurnover D20180401_20190331 1", "ShareOfProductInTurnover D20170401_20180331 1" },
+            instance.DocumentElement.ChildNodes.Cast<XmlNode>().Where(n => n.LocalName.EndsWith("Utilisation") || n.LocalName.StartsWith("Share"))
+                .Select(n => n.LocalName + " " + n.Attributes["contextRef"].Value + " " + n.InnerText));
+    }
+
+    [Fact]
     public void ACurrentYearUploadKeepsThePreviousYearAndReadsTheFixedAndGeneralInformationSheets()
     {
         Upload(new TestWorkbook().Save(), "ckbPSRBSFS", "checkBoxPrevFilings");

@@ -31,7 +31,7 @@ INSERT INTO Element (ElementId, ElementName, Label, DataType, ElementType, Perio
 ('in-ca_QuantityProduced', 'in-ca_QuantityProduced', 'Quantity produced', 'xbrli:decimalitemtype', 'item', 'duration', 'pure', NULL, 'ProductDetails', 240, 0, 0, 0, 0, 'CA,CC', NULL),
 ('in-ca_InstalledCapacity', 'in-ca_InstalledCapacity', 'Installed capacity', 'xbrli:decimalitemtype', 'item', 'duration', 'pure', NULL, 'QuantitativeInformation', 250, 0, 0, 0, 0, '0,1,CA,CC', NULL),
 ('in-ca_CapacityUtilisation', 'in-ca_CapacityUtilisation', 'Capacity utilisation', 'num:percentitemtype', 'item', 'duration', 'percent', NULL, 'QuantitativeInformation', 260, 0, 0, 0, 0, '0,1,CA,CC', NULL),
-('in-ca_ShareOfProductInTurnover', 'in-ca_ShareOfProductInTurnover', 'Share of the product in the turnover', 'num:percentitemtype', 'item', 'duration', 'percent', NULL, 'QuantitativeInformation', 270, 0, 0, 0, 0, '0,1,CA,CC', 'in-ca_ProductAxis#in-ca_AllProductsMember'),
+('in-ca_ShareOfProductInTurnover', 'in-ca_ShareOfProductInTurnover', 'Share of the product in the turnover', 'num:percentitemtype', 'item', 'duration', 'percent', NULL, 'QuantitativeInformation', 270, 0, 0, 0, 0, '0,1,CA,CC', NULL),
 ('in-ca_MaterialCost', 'in-ca_MaterialCost', 'Material cost', 'xbrli:monetaryitemtype', 'item', 'duration', 'INR', NULL, 'CostStatement', 300, 0, 0, 0, 0, '0,CA', NULL),
 ('in-ca_EmployeeCost', 'in-ca_EmployeeCost', 'Employee cost', 'xbrli:monetaryitemtype', 'item', 'duration', 'INR', NULL, 'CostStatement', 310, 0, 0, 0, 0, '0,CA', NULL),
 ('in-ca_DirectExpenses', 'in-ca_DirectExpenses', 'Direct expenses', 'xbrli:monetaryitemtype', 'item', 'duration', 'INR', NULL, 'CostStatement', 320, 0, 0, 0, 0, '0,CA', NULL),
