@@ -239,7 +239,7 @@ public class EditorJobTests
 
             // A quantity typed into the first product's column, as the grid's editor ends.
             RadGridView grid = details.DataGrid;
-            grid.CurrentRow = QuantityRow(details);
+            grid.CurrentRow = DetailsRow(details, "in-ca_QuantityProduced");
             DataGridView cells = grid.Controls.OfType<DataGridView>().Single();
             cells.CurrentCell = cells.Rows[cells.CurrentCell.RowIndex].Cells["in-ca_ProductOneMember"];
             cells.BeginEdit(true);
@@ -249,7 +249,8 @@ public class EditorJobTests
             Field<RadButton>(details, "okButton").PerformClick();
             Call(editor, "LaunchBackgroundUpdater");
             Call(editor, "LaunchBackgroundUpdater");
-            details.Close();
+            // OK hides the details; disposed, they leave no details of this editor for the next one to reuse.
+            details.Dispose();
             Assert.Equal(new[] { "The facts have been saved.", "The facts have been saved." }, dialogs.Texts);
         }
         DataTable saved = ProviderFactory.CreateProvider().QueryTable("SELECT Code, ColumnName, Value FROM DimensionValue WHERE ReportId = '" + reportId + "' AND contextRef = '" + Current + "' ORDER BY Code");
@@ -262,9 +263,79 @@ public class EditorJobTests
             editor.Show();
             ColumnEditorForm details = OpenProductDetails(editor);
             Assert.Equal(new[] { "in-ca_ProductOneMember", "in-ca_ProductTwoMember" }, ValueColumns(details).Select(c => c.Name).ToArray());
-            Assert.Equal("125", QuantityRow(details).Cells["in-ca_ProductOneMember"].Value);
-            details.Close();
+            Assert.Equal("125", DetailsRow(details, "in-ca_QuantityProduced").Cells["in-ca_ProductOneMember"].Value);
+            details.Dispose();
         }
+    }
+
+    [Fact]
+    public void TheDetailsOfTheProductTableSaveATypedCetaCodeAndListTheTypesOfSale()
+    {
+        string reportId;
+        using (Dialogs dialogs = new Dialogs())
+        using (XbrlEditorForm editor = OpenEditor(Current))
+        {
+            reportId = editor.DefaultOwner;
+            ColumnEditorForm details = OpenProductDetails(editor);
+            Field<RadButton>(details, "applyButton").PerformClick();
+            Field<RadTreeView>(details, "levelTree1").Nodes[0].Nodes[0].CheckState = Telerik.WinControls.Enumerations.ToggleState.On;
+            Field<RadButton>(details, "showCheckedButton").PerformClick();
+
+            // The code cell of the first product opens the code's dialog; the code is typed there, All Rows.
+            dialogs.Forms[typeof(ChoiceDialog)] = code =>
+            {
+                Field<RadTextBox>(code, "valueBox").Text = "72083990";
+                ((RadButton)code.AcceptButton).PerformClick();
+            };
+            details.DataGrid.CurrentRow = DetailsRow(details, "in-ca_ProductOrServiceCode");
+            DataGridView cells = details.DataGrid.Controls.OfType<DataGridView>().Single();
+            cells.CurrentCell = cells.Rows[cells.CurrentCell.RowIndex].Cells["in-ca_ProductOneMember"];
+            cells.BeginEdit(true);
+            // The type of sale is chosen from the list of its type.
+            details.DataGrid.CurrentRow = DetailsRow(details, "in-ca_TypeOfSale");
+            cells.CurrentCell = cells.Rows[cells.CurrentCell.RowIndex].Cells["in-ca_ProductOneMember"];
+            cells.BeginEdit(true);
+            Assert.Equal(new[] { "Domestic", "Export", "Captive" }, ((ComboBox)cells.EditingControl).Items.Cast<object>().Select(i => i.ToString()));
+            cells.CancelEdit();
+
+            Field<RadButton>(details, "okButton").PerformClick();
+            Call(editor, "LaunchBackgroundUpdater");
+            details.Dispose();
+            Assert.Equal(new[] { "Code", "The facts have been saved." }, dialogs.Texts);
+        }
+        Assert.Equal("72083990", ProviderFactory.CreateProvider().QueryScalar("SELECT Value FROM DimensionValue WHERE ReportId = '" + reportId + "' AND Code = 'in-ca_ProductOrServiceCode' AND ColumnName = 'in-ca_ProductOneMember'"));
+    }
+
+    [Fact]
+    public void DecimalsOverriddenForTheTickedTablesReachTheirAmountsOnly()
+    {
+        string reportId = NewFiling(Current);
+        // Amounts of two tables saved with two decimals, and a value in the details of the product table.
+        IDatabase database = ProviderFactory.CreateProvider();
+        foreach (string[] fact in new[] { new[] { "in-ca_EmployeeCost", "CostStatement" }, new[] { "in-ca_NetSalesRealisation", "ProfitabilityStatement" } })
+        {
+            database.ExecuteCommand("INSERT INTO Fact (FactId, Tag, Code, PeriodId, contextRef, Precision, UnitType, Value, Context, ReportId, Axis, Unit) VALUES ('" + fact[0] + "', '', '" + fact[0] + "', '" + Current + "', '" + Current + "', 2, 'INR', '600', '', '" + reportId + "', '" + fact[1] + "', 'INR')");
+        }
+        database.ExecuteCommand("INSERT INTO DimensionValue (RowId, ReportId, Code, ColumnName, contextRef, Value) VALUES ('R1', '" + reportId + "', 'in-ca_QuantityProduced', 'in-ca_ProductOneMember', '" + Current + "', '125')");
+        using (Dialogs dialogs = new Dialogs())
+        using (XbrlEditorForm editor = new XbrlEditorForm(reportId, "C1"))
+        {
+            editor.Show();
+            SelectionForm decimals = new SelectionForm(editor.unitTable, editor.DefaultOwner, editor);
+            decimals.Show();
+            Field<RadRadioButton>(decimals, "rdoOverrideAddin").IsChecked = true;
+            Call(decimals, "rdoSaveAsNewAddin_Click");
+            RadTreeView tables = Field<RadTreeView>(decimals, "trv");
+            RadTreeNode[] boxes = Enumerable.Range(0, tables.Nodes.Count).Select(i => tables.Nodes[i]).ToArray();
+            Assert.Equal(new[] { "Company information", "Product details", "Quantitative information", "Cost statement", "Profitability statement" }, boxes.Select(n => n.Text));
+            boxes.Single(n => n.Text == "Cost statement").Checked = true;
+            Field<RadDropDownList>(decimals, "cboAddinLists").SelectedIndex = 1;
+            Field<RadButton>(decimals, "btnOk").PerformClick();
+            Call(editor, "LaunchBackgroundUpdater");
+            Assert.Equal(new[] { "The facts have been saved." }, dialogs.Texts);
+        }
+        DataTable facts = database.QueryTable("SELECT Code, Precision FROM Fact WHERE Code IN ('in-ca_EmployeeCost', 'in-ca_NetSalesRealisation') ORDER BY Code");
+        Assert.Equal(new[] { "in-ca_EmployeeCost 0", "in-ca_NetSalesRealisation 2" }, facts.Rows.Cast<DataRow>().Select(r => r["Code"] + " " + r["Precision"]));
     }
 
     [Fact]
@@ -528,10 +599,10 @@ public class EditorJobTests
         return Enumerable.Range(details.fixedColumnCount, details.DataGrid.Columns.Count - details.fixedColumnCount).Select(i => details.DataGrid.Columns[i]).ToArray();
     }
 
-    private static GridViewRowInfo QuantityRow(ColumnEditorForm details)
+    private static GridViewRowInfo DetailsRow(ColumnEditorForm details, string code)
     {
         GridViewRowInfo table = details.DataGrid.Rows[0];
-        return Enumerable.Range(0, table.ChildRows.Count).Select(i => table.ChildRows[i]).First(r => ((DataRowView)r.DataBoundItem)["Code"].Equals("in-ca_QuantityProduced"));
+        return Enumerable.Range(0, table.ChildRows.Count).Select(i => table.ChildRows[i]).First(r => ((DataRowView)r.DataBoundItem)["Code"].Equals(code));
     }
 
     // Text Block... on the company's name: what the user does in the notes dialog, then its Close.

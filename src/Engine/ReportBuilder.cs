@@ -93,7 +93,8 @@ public class ReportBuilder
         mappings = Query(master, "SELECT * FROM DimensionMember");
         definitionIndex = Keyed(mappings.Copy(), "MemberId");
         relations = mappings.Copy();
-        enumerations = Keyed(Query(master, "SELECT * FROM Enumeration"), "TypeName");
+        // The details of a table read a type under Value, Type and Document (its choices separated by commas).
+        enumerations = Keyed(Query(master, "SELECT *, TypeName AS Value, Kind AS Type, REPLACE(Choices, '|', ',') AS Document FROM Enumeration"), "TypeName");
         formulas = Query(master, "SELECT Ordering.*, Element.ElementId AS Code, Element.Schedule AS Schedule FROM Ordering LEFT JOIN Element ON Element.Sequence = Ordering.OrderId");
         IsLoaded = true;
         BuildOrderingRows(false);

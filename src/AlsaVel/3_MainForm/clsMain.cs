@@ -360,7 +360,7 @@ public sealed partial class XbrlEditorForm : RadForm
             }
             else
             {
-                DataRow rowdata = this.FindFirstRow(this.ItemTable, StringTable.Get(2103600011) + ValueConverter.ToStr(row_detail[StringTable.Get(2103602800)]) + StringTable.Get(2103599985));
+                DataRow rowdata = this.FindFirstRow(this.ItemTable, StringTable.Get(2103600011) + ValueConverter.ToStr(row_detail[StringTable.Get(2103601203)]) + StringTable.Get(2103599985));
                 if (rowdata != null)
                 {
                     String tag_value = ValueConverter.ToStr(row_detail[StringTable.Get(2103620993)]).ToLower();

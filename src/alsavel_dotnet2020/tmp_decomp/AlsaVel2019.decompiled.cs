@@ -202,7 +202,7 @@ public sealed class SelectionForm : RadForm
 				if (ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["Depth"]) == "0")
 				{
 					radTreeNode2 = new RadTreeNode();
-					radTreeNode2.Value = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["Label"]);
+					radTreeNode2.Text = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["Label"]);
 					radTreeNode2.Name = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["GroupName"]);
 					radTreeNode2.Checked = true;
 					this.trv.Nodes.Add(radTreeNode2);
