@@ -169,20 +169,12 @@ public class EditorJobTests
             Assert.Equal("900", editor.ItemTable.Select("Code = 'in-ca_MaterialCost'")[0]["Value_" + Previous]);
             AppSettingsStore.SetRetentionDays(int.MaxValue);
             Call(editor, "LaunchBackgroundUpdater");
-        }
-        Assert.Equal("900", database.QueryScalar("SELECT Value FROM Fact WHERE Code = 'in-ca_MaterialCost' AND PeriodId = '" + Previous + "'"));
-    }
-
-    [Fact]
-    public void CopyPeriodWithUnsavedChangesAsksToSaveThemFirst()
-    {
-        using (Dialogs dialogs = new Dialogs())
-        using (XbrlEditorForm editor = OpenEditor(Current, Previous))
-        {
+            // With changes not yet saved, Copy Period asks for them to be saved first.
             SetValue(editor, "in-ca_MaterialCost", "950");
             Call(editor, "OnDialogClick");
-            Assert.Equal(new[] { "Save the changes of the report first, then copy the period." }, dialogs.Texts);
+            Assert.Equal("Save the changes of the report first, then copy the period.", dialogs.Texts.Last());
         }
+        Assert.Equal("900", database.QueryScalar("SELECT Value FROM Fact WHERE Code = 'in-ca_MaterialCost' AND PeriodId = '" + Previous + "'"));
     }
 
     [Fact]
@@ -204,7 +196,8 @@ public class EditorJobTests
                         shown.Add(editor.Visible + " " + dialog.Controls.OfType<Label>().Select(l => l.Text).FirstOrDefault(t => t == "Access denied"));
                         dialog.DialogResult = DialogResult.Ignore;
                         dialog.Close();
-                        editor.BeginInvoke(new MethodInvoker(editor.Close));
+                        // Ignore: the editor goes on; then its loop is ended.
+                        editor.BeginInvoke(new MethodInvoker(() => { shown.Add("Then " + editor.Visible); Application.ExitThread(); }));
                     };
                     // A press of the mouse on the editor, as the display hands it to the message queue, to a handler that fails.
                     editor.MouseDown += (sender, e) => { throw new UnauthorizedAccessException("Access denied"); };
@@ -212,6 +205,7 @@ public class EditorJobTests
                     MethodInfo post = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { typeof(IntPtr), message, typeof(IntPtr), typeof(IntPtr) }, null);
                     editor.Shown += (sender, e) => post.Invoke(null, new object[] { editor.Handle, Enum.ToObject(message, 0x201), IntPtr.Zero, IntPtr.Zero });
                     Application.Run(editor);
+                    editor.Dispose();
                 }
             }
             catch (Exception ex)
@@ -224,8 +218,8 @@ public class EditorJobTests
         process.Start();
         bool ended = process.Join(TimeSpan.FromSeconds(20));
         Assert.Null(error);
-        Assert.Equal(new[] { "True Access denied" }, shown);
         Assert.True(ended);
+        Assert.Equal(new[] { "True Access denied", "Then True" }, shown);
     }
 
     [Fact]
