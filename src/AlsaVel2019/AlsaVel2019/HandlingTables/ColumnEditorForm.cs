@@ -447,7 +447,7 @@ public sealed partial class ColumnEditorForm : RadForm
 		{
 			skip = true;
 		}
-		if (!skip)
+		if (!skip && (sourceColumnIndex >= 0))
 		{
 			row.Cells[targetColumnIndex].Value = row.Cells[sourceColumnIndex].Value;
 			string value = ValueConverter.bpf(row.Cells[sourceColumnIndex].Value);
@@ -491,7 +491,7 @@ public sealed partial class ColumnEditorForm : RadForm
 			return;
 		}
 		bool missingSelection = false;
-		for (int i = 1; i < levelTrees.Count; i++)
+		for (int i = 1; i <= levelTrees.Count; i++)
 		{
 			if (levelDropDowns[i].Visible)
 			{
