@@ -193,11 +193,15 @@ internal sealed partial class ReportValidator2 : ReportValidator3
 			key = StringTable.ku(2103577243) + previousYear + StringTable.ku(2103577318) + ValueConverter.bpf(this.periodEnd.Year);
 			this.rules[key] = entry;
 			this.currentContextRule = entry;
-			entry.SetSource(this.currentPeriodRule.GetSource());
+			if (this.currentPeriodRule != null)
+			{
+				entry.SetSource(this.currentPeriodRule.GetSource());
+			}
 		}
 		if (this.priorPeriodRule != null && this.priorContextRule == null)
 		{
 			key = string.Empty;
+			entry = new ScheduleEntry();
 			entry.SetKind(ReportFactory.PeriodType.Instant);
 			entry.SetEndedAt(ValueConverter.bpl(this.priorPeriodEnd));
 			string priorPreviousYear = ValueConverter.bpf(this.priorPeriodEnd.Year - 1);
