@@ -274,8 +274,9 @@ public sealed class ReportSelectionForm : RadForm
 				this.editorForm.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.editorForm.Close));
 			}
 		}
-		catch
+		catch (Exception ex)
 		{
+			Notifier.ShowError(ex);
 		}
 	}
 	private void OnCancelClick(object sender, System.EventArgs e)
