@@ -296,6 +296,16 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     TypesTable = calcEngine.QueryTable(sql);
     sql = "SELECT * FROM Report WHERE ReportId = '" + EscapeSql(DefaultOwner) + "'";
     OptionsTable = calcEngine.QueryTable(sql);
+    if (this.OptionsTable.Rows.Count <= 0)
+    {
+      DataRow drqa = this.OptionsTable.NewRow();
+      this.DefaultOwner = System.Guid.NewGuid().ToString();
+      drqa["ReportId"] = this.DefaultOwner;
+      drqa["CompanyId"] = this.companyId;
+      drqa["Name"] = StringTable.ku(2103630249) + DateTime.Now.ToString("f") + StringTable.ku(2103600053);
+      drqa["PeriodEnd"] = DBNull.Value;
+      this.OptionsTable.Rows.Add(drqa);
+    }
     isLoaded = ValueConverter.boy(this.OptionsTable.Rows[0]["IsFactSheet"]);
     ValueConverter.bpl(this.OptionsTable.Rows[0]["PeriodStart"]);
     ValueConverter.bpl(this.OptionsTable.Rows[0]["PeriodEnd"]);
@@ -356,13 +366,13 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     this.scaleTable.Columns.Add("RoundName");
     this.scaleTable.Columns.Add("Magnitude", typeof(int));
     this.scaleTable.PrimaryKey = new DataColumn[] { this.scaleTable.Columns["Magnitude"] };
-    this.scaleTable.Rows.Add("thousands", 1);
-    this.scaleTable.Rows.Add("millions", 100);
-    this.scaleTable.Rows.Add("hundredMillions", 1000);
-    this.scaleTable.Rows.Add("ten thousands", 100000);
-    this.scaleTable.Rows.Add("hundred thousands", 1000000);
-    this.scaleTable.Rows.Add("millions", 10000000);
-    this.scaleTable.Rows.Add("tenMillions", 1000000000);
+    this.scaleTable.Rows.Add("units", 1);
+    this.scaleTable.Rows.Add("hundreds", 100);
+    this.scaleTable.Rows.Add("thousands", 1000);
+    this.scaleTable.Rows.Add("hundred thousands", 100000);
+    this.scaleTable.Rows.Add("millions", 1000000);
+    this.scaleTable.Rows.Add("ten millions", 10000000);
+    this.scaleTable.Rows.Add("billions", 1000000000);
     this.unitTable.PrimaryKey = new DataColumn[] { this.unitTable.Columns["Decimals"] };
     this.MatchTable.Columns.Add("Name", typeof(string));
     this.MatchTable.Columns.Add("ElementId", typeof(int));
@@ -435,16 +445,6 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
       {
         this.linkTargets[ValueConverter.bpf(adrr["Tag"])] = ValueConverter.bpf(adrr["Axis"]) + " - " + ValueConverter.bpf(adrr["Code"]);
       }
-    }
-    if (this.OptionsTable.Rows.Count <= 0)
-    {
-      DataRow drqa = this.OptionsTable.NewRow();
-      this.DefaultOwner = System.Guid.NewGuid().ToString();
-      drqa["ReportId"] = this.DefaultOwner;
-      drqa["CompanyId"] = this.companyId;
-      drqa["Name"] = StringTable.ku(2103630249) + DateTime.Now.ToString("f") + StringTable.ku(2103600053);
-      drqa["PeriodEnd"] = DBNull.Value;
-      this.OptionsTable.Rows.Add(drqa);
     }
   }
 
