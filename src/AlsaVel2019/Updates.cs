@@ -406,7 +406,7 @@ sealed class SchemaUpgrader
                     if (bAllDiffer || (iDays != 365 && iDays != 366))
                     {
                         bPeriodAdded = true;
-                        DateTime dtNextEnd = dtNextStart.AddDays(iDays);
+                        DateTime dtNextEnd = dtNextStart.AddDays(iDays - 1);
                         string strNewId = IdGenerator.axo();
                         strPeriodKey = strNewId;
 
