@@ -203,7 +203,10 @@ public sealed class BackupRestoreForm : RadForm {
             this.Cursor = Cursors.Default;
          }
       }
-      catch { }
+      catch(Exception ex) {
+         this.Cursor = Cursors.Default;
+         Notifier.arf(ex);
+      }
    }
 
    void FillTree(DataTable dt) {
