@@ -142,14 +142,16 @@ public sealed class SecondaryProvider : IDatabase
             attribute.AcceptChanges();
             report.AcceptChanges();
             using (SqlConnection connection = Open())
+            using (SqlTransaction transaction = connection.BeginTransaction())
             {
                 string reportId = Text(report.Rows[0], 2103579794);
-                new SqlCommand(StringTable.ku(2103635189) + SqlEscaper.Escape(reportId) + StringTable.ku(2103599985), connection).ExecuteNonQuery();
-                new SqlCommand(StringTable.ku(2103635758) + SqlEscaper.Escape(reportId) + StringTable.ku(2103599985), connection).ExecuteNonQuery();
+                new SqlCommand(StringTable.ku(2103635189) + SqlEscaper.Escape(reportId) + StringTable.ku(2103599985), connection, transaction).ExecuteNonQuery();
+                new SqlCommand(StringTable.ku(2103635758) + SqlEscaper.Escape(reportId) + StringTable.ku(2103599985), connection, transaction).ExecuteNonQuery();
                 SqlCommand values = Prepare(connection, StringTable.ku(2103470195), 2103471009, SqlDbType.NVarChar, 2103471031, SqlDbType.NVarChar,
                     2103470982, SqlDbType.NVarChar, 2103470997, SqlDbType.NVarChar, 2103471076, SqlDbType.Int, 2103471099, SqlDbType.NVarChar,
                     2103471047, SqlDbType.NText, 2103471058, SqlDbType.NVarChar, 2103470625, SqlDbType.NVarChar, 2103470645, SqlDbType.NVarChar,
                     2103470596, SqlDbType.NVarChar);
+                values.Transaction = transaction;
                 foreach (DataRow row in data_sheet.Rows)
                 {
                     foreach (DataRow attributeRow in element.Rows)
@@ -166,6 +168,7 @@ public sealed class SecondaryProvider : IDatabase
                 SqlCommand notes = Prepare(connection, StringTable.ku(2103470623), 2103473533, SqlDbType.NVarChar, 2103473489, SqlDbType.NVarChar,
                     2103470625, SqlDbType.NVarChar, 2103473575, SqlDbType.NVarChar, 2103473586, SqlDbType.NVarChar, 2103473536, SqlDbType.Int,
                     2103470982, SqlDbType.NVarChar, 2103471058, SqlDbType.NVarChar, 2103473558, SqlDbType.Int, 2103473638, SqlDbType.NVarChar);
+                notes.Transaction = transaction;
                 foreach (DataRow row in attribute.Rows)
                 {
                     if (!ValueConverter.bow(row[StringTable.ku(2103635442)]))
@@ -184,6 +187,7 @@ public sealed class SecondaryProvider : IDatabase
                         }
                     }
                 }
+                transaction.Commit();
             }
             return 1;
         }
