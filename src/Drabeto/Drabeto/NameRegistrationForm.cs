@@ -224,7 +224,7 @@ public sealed class NameRegistrationForm : RadForm
 			return;
 		}
 		DataTable allElementsTableAscDESC = AccountStore.AllElementsTableAscDESC;
-		DataRow[] array = allElementsTableAscDESC.Select("Docment Competent = " + SqlEscaper.fixstr_2018(ValueConverter.anyNull(layersListBox.SelectedItem.Value)));
+		DataRow[] array = allElementsTableAscDESC.Select("[Docment Competent] = " + SqlEscaper.fixstr_2018(ValueConverter.anyNull(layersListBox.SelectedItem.Value)));
 		if (array.Length <= 0)
 		{
 			return;
@@ -277,8 +277,13 @@ public sealed class NameRegistrationForm : RadForm
 	{
 		string requestUri = "http://" + AppSettingsStore.RegistryRoot + "/locations?Report=_XBRL+DEI+and+Standard+Elements+(Auto+Gathered)&ShowCells=0&Dimensions=Exclude&ShowValues=0&ShowUnits=0&ShowDateFormats=0&LCodes=0&Ecodes=0&RevCod=0&RefCod=0&NoTextCodes=0&ZeroCodes=0&CompanyName=" + exploLoc + isaDim.Replace(" ", "+") + "&AsOfDate=" + DateTime.Now.ToString("yyyy-MM-dd");
 		browser.Navigate(requestUri);
-		browser.Navigated -= OnBrowserNavigated;
-		browser.Navigated += OnBrowserNavigated;
+		browser.DocumentCompleted -= OnBrowserDocumentCompleted;
+		browser.DocumentCompleted += OnBrowserDocumentCompleted;
+	}
+
+	private void OnBrowserDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+	{
+		OnBrowserNavigated(sender, null);
 	}
 
 	protected void OnBrowserNavigated(object sender, WebBrowserNavigatedEventArgs e)
