@@ -17,7 +17,13 @@ public class LocalCatalogResolver : XmlUrlResolver
         if (absoluteUri.Scheme == Uri.UriSchemeHttp || absoluteUri.Scheme == Uri.UriSchemeHttps)
         {
             string path = Uri.UnescapeDataString(absoluteUri.AbsolutePath).Replace('/', Path.DirectorySeparatorChar);
-            return File.OpenRead(Path.Combine(folder, absoluteUri.Host + path));
+            string fullPath = Path.GetFullPath(Path.Combine(folder, absoluteUri.Host + path));
+            string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            if (!fullPath.StartsWith(root, StringComparison.Ordinal))
+            {
+                throw new UnauthorizedAccessException("The resolved path lies outside the local catalog folder.");
+            }
+            return File.OpenRead(fullPath);
         }
         return base.GetEntity(absoluteUri, role, ofObjectToReturn);
     }
