@@ -564,7 +564,7 @@ public class ReportBuilder
             document.AppendChild(document.CreateXmlDeclaration("1.0", "UTF-8", null));
             if (remarks != string.Empty)
             {
-                document.AppendChild(document.CreateComment(" " + remarks.Replace("--", "- -") + " "));
+                document.AppendChild(document.CreateComment(" " + remarks.Replace("--", "- -").Replace("--", "- -") + " "));
             }
             XmlElement root = document.CreateElement("xbrli", "xbrl", InstanceNamespace);
             document.AppendChild(root);
