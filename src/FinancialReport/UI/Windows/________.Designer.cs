@@ -794,7 +794,7 @@ public sealed partial class ExportDialog2
                         trasDropDownList.SelectedValue = ValueConverter.ToText(dt.Rows[0][StringTable.Get(2103692853)]);
                         languageDropDownList.SelectedValue = ValueConverter.ToText(dt.Rows[0][StringTable.Get(2103631668)]);
                         reportTypeDropDownList.SelectedValue = ValueConverter.ToText(dt.Rows[0][StringTable.Get(2103631630)]);
-                        if (this.msg.Visible)
+                        if (AppSettingsStore.GetAccount() == StringTable.Get(2103692837))
                         {
                             msgText.Text = ValueConverter.ToText(dt.Rows[0][StringTable.Get(2103633793)]);
                         }
