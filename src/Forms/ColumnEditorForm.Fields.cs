@@ -481,9 +481,12 @@ public sealed partial class ColumnEditorForm : RadForm
         }
         this.choicePanel.Visible = false;
         this.SaveColumnLayout();
-        using (this.DataGrid.DeferRefresh())
+        if (this.DataGrid.Rows.Count > 0)
         {
-            this.RefreshCellValues(this.DataGrid.Rows[0]);
+            using (this.DataGrid.DeferRefresh())
+            {
+                this.RefreshCellValues(this.DataGrid.Rows[0]);
+            }
         }
     }
 
