@@ -112,8 +112,9 @@ public sealed partial class ColumnEditorForm : RadForm
 							RecalculateTotals(ValueConverter.ToInt(drv[StringTable.Get(2103602831)]), ledgerTable, dataStore.HierarchyTable, GroupName, s.Column.Name);
 						}
 					}
-					catch
+					catch (Exception ex)
 					{
+						Notifier.ShowError(ex);
 					}
 				}
 			}
@@ -162,7 +163,7 @@ public sealed partial class ColumnEditorForm : RadForm
 
 			if (s.Column.Index >= fixedColumnCount)
 			{
-				if (this.DataGrid.Rows[s.RowIndex].Cells[s.ColumnIndex].ReadOnly)
+				if (s.Row.Cells[s.ColumnIndex].ReadOnly)
 				{
 					s.CellElement.DrawFill = true;
 					s.CellElement.NumberOfColors = 1;
@@ -285,7 +286,7 @@ public sealed partial class ColumnEditorForm : RadForm
 			{
 				if (currentCell == null || !currentCell.Equals(markedCell))
 				{
-					if (s.ColumnIndex >= 0 && !this.DataGrid.Rows[s.RowIndex].Cells[s.ColumnIndex].ReadOnly)
+					if (s.ColumnIndex >= 0 && !s.Row.Cells[s.ColumnIndex].ReadOnly)
 					{
 						GridRowElement.RowVisualStates visualState = s.CellElement.RowElement.RowVisualState;
 						if (visualState == GridRowElement.RowVisualStates.HotTracking || visualState == GridRowElement.RowVisualStates.Current || visualState == GridRowElement.RowVisualStates.Selected)
@@ -305,7 +306,12 @@ public sealed partial class ColumnEditorForm : RadForm
 		{
 			for (int more = ((Telerik.WinControls.RadElement)s.CellElement).Children.Count - 1; more >= 2; more--)
 			{
+				RadHostItem oldHost = ((Telerik.WinControls.RadElement)s.CellElement).Children[more] as RadHostItem;
 				((Telerik.WinControls.RadElement)s.CellElement).Children.RemoveAt(more);
+				if (oldHost != null && oldHost.HostedControl != null)
+				{
+					oldHost.HostedControl.Dispose();
+				}
 			}
 
 			if (s.Column.Name.ToLower() == StringTable.Get(2103635288) && s.CellElement is GridHeaderCellElement)

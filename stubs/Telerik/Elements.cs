@@ -261,7 +261,7 @@ namespace Telerik.WinControls
     public class RadHostItem : RadItem
     {
         public RadHostItem(Control c) { HostedControl = c; }
-        internal Control HostedControl { get; }
+        public Control HostedControl { get; }
     }
 
     public abstract class ElementShape { }
