@@ -90,7 +90,7 @@ public sealed class HelpForm : RadForm
             }
             catch (Exception error)
             {
-                Notifier.ShowError(column.ColumnName + ": " + error.Message);
+                Notifier.ShowError(ValueConverter.ToText(option["Option"]) + ": " + error.Message);
                 return;
             }
         }
