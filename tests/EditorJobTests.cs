@@ -323,7 +323,16 @@ public class EditorJobTests
             string context = instance.GetElementsByTagName("in-ca:QuantityProduced")[0].Attributes["contextRef"].Value;
             System.Xml.XmlNode member = instance.SelectSingleNode("//*[@id='" + context + "']//*[local-name()='explicitMember']");
             Assert.Equal("in-ca:ProductAxis in-ca:ProductOneMember", member.Attributes["dimension"].Value + " " + member.InnerText);
+
+            // The second product's column dragged before the first: the table's layout keeps the new order.
+            details = OpenProductDetails(editor);
+            object columns = details.DataGrid.Columns;
+            columns.GetType().GetMethod("Move", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(columns, new object[] { details.fixedColumnCount + 1, details.fixedColumnCount });
+            Field<RadButton>(details, "okButton").PerformClick();
+            Call(editor, "LaunchBackgroundUpdater");
+            details.Dispose();
         }
+        Assert.Equal("in-ca_ProductTwoMember|in-ca_ProductOneMember", ProviderFactory.CreateProvider().QueryScalar("SELECT Value FROM DimensionValue WHERE ReportId = '" + reportId + "' AND Code = 'in-ca_ProductAxis#in-ca_AllProductsMember'"));
     }
 
     [Fact]

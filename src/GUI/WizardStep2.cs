@@ -55,27 +55,26 @@ public sealed partial class ColumnEditorForm : RadForm
         if (e.Action != NotifyCollectionChangedAction.Move)
             return;
         var dataRow = rowLocator.FindFirstRow(dataStore.HierarchyTable,
-            "HTML='" + SqlEscaper.Escape(ItemName) + "'" +
-            " and Input='" + SqlEscaper.Escape(GroupName) + "'" +
-            " and View=" + ItemNote + "" +
-            " and Axis='x'");
+            "Code='" + SqlEscaper.Escape(ItemName) + "'" +
+            " and contextRef='" + SqlEscaper.Escape(GroupName) + "'" +
+            " and ItemNote='" + SqlEscaper.Escape(ItemNote) + "'");
         var s = string.Empty;
         if (dataRow == null)
         {
             dataRow = dataStore.HierarchyTable.NewRow();
             dataStore.HierarchyTable.Rows.Add(dataRow);
-            dataRow["_ID"] = Guid.NewGuid().ToString();
-            dataRow["INSTANCE"] = ItemName;
-            dataRow["View"] = 1;
-            dataRow["Input"] = ItemNote;
-            dataRow["Instance"] = dataStore.DefaultOwner;
-            dataRow["Axis"] = GroupName;
+            dataRow["RowId"] = Guid.NewGuid().ToString();
+            dataRow["Code"] = ItemName;
+            dataRow["IsNew"] = 1;
+            dataRow["ItemNote"] = ItemNote;
+            dataRow["ReportId"] = dataStore.DefaultOwner;
+            dataRow["contextRef"] = GroupName;
         }
         int index;
         for (index = fixedColumnCount; index < DataGrid.ColumnCount; index++)
             s += DataGrid.Columns[index].Name + "|";
         s = s.Trim('|');
-        dataRow["DateCondColRow"] = s;
+        dataRow["Value"] = s;
     }
     private void ConfigureGrid()
     {
