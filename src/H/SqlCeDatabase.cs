@@ -199,6 +199,7 @@ public sealed class SqlCeDatabase : IDatabase {
         System.Data.DataTable data_sheets, System.Data.DataTable element,
         System.Data.DataTable attribute, System.Data.DataTable element_value,
         Hashtable guid) {
+        SqlCeTransaction transaction = null;
         try {
             Connect(string.Empty);
             if (element_value != null) {
@@ -215,6 +216,8 @@ public sealed class SqlCeDatabase : IDatabase {
             conn.ConnectionString = _connectionString;
             cmd.Connection = conn;
             conn.Open();
+            transaction = conn.BeginTransaction();
+            cmd.Transaction = transaction;
 
             DataRow report_drow = report.Rows[0];
             string prior_period = guid != null && ValueConverter.boy(guid[StringTable.ku(2103634345)]) ? ValueConverter.bpf(guid[StringTable.ku(2103634305)]) : string.Empty;
@@ -343,15 +346,20 @@ public sealed class SqlCeDatabase : IDatabase {
                     }
                 }
             }
+            transaction.Commit();
             conn.Close();
             return 1;
         } catch (System.Exception exc) {
             Connect(exc.Message);
+            if (transaction != null && transaction.Connection != null) {
+                transaction.Rollback();
+            }
         }
         return 0;
     }
 
     public int UpdateTable(System.Data.DataTable table, string data_sheet_id, Hashtable part_guid) {
+        SqlCeTransaction transaction = null;
         try {
             Connect(string.Empty);
 
@@ -363,6 +371,8 @@ public sealed class SqlCeDatabase : IDatabase {
             conn.ConnectionString = _connectionString;
             cmd.Connection = conn;
             conn.Open();
+            transaction = conn.BeginTransaction();
+            cmd.Transaction = transaction;
 
 
             cmd.CommandText = StringTable.ku(2103637566) + EscapeLiteral(data_sheet_id) + StringTable.ku(2103599985);
@@ -386,8 +396,10 @@ public sealed class SqlCeDatabase : IDatabase {
                 try {
                     cmd.ExecuteNonQuery();
                 } catch {
+                    throw;
                 }
             }
+            transaction.Commit();
             conn.Close();
 
 
@@ -395,6 +407,9 @@ public sealed class SqlCeDatabase : IDatabase {
             return 1;
         } catch (System.Exception exc) {
             Connect(exc.Message);
+            if (transaction != null && transaction.Connection != null) {
+                transaction.Rollback();
+            }
         }
         return 0;
     }

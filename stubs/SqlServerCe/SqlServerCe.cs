@@ -57,6 +57,10 @@ namespace System.Data.SqlServerCe {
             }
         }
 
+        public SqlCeTransaction BeginTransaction() {
+            return BeginTransaction(IsolationLevel.ReadCommitted);
+        }
+
         public SqlCeTransaction BeginTransaction(IsolationLevel isolationLevel) {
             if (State != ConnectionState.Open) {
                 throw new InvalidOperationException("BeginTransaction requires an open connection. The connection's current state is " + State + ".");
