@@ -335,7 +335,7 @@ public sealed class GridReportForm : RadForm
                     cellArgs.CellElement.ForeColor = Color.Black;
                     copyValueButton.AutoSize = false;
                     copyValueButton.Size = new Size(120, 18);
-                    cellArgs.CellElement.Children[1].Location = new Point(0, 25);
+                    copyValueButton.Location = new Point(0, 25);
                     copyValueButton.TextAlignment = ContentAlignment.MiddleLeft;
                     copyValueButton.ButtonFillElement.NumberOfColors = 1;
                     copyValueButton.ForeColor = Color.Blue;
