@@ -231,7 +231,9 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
                             if ((segment.Contains("."))) {
                                 segment = segment.Substring((segment.LastIndexOf(".")) + 1);
                             }
-                            segment = segment.Substring(0, (segment.IndexOf(":")));
+                            if ((segment.Contains(":"))) {
+                                segment = segment.Substring(0, (segment.IndexOf(":")));
+                            }
                             if (((segment != "xbrl") && ((segment != string.Empty) && (!(this.labelNodes.ContainsKey(parentKey)))))) {
                                 settled = false;
                                 pending = true;
