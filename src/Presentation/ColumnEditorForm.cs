@@ -196,7 +196,7 @@ public sealed partial class ColumnEditorForm : RadForm
                 if (hasValue) parentRecord[valueColumn] = Math.Round(totals[valueColumn], 2, MidpointRounding.AwayFromZero);
                 else parentRecord[valueColumn] = DBNull.Value;
                 if (skipGridSync == false)
-                { GridViewRowInfo gridRow = FindRowById(ValueConverter.bpc(parent[StringTable.ku(2103602831)]), DataGrid.Rows[0]); if (gridRow.Cells[columnName] != null) gridRow.Cells[columnName].Value = parentRecord[valueColumn]; }
+                { GridViewRowInfo gridRow = FindRowById(ValueConverter.bpc(parent[StringTable.ku(2103602831)]), DataGrid.Rows[0]); if (gridRow != null && gridRow.Cells[columnName] != null) gridRow.Cells[columnName].Value = parentRecord[valueColumn]; }
                 parentRecord.EndEdit();
                 RecalculateTotals(ValueConverter.bpc(parent[StringTable.ku(2103602831)]), structureTable, valueTable, groupName, columnName);
             }
