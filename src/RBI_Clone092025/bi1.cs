@@ -574,7 +574,7 @@ internal sealed class ReportValidator : ReportValidator3 {
                             systemProposed = SecondRelatedElement(ruleRow);
                             chekNode = node.ParentNode.SelectNodes(displayMessage, namespaceManager);
                             XmlNodeList factorNodes = node.ParentNode.SelectNodes(systemProposed, namespaceManager);
-                            if (chekNode.Count > 0 && factorNodes.Count > 0 && Convert.ToDecimal(chekNode[0].InnerText) * ValueConverter.ToDecimal(factorNodes[0].InnerText) != ValueConverter.ToDecimal(node.InnerText)) {
+                            if (chekNode.Count > 0 && factorNodes.Count > 0 && ValueConverter.ToDecimal(chekNode[0].InnerText) * ValueConverter.ToDecimal(factorNodes[0].InnerText) != ValueConverter.ToDecimal(node.InnerText)) {
                                 resultTable = AddError(targetElement, string.Concat(new string[] { StringTable.Get(2103453908), displayMessage, StringTable.Get(2103585656), systemProposed, StringTable.Get(2103585783), nodeContext, StringTable.Get(2103596035) }), 14, conditionalCheckElementValue, elementId, ValidationRule.Product, nodeContext, new string[0]);
                             }
                         }
@@ -1093,11 +1093,11 @@ internal sealed class ReportValidator : ReportValidator3 {
         for (int i = 0; i < nodes.Count; i++) {
             tuples = FindNodes(ElementPath, elementName, 2103456945, ContextOf(nodes[i]));
             if (tuples.Count > 0) {
+                mismatchCount = 0;
+                mismatchContext = string.Empty;
                 for (int t = 0; t < tuples.Count; t++) {
                     XmlNodeList categories = tuples[t].ParentNode.SelectNodes(targetElement, namespaceManager);
                     if (categories.Count > 0) {
-                        mismatchCount = 0;
-                        mismatchContext = string.Empty;
                         for (int c = 0; c < categories.Count; c++) {
                             if (categories[c].InnerText.ToLower() != StringTable.Get(categoryValueId)) {
                                 mismatchCount++;
@@ -1261,7 +1261,7 @@ internal sealed class ReportValidator : ReportValidator3 {
             return true;
         }
         forStatus = xmlDocument.SelectNodes(StringTable.Get(2103579956) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
-        if (forStatus.Count == 0) {
+        if (forStatus.Count == 0 || !forStatus[0].HasChildNodes) {
             AddError(StringTable.Get(2103580014), StringTable.Get(2103579974), 0, string.Empty, string.Empty, ValidationRule.ContentOfReport, string.Empty, new string[0]);
             return true;
         }
