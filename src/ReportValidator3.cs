@@ -149,8 +149,8 @@ public class ReportValidator3
                 endNode = endNodes[0];
                 rangeEntry = new ScheduleEntry();
                 rangeEntry.SetKind(ReportFactory.PeriodType.DateRange);
-                rangeEntry.SetCreatedAt(ValueConverter.bpl(startNode.ChildNodes[0].Value));
-                rangeEntry.SetStartedAt(ValueConverter.bpl(endNode.ChildNodes[0].Value));
+                rangeEntry.SetCreatedAt(startNode != null ? ValueConverter.bpl(startNode.ChildNodes[0].Value) : default(DateTime));
+                rangeEntry.SetStartedAt(endNode != null ? ValueConverter.bpl(endNode.ChildNodes[0].Value) : default(DateTime));
                 rangeEntry.SetLabel(contextId);
                 rangeEntry.SetIsActive(isActive);
                 rangeEntry.SetSource(source);
@@ -327,7 +327,10 @@ public class ReportValidator3
                                 if (!(childNode.ChildNodes[0] is System.Xml.XmlElement))
                                 {
                                     childContextId = GetAttributeValue(childNode, StringTable.ku(2103593612));
-                                    childEntry = rules[childContextId];
+                                    if (!rules.TryGetValue(childContextId, out childEntry))
+                                    {
+                                        continue;
+                                    }
                                     if (ValueConverter.bpf(childEntry.GetKind()).ToLower() == StringTable.ku(2103593711))
                                     {
                                         periodDates.Add(childEntry.GetEndedAt());
