@@ -124,12 +124,12 @@ public sealed class RecordBrowserForm : Telerik.WinControls.UI.RadForm
                 whQry = StringTable.Get(2103578677) +
                      ValueConverter.FixNullString(ECIREPPCode) +
             StringTable.Get(2103599985);
-                iResult = objwdbconn.ExecuteCommand(whQry);
+                if (objwdbconn.ExecuteCommand(whQry) == -1) iResult = -1;
 
                 whQry = StringTable.Get(2103578734) +
                      ValueConverter.FixNullString(ECIREPPCode) +
             StringTable.Get(2103599985);
-                iResult = objwdbconn.ExecuteCommand(whQry);
+                if (objwdbconn.ExecuteCommand(whQry) == -1) iResult = -1;
 
                 if (iResult == -1)
                 {
