@@ -197,7 +197,17 @@ public sealed class RegistrationDetailsForm : Telerik.WinControls.UI.RadForm
 
 
         string strDelim = Convert.ToChar(13).ToString() + Convert.ToChar(09).ToString() + Convert.ToChar(255).ToString() + Convert.ToChar(254).ToString() + Convert.ToChar(253).ToString() + Convert.ToChar(252).ToString() + Convert.ToChar(251).ToString();
-        string strResult = objWebClient.UploadString(new Uri(StringTable.ku(2103607023) + AppSettingsStore.RegistrySubKey + StringTable.ku(2103636949)), StringTable.ku(2103591324), ValueConverter.bpf(objReg.NetDataEncrypt1(ref strData, ref strDelim)));
+        string strResult;
+        try
+        {
+            strResult = objWebClient.UploadString(new Uri(StringTable.ku(2103607023) + AppSettingsStore.RegistrySubKey + StringTable.ku(2103636949)), StringTable.ku(2103591324), ValueConverter.bpf(objReg.NetDataEncrypt1(ref strData, ref strDelim)));
+        }
+        catch (WebException ex)
+        {
+            Cursor = Cursors.Default;
+            Notifier.aqz(ex.Message);
+            return;
+        }
         strResult = ValueConverter.bpf(objReg.NetDataDecrypt1(ref strResult, ref strDelim));
         string strFrom = string.Empty;
         string strTo = string.Empty;
