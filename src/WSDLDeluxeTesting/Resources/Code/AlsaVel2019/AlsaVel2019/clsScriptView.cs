@@ -97,10 +97,6 @@ internal sealed class ReportBuilder2
         {
             filePath = AppSettingsStore.GetBackupFilePath();
         }
-        else
-        {
-            filePath = AppSettingsStore.GetLogFilePath();
-        }
         if (template)
         {
             filePath = AppSettingsStore.GetCacheFilePath();
@@ -2721,7 +2717,7 @@ internal sealed class ReportBuilder2
                                 DataRow firstText = FindRow(valueTable, StringTable.Get(2103599624) + SqlEscaper.Escape(code) + StringTable.Get(2103453623) + SqlEscaper.Escape(firstPeriod) + StringTable.Get(2103599985));
                                 if (firstText != null)
                                 {
-                                    FillTextBlock(targetSpread, code, ValueConverter.ToStr(sheet.Cells[r, FirstPeriodColumn]).Replace(StringTable.Get(2103591013), string.Empty), ValueConverter.ToStr(firstText[StringTable.Get(2103601313)]));
+                                    FillTextBlock(targetSpread, code, ValueConverter.ToStr(sheet.Cells[r, FirstPeriodColumn].Value).Replace(StringTable.Get(2103591013), string.Empty), ValueConverter.ToStr(firstText[StringTable.Get(2103601313)]));
                                 }
                                 DataRow secondText = null;
                                 if (secondPeriod != string.Empty)
@@ -2730,7 +2726,7 @@ internal sealed class ReportBuilder2
                                 }
                                 if (secondText != null)
                                 {
-                                    FillTextBlock(targetSpread, code, ValueConverter.ToStr(sheet.Cells[r, SecondPeriodColumn]).Replace(StringTable.Get(2103591013), string.Empty), ValueConverter.ToStr(secondText[StringTable.Get(2103601313)]));
+                                    FillTextBlock(targetSpread, code, ValueConverter.ToStr(sheet.Cells[r, SecondPeriodColumn].Value).Replace(StringTable.Get(2103591013), string.Empty), ValueConverter.ToStr(secondText[StringTable.Get(2103601313)]));
                                 }
                             }
                             else
@@ -2908,7 +2904,7 @@ internal sealed class ReportBuilder2
                         {
                             sheet.Cells[r, firstColumn].Note = ValueConverter.ToStr(firstTextNote[StringTable.Get(2103605124)]);
                         }
-                        FillTextBlock(spread, code, ValueConverter.ToStr(sheet.Cells[r, firstColumn]).Replace(StringTable.Get(2103591013), string.Empty), ValueConverter.ToStr(firstText[StringTable.Get(2103601313)]));
+                        FillTextBlock(spread, code, ValueConverter.ToStr(sheet.Cells[r, firstColumn].Value).Replace(StringTable.Get(2103591013), string.Empty), ValueConverter.ToStr(firstText[StringTable.Get(2103601313)]));
                     }
                     DataRow secondText = null;
                     if (secondPeriod != string.Empty)
@@ -2922,7 +2918,7 @@ internal sealed class ReportBuilder2
                         {
                             sheet.Cells[r, secondColumn].Note = ValueConverter.ToStr(secondTextNote[StringTable.Get(2103605124)]);
                         }
-                        FillTextBlock(spread, code, ValueConverter.ToStr(sheet.Cells[r, secondColumn]).Replace(StringTable.Get(2103591013), string.Empty), ValueConverter.ToStr(secondText[StringTable.Get(2103601313)]));
+                        FillTextBlock(spread, code, ValueConverter.ToStr(sheet.Cells[r, secondColumn].Value).Replace(StringTable.Get(2103591013), string.Empty), ValueConverter.ToStr(secondText[StringTable.Get(2103601313)]));
                     }
                 }
                 else
