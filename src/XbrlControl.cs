@@ -255,7 +255,9 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
         for (int i = 0; i < renamedRows.Length; i++) {
             renamedRows[i][StringTable.ku(2103600086)] = ValueConverter.bpf(renamedRows[i][StringTable.ku(2103600086)]).Replace(StringTable.ku(2103602484), string.Empty);
         }
-        editorForm.SelectedNode = editorForm.FindNodeByPath(ValueConverter.bpf(periodItems[0][StringTable.ku(2103599849)]));
+        if (periodItems.Length > 0) {
+            editorForm.SelectedNode = editorForm.FindNodeByPath(ValueConverter.bpf(periodItems[0][StringTable.ku(2103599849)]));
+        }
         bool nodeSelected = false;
         for (int column = ReportBuilder2.SecondPeriodColumn + 1; column < sheet.ColumnCount; column++) {
             if (!sheet.Columns[column].Visible) {
