@@ -75,7 +75,8 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
             }
             else
             {
-                group = ValueConverter.ToText(definitions.Select(string.Concat(StringTable.Get(2103597166), SqlEscaper.Escape(elementName.Replace(':', '_')), StringTable.Get(2103599985)))[0][StringTable.Get(2103597177)]);
+                DataRow[] fallbackRows = definitions.Select(string.Concat(StringTable.Get(2103597166), SqlEscaper.Escape(elementName.Replace(':', '_')), StringTable.Get(2103599985)));
+                group = fallbackRows.Length > 0 ? ValueConverter.ToText(fallbackRows[0][StringTable.Get(2103597177)]) : string.Empty;
             }
             if (dataSource.Kind == ReportFactory.ReportType.CostAudit && Array.IndexOf(StringTables.EmptyListA, group) >= 0)
             {
@@ -724,7 +725,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                     {
                         XmlNode node = nodes[i];
                         string ctx = GetAttributeValue(node, StringTable.Get(2103593302));
-                        if (param2 == StringTable.Get(2103593132) && (ctx != currentContextRule.GetContextId() || ctx != currentPeriodRule.GetContextId()))
+                        if (param2 == StringTable.Get(2103593132) && (ctx != currentContextRule.GetContextId() && ctx != currentPeriodRule.GetContextId()))
                         {
                             continue;
                         }
@@ -853,7 +854,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                             }
                             XmlNodeList totals = xmlDocument.SelectNodes(string.Concat(StringTable.Get(2103597081), param1, StringTable.Get(2103582997), ValueConverter.ToText(contexts[c]), StringTable.Get(2103595973)), namespaceManager);
                             string ctx = GetAttributeValue(others[d], StringTable.Get(2103593302));
-                            if (Math.Round(ValueConverter.ToDouble(plainTotal), 4) != Math.Round(ValueConverter.ToDouble(totals[0].InnerText), 4) && ctx == ValueConverter.ToText(contexts[c]))
+                            if ((totals.Count == 0 || Math.Round(ValueConverter.ToDouble(plainTotal), 4) != Math.Round(ValueConverter.ToDouble(totals[0].InnerText), 4)) && ctx == ValueConverter.ToText(contexts[c]))
                             {
                                 AddError(elementName, string.Concat(StringTable.Get(2103688648), plainTotal, StringTable.Get(2103688231), param1, StringTable.Get(2103688210),
                                     FormatPeriod(ctx, GetAttributeValue(others[d], StringTable.Get(2103593612))), StringTable.Get(2103596035)),
@@ -1252,7 +1253,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                             {
                                 for (int p = 0; p < priorNodes.Count; p++)
                                 {
-                                    if (ValueConverter.ToInt(counts[0].InnerText) != ValueConverter.ToInt(priorNodes[p].InnerText))
+                                    if (counts.Count == 0 || ValueConverter.ToInt(counts[0].InnerText) != ValueConverter.ToInt(priorNodes[p].InnerText))
                                     {
                                         continue;
                                     }
@@ -1402,7 +1403,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                         XmlNode node = nodes[i];
                         running = 0d;
                         string ctx = GetAttributeValue(node, StringTable.Get(2103593302));
-                        if (ctx != currentContextRule.GetContextId() || ctx != currentPeriodRule.GetContextId())
+                        if (ctx != currentContextRule.GetContextId() && ctx != currentPeriodRule.GetContextId())
                         {
                             continue;
                         }
@@ -1418,6 +1419,10 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                         {
                             keys = xmlDocument.SelectNodes(string.Concat(StringTable.Get(2103597081), targets[0], StringTable.Get(2103688953), ctx, StringTable.Get(2103688910), alternates[s],
                                 member, StringTable.Get(2103596019), alternates[s], StringTable.Get(2103595973)), namespaceManager);
+                        }
+                        if (keys.Count == 0)
+                        {
+                            continue;
                         }
                         string key = string.Concat(StringTable.Get(2103630156), keys[0].InnerText, StringTable.Get(2103630156), ctx);
                         if (i == 0)
@@ -1442,7 +1447,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                         XmlNode node = nodes[i];
                         running = 0d;
                         string ctx = GetAttributeValue(node, StringTable.Get(2103593302));
-                        if (ctx != currentContextRule.GetContextId() || ctx != currentPeriodRule.GetContextId())
+                        if (ctx != currentContextRule.GetContextId() && ctx != currentPeriodRule.GetContextId())
                         {
                             continue;
                         }
@@ -1499,7 +1504,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                     }
                     for (int c = 0; c < contexts.Length; c++)
                     {
-                        if (contexts[c] == null || contexts[c] != currentContextRule.GetContextId() || contexts[c] != currentPeriodRule.GetContextId())
+                        if (contexts[c] == null || (contexts[c] != currentContextRule.GetContextId() && contexts[c] != currentPeriodRule.GetContextId()))
                         {
                             continue;
                         }
@@ -1928,7 +1933,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                                     3, string.Empty, string.Empty, ValidationRule.Rule80, unit, new[] { ctx, firstAxes[0], member, firstAxes[1], targetKey });
                             }
                         }
-                        else
+                        else if (others.Count > 0)
                         {
                             AddError(param2, string.Concat(StringTable.Get(2103673425), label, StringTable.Get(2103575724), param1, StringTable.Get(2103673511), ValueConverter.ToText(others[0].InnerText).Trim(),
                                 StringTable.Get(2103586587), firstAxes[0], StringTable.Get(2103673548), label, StringTable.Get(2103575724), period, StringTable.Get(2103596035)),
@@ -1944,7 +1949,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                                     3, string.Empty, string.Empty, ValidationRule.Rule80, unit, new[] { ctx, secondAxes[0], member, secondAxes[1], targetKey });
                             }
                         }
-                        else
+                        else if (others.Count > 0)
                         {
                             AddError(param2, string.Concat(StringTable.Get(2103673425), label, StringTable.Get(2103575724), param1, StringTable.Get(2103673511), ValueConverter.ToText(others[0].InnerText).Trim(),
                                 StringTable.Get(2103586587), secondAxes[0], StringTable.Get(2103673548), label, StringTable.Get(2103575724), period, StringTable.Get(2103596035)),
