@@ -20,7 +20,7 @@ internal sealed class Helpers {
 				((RadDropDownList)(object)control).Items.Insert(0, radListDataItem);
 			}
 			if (selectItem && ((RadDropDownList)(object)control).Items.Count > 0) {
-				((RadDropDownList)(object)control).SelectedIndex = 1;
+				((RadDropDownList)(object)control).SelectedIndex = 0;
 			}
 		}
 	}
