@@ -251,6 +251,7 @@ public sealed class OleDbDataAccess : IDatabase
     }
     public int SaveChangedTables(DataTable batchTable, DataTable instanceTable, DataTable recordTypeTable, DataTable segmentTable, DataTable defaultSegmentTable)
     {
+        OleDbConnection dbConnection = new OleDbConnection();
         try
         {
             Connect(string.Empty);
@@ -260,7 +261,6 @@ public sealed class OleDbDataAccess : IDatabase
             }
             segmentTable.AcceptChanges();
             batchTable.AcceptChanges();
-            OleDbConnection dbConnection = new OleDbConnection();
             OleDbCommand command = new OleDbCommand();
             string connectionString = string.Empty;
             if (customConnectionString == string.Empty)
@@ -382,6 +382,16 @@ public sealed class OleDbDataAccess : IDatabase
         catch (Exception ex)
         {
             Connect(ex.Message);
+        }
+        finally
+        {
+            try
+            {
+                dbConnection.Close();
+            }
+            catch
+            {
+            }
         }
         return 0;
     }
@@ -521,7 +531,7 @@ public sealed class OleDbDataAccess : IDatabase
                 }
             }
             updateCommand.Parameters.Clear();
-            updateCommand.CommandText = @"DELETE FROM XT_INSTANCE WHERE BATCH_ID = '" + EscapeSqlLiteral(ValueConverter.bpf(batchRow["BATCH_ID"])) + @"'";
+            updateCommand.CommandText = @"DELETE FROM XT_INSTANCE WHERE BATCH_ID = '" + EscapeSqlLiteral(ValueConverter.bpf(batchRow["BATCH_ID"])) + @"' AND IS_DELETED=5";
             updateCommand.ExecuteNonQuery();
             updateCommand.CommandText = @"INSERT INTO DT_CONTEXT_ENTITY (ENTITY_REF_ID, INSTANCE_REF_ID, CONTEXT_ENTITY_ID, TYPE, BATCH_ID, IS_SEGMENT, IS_DELETED) " +
                 @"VALUES (?, ?, ?, ?, ?, ?, ?)";
@@ -1006,7 +1016,7 @@ public sealed class OleDbDataAccess : IDatabase
         {
             if (commaSeparated)
             {
-                result = result.Substring(0, result.Length - separator.Length - 1);
+                result = result.Substring(0, result.Length - 1);
             }
             else
             {
@@ -1048,7 +1058,7 @@ public sealed class OleDbDataAccess : IDatabase
                 else
                 {
                     command.Parameters.Add(entry.Key.ToString(), (OleDbType)types[entry.Key.ToString()]);
-                    command.Parameters[entry.Key.ToString()].Value = null;
+                    command.Parameters[entry.Key.ToString()].Value = System.DBNull.Value;
                 }
             }
             int affected = command.ExecuteNonQuery();
@@ -1102,7 +1112,7 @@ public sealed class OleDbDataAccess : IDatabase
                 }
                 else
                 {
-                    command.Parameters.AddWithValue(entry.Key.ToString(), null);
+                    command.Parameters.AddWithValue(entry.Key.ToString(), System.DBNull.Value);
                 }
             }
             int affected = command.ExecuteNonQuery();
@@ -1200,7 +1210,7 @@ public sealed class OleDbDataAccess : IDatabase
                 }
                 else
                 {
-                    command.Parameters.AddWithValue(entry.Key.ToString(), null);
+                    command.Parameters.AddWithValue(entry.Key.ToString(), System.DBNull.Value);
                 }
             }
             int affected = command.ExecuteNonQuery();
@@ -1269,7 +1279,7 @@ public sealed class OleDbDataAccess : IDatabase
                 else
                 {
                     command.Parameters.Add(entry.Key.ToString(), (OleDbType)types[entry.Key.ToString()]);
-                    command.Parameters[entry.Key.ToString()].Value = null;
+                    command.Parameters[entry.Key.ToString()].Value = System.DBNull.Value;
                 }
             }
             int affected = command.ExecuteNonQuery();
