@@ -319,11 +319,11 @@ public sealed partial class AppSettingsStore
         SetDataFolder(ValueConverter.bpf(ConfigurationManager.AppSettings[StringTable.ku(2103471237)])); if (ValueConverter.box(GetDataFolder())) { SetDataFolder(GetDefaultDataFolder()); }
         if (!System.IO.Directory.Exists(GetDataFolder()))
         {
-            try { System.IO.Directory.CreateDirectory(GetDataFolder()); } catch (Exception ex) { Notifier.arf(ex); }
+            try { System.IO.Directory.CreateDirectory(GetDataFolder()); } catch (Exception ex) { Notifier.ShowError(ex); }
         }
         if (GetStartupState() == StartupState.Disabled)
         {
-            if (IsNetworkPath(GetDataFolder())) { Notifier.aqz(StringTable.ku(2103604590)); }
+            if (IsNetworkPath(GetDataFolder())) { Notifier.ShowWarning(StringTable.ku(2103604590)); }
         }
 
         SetTempFolder(ValueConverter.bpf(ConfigurationManager.AppSettings[StringTable.ku(2103471256)]));

@@ -13,22 +13,17 @@ public static class Notifier
 
     public static void ShowError(string text) { Show(text, MessageBoxButtons.OK, MessageBoxIcon.Error); }
     public static void ShowError(Exception error) { ShowError(error.Message); }
-    public static void arf(Exception error) { ShowError(error.Message); }
     public static void ShowException(Exception error) { ShowError(error.Message); }
     public static void fMsgError(Exception error) { ShowError(error.Message); }
     public static void fMsgErrorw(string text) { ShowError(text); }
 
     public static void ShowWarning(string text) { Show(text, MessageBoxButtons.OK, MessageBoxIcon.Warning); }
-    public static void aqz(string text) { ShowWarning(text); }
-    public static void jjtext(string text) { ShowWarning(text); }
-    public static void arb(string text) { ShowWarning(text); }
     public static void ShowAlert(string text) { ShowWarning(text); }
 
     public static void ShowInfo(string text) { Show(text, MessageBoxButtons.OK, MessageBoxIcon.Information); }
     public static void ShowInformation(string text) { ShowInfo(text); }
     public static void ShowMessage(string text) { ShowInfo(text); }
     public static void ShowMessage(string text, bool warning) { if (warning) { ShowWarning(text); } else { ShowInfo(text); } }
-    public static void ara(string text) { ShowInfo(text); }
     public static void fMsgInfo(string text) { ShowInfo(text); }
     public static void fMsgSuccess(string text) { ShowInfo(text); }
     public static void ShowTip(string text) { ShowInfo(text); }
@@ -37,13 +32,10 @@ public static class Notifier
     public static DialogResult Ask(string text) { return AskQuestion(text); }
     public static DialogResult Confirm(string text) { return AskQuestion(text); }
     public static DialogResult MsgPrompt(string text) { return AskQuestion(text); }
-    public static DialogResult arc(string text) { return AskQuestion(text); }
-    public static DialogResult are(string text) { return AskQuestion(text); }
     public static DialogResult fMsgYesNo(string text) { return AskQuestion(text); }
     public static DialogResult fMsgWarnYesNo(string text) { return Show(text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning); }
 
     public static DialogResult AskYesNoCancel(string text) { return Show(text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question); }
-    public static DialogResult ard(string text) { return AskYesNoCancel(text); }
 
     public static void OpenDocument(string path, bool wait)
     {
@@ -62,5 +54,4 @@ public static class Notifier
     }
 
     public static void OpenFile(string path, bool wait) { OpenDocument(path, wait); }
-    public static void arg(string path, bool wait) { OpenDocument(path, wait); }
 }

@@ -129,11 +129,11 @@ internal sealed class ZipBackup
 					}
 				}
 			}
-			Notifier.ara(StringTable.ku(2103684948));
+			Notifier.ShowInfo(StringTable.ku(2103684948));
 		}
 		catch (System.Exception)
 		{
-			Notifier.ara(StringTable.ku(2103685048));
+			Notifier.ShowInfo(StringTable.ku(2103685048));
 			try
 			{
 				if (File.Exists(temp))

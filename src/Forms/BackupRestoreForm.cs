@@ -78,13 +78,13 @@ public sealed class BackupRestoreForm : RadForm {
                DataTable deiTable = database.QueryTable(query);
 
                if(deiTable == null) {
-                  Notifier.aqz("XBRL is not in standard format");
+                  Notifier.ShowWarning("XBRL is not in standard format");
                   this.Close();
                   return;
                }
 
                RadTreeNode selectedNode = radTreeView1.SelectedNode;
-               if(selectedNode == null) { Notifier.arb("Please select any XBRL from list!"); return; }
+               if(selectedNode == null) { Notifier.ShowWarning("Please select any XBRL from list!"); return; }
 
                bool saved = false;
 
@@ -103,7 +103,7 @@ public sealed class BackupRestoreForm : RadForm {
                }
                if(result == DialogResult.Abort) {
                   this.Cursor = Cursors.Default;
-                  Notifier.arb("The Selected XBRL is not added to library.");
+                  Notifier.ShowWarning("The Selected XBRL is not added to library.");
 
                   this.Cursor = Cursors.Default;
                   return;
@@ -118,15 +118,15 @@ public sealed class BackupRestoreForm : RadForm {
                         this.Cursor = Cursors.Default;
 
                         saved = true;
-                        Notifier.ara("Selected XBRL is updated to '" + ValueConverter.bpf(selectedNode.Value) + "' successfully!");
+                        Notifier.ShowInfo("Selected XBRL is updated to '" + ValueConverter.bpf(selectedNode.Value) + "' successfully!");
 
                      }
                      catch(Exception ex1) {
-                        Notifier.arf(ex1);
+                        Notifier.ShowError(ex1);
                      }
                   }
                   else {
-                     Notifier.aqz("There are some issues, please confirm your permission to save XBRL.");
+                     Notifier.ShowWarning("There are some issues, please confirm your permission to save XBRL.");
                   }
                }
                else if(result == DialogResult.No) {
@@ -145,10 +145,10 @@ public sealed class BackupRestoreForm : RadForm {
                      this.Cursor = Cursors.Default;
 
                      saved = true;
-                     Notifier.ara("Selected XBRL is saved to '" + ValueConverter.bpf(selectedNode.Text) + "' successfully! (Renamed to " + newName + " because XBRL has unique Label and Type.)");
+                     Notifier.ShowInfo("Selected XBRL is saved to '" + ValueConverter.bpf(selectedNode.Text) + "' successfully! (Renamed to " + newName + " because XBRL has unique Label and Type.)");
                   }
                   catch(Exception ex1) {
-                     Notifier.arf(ex1);
+                     Notifier.ShowError(ex1);
                   }
                }
                else if(result == DialogResult.OK) {
@@ -160,10 +160,10 @@ public sealed class BackupRestoreForm : RadForm {
                      this.Cursor = Cursors.Default;
 
                      saved = true;
-                     Notifier.ara("Selected XBRL is saved to '" + ValueConverter.bpf(selectedNode.Value) + "' successfully!");
+                     Notifier.ShowInfo("Selected XBRL is saved to '" + ValueConverter.bpf(selectedNode.Value) + "' successfully!");
                   }
                   catch(Exception ex1) {
-                     Notifier.arf(ex1);
+                     Notifier.ShowError(ex1);
                   }
                }
                this.Cursor = Cursors.Default;
@@ -180,7 +180,7 @@ public sealed class BackupRestoreForm : RadForm {
                RadTreeNode node = radTreeView1.SelectedNode;
 
                if(node == null) {
-                  Notifier.arb("Please select any XBRL from list!");
+                  Notifier.ShowWarning("Please select any XBRL from list!");
                   return;
                }
 
@@ -192,10 +192,10 @@ public sealed class BackupRestoreForm : RadForm {
 
                if(objSFD.ShowDialog() == DialogResult.OK) {
                   if(ZipBackup.CompressFile(ValueConverter.bpf(node.Tag), objSFD.FileName)) {
-                     Notifier.ara("Selelcted XBRL is exported successfully!");
+                     Notifier.ShowInfo("Selelcted XBRL is exported successfully!");
                   }
                   else {
-                     Notifier.aqz("XBRL cannot be exported, please try again!");
+                     Notifier.ShowWarning("XBRL cannot be exported, please try again!");
                   }
                   this.Close();
                }
@@ -205,7 +205,7 @@ public sealed class BackupRestoreForm : RadForm {
       }
       catch(Exception ex) {
          this.Cursor = Cursors.Default;
-         Notifier.arf(ex);
+         Notifier.ShowError(ex);
       }
    }
 

@@ -487,7 +487,7 @@ public sealed partial class ColumnEditorForm : RadForm
 		string columnName = BuildColumnKey(0, out headerText);
 		if (DataGrid.Columns.Contains(columnName))
 		{
-			Notifier.aqz(StringTable.ku(2103704892));
+			Notifier.ShowWarning(StringTable.ku(2103704892));
 			return;
 		}
 		bool missingSelection = false;
@@ -507,7 +507,7 @@ public sealed partial class ColumnEditorForm : RadForm
 		}
 		if (missingSelection)
 		{
-			Notifier.arb(StringTable.ku(2103704941));
+			Notifier.ShowWarning(StringTable.ku(2103704941));
 			return;
 		}
 		pickerPanel.Visible = false;

@@ -337,7 +337,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
         string columnName = string.Empty;
         string columnKey = BuildColumnKey(0, out columnName);
         if (this.DataGrid.Columns.Contains(columnKey)) {
-          Notifier.aqz("Column value already exists!");
+          Notifier.ShowWarning("Column value already exists!");
           return;
         }
         bool anyRequired = false;
@@ -352,7 +352,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
           }
         }
         if (anyRequired) {
-          Notifier.arb("One or more categories are blank.");
+          Notifier.ShowWarning("One or more categories are blank.");
           return;
         }
         this.pickerPanel.Visible = false;
@@ -630,7 +630,7 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
       this.deleteTemplateButton.Text = "Delete Template";
       this.deleteTemplateButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
       this.deleteTemplateButton.Click += new System.EventHandler(delegate(object sender, System.EventArgs args) {
-        if (Notifier.arc("Are you sure you want to delete this Data Row?") != System.Windows.Forms.DialogResult.Yes) {
+        if (Notifier.AskQuestion("Are you sure you want to delete this Data Row?") != System.Windows.Forms.DialogResult.Yes) {
           return;
         }
         System.Data.DataTable dataTable = this.dataStore.HierarchyTable;

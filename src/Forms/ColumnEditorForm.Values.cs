@@ -263,7 +263,7 @@ public sealed partial class ColumnEditorForm : RadForm
         }
         if (changedCount > 0)
         {
-            if (Notifier.arc(StringTable.ku(2103704673)) == DialogResult.Yes) { this.Hide(); }
+            if (Notifier.AskQuestion(StringTable.ku(2103704673)) == DialogResult.Yes) { this.Hide(); }
         }
         else { this.Hide(); }
     }
@@ -279,7 +279,7 @@ public sealed partial class ColumnEditorForm : RadForm
                 else if (!levelTrees[i].CheckBoxes && levelTrees[i].SelectedNodes.Count <= 0) missingSelection = true;
             }
         }
-        if (missingSelection) { Notifier.arb(StringTable.ku(2103704941)); return; }
+        if (missingSelection) { Notifier.ShowWarning(StringTable.ku(2103704941)); return; }
         Telerik.WinControls.UI.CheckedTreeNodeCollection checkedNodes = null; for (int i = 6; i >= 1; i--)
         { if (levelTrees[i].Nodes.Count > 0 && levelTrees[i].CheckBoxes) { checkedNodes = levelTrees[i].CheckedNodes; break; } }
         string headerText = string.Empty;

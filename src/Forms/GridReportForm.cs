@@ -445,12 +445,12 @@ public sealed class GridReportForm : RadForm
                 if (saveFileDialog.ShowDialog() == DialogResult.OK && saveFileDialog.FileName != string.Empty)
                 {
                     spread.SaveExcel(saveFileDialog.FileName);
-                    Notifier.ara(StringTable.ku(2103677182));
+                    Notifier.ShowInfo(StringTable.ku(2103677182));
                 }
             }
             catch (Exception ex)
             {
-                Notifier.arf(ex);
+                Notifier.ShowError(ex);
             }
         };
         showReportButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;

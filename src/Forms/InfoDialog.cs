@@ -101,7 +101,7 @@ public sealed class InfoDialog : RadForm
 			}
 			catch(Exception ex)
 			{
-				Notifier.arf(ex);
+				Notifier.ShowError(ex);
 			}
 			
             this.Close();
@@ -207,7 +207,7 @@ public sealed class InfoDialog : RadForm
         }
         catch (Exception ex)
         {
-            Notifier.arf(ex);
+            Notifier.ShowError(ex);
         }
 
         this.Close();
@@ -223,7 +223,7 @@ public sealed class InfoDialog : RadForm
 		}
 		catch(Exception ex)
 		{
-			Notifier.arf(ex);
+			Notifier.ShowError(ex);
 		}
         this.Close();
 	}

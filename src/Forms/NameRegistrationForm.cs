@@ -248,7 +248,7 @@ public sealed class NameRegistrationForm : RadForm
 		navigationHandled = false;
 		if (!AccountStore.insArloc(nameTextBox.Text))
 		{
-			Notifier.jjtext("The name of Location is not correct");
+			Notifier.ShowWarning("The name of Location is not correct");
 			return;
 		}
 		int num = AccountStore.AllElementsTableAscDESC.Rows.Count - 1;
@@ -256,7 +256,7 @@ public sealed class NameRegistrationForm : RadForm
 		{
 			if (ValueConverter.anyNull(AccountStore.AllElementsTableAscDESC.Rows[i]["Docment Competent"]).ToUpper().Trim() == nameTextBox.Text.ToUpper().Trim())
 			{
-				Notifier.jjtext("The name of Location is not correct");
+				Notifier.ShowWarning("The name of Location is not correct");
 				return;
 			}
 		}
@@ -312,12 +312,12 @@ public sealed class NameRegistrationForm : RadForm
 		}
 		else if (documentText.ToLower().Contains("the source document doesn't") || documentText.ToLower().Contains("***the source document doesn't have"))
 		{
-			Notifier.jjtext("The Official Link is not ready");
+			Notifier.ShowWarning("The Official Link is not ready");
 			Visible = true;
 		}
 		else if (documentText.ToLower().IndexOf("service unavailable") > -1)
 		{
-			Notifier.jjtext("Service unavailable, try later");
+			Notifier.ShowWarning("Service unavailable, try later");
 		}
 		Cursor = Cursors.Default;
 	}

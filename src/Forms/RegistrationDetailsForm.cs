@@ -144,7 +144,7 @@ public sealed class RegistrationDetailsForm : Telerik.WinControls.UI.RadForm
 
         if (oErrMsg != string.Empty)
         {
-            Notifier.aqz(StringTable.ku(2103606035) + oErrMsg);
+            Notifier.ShowWarning(StringTable.ku(2103606035) + oErrMsg);
             return false;
         }
         return true;
@@ -158,7 +158,7 @@ public sealed class RegistrationDetailsForm : Telerik.WinControls.UI.RadForm
     {
         if (!fValidate()) return;
         if (this.txtCik.Text.Trim() == string.Empty)
-            if (Notifier.arc(StringTable.ku(2103680256)) == System.Windows.Forms.DialogResult.No)
+            if (Notifier.AskQuestion(StringTable.ku(2103680256)) == System.Windows.Forms.DialogResult.No)
                 return;
         Cursor = Cursors.WaitCursor;
         PrjSensysIXBRLRegDLL.ClsSensysRegClass objReg = new PrjSensysIXBRLRegDLL.ClsSensysRegClass();
@@ -205,7 +205,7 @@ public sealed class RegistrationDetailsForm : Telerik.WinControls.UI.RadForm
         catch (WebException ex)
         {
             Cursor = Cursors.Default;
-            Notifier.aqz(ex.Message);
+            Notifier.ShowWarning(ex.Message);
             return;
         }
         strResult = ValueConverter.bpf(objReg.NetDataDecrypt1(ref strResult, ref strDelim));

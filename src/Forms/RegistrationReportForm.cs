@@ -207,7 +207,7 @@ public sealed partial class RegistrationReportForm : RadForm
         }
         catch (Exception ex)
         {
-            Notifier.arf(ex);
+            Notifier.ShowError(ex);
         }
     }
 
@@ -216,7 +216,7 @@ public sealed partial class RegistrationReportForm : RadForm
     {
         (sender as Timer).Stop();
 
-        Notifier.arg(strPDFFilePath, false);
+        Notifier.OpenDocument(strPDFFilePath, false);
     }
 
 

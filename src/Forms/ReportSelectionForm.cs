@@ -165,7 +165,7 @@ public sealed class ReportSelectionForm : RadForm
 	{
 		if (this.editorForm.IsEditing)
 		{
-			Notifier.arb(StringTable.ku(2103678462));
+			Notifier.ShowWarning(StringTable.ku(2103678462));
 			base.Close();
 			return;
 		}
@@ -210,7 +210,7 @@ public sealed class ReportSelectionForm : RadForm
 			else
 			{
 				base.Close();
-				Notifier.ara(StringTable.ku(2103678033));
+				Notifier.ShowInfo(StringTable.ku(2103678033));
 			}
 		}
 		catch
@@ -225,7 +225,7 @@ public sealed class ReportSelectionForm : RadForm
 		selectedPeriod = ValueConverter.bpf(this.periodDropDown.SelectedValue);
 		try
 		{
-			if (Notifier.are(StringTable.ku(2103678090)) == System.Windows.Forms.DialogResult.No)
+			if (Notifier.AskQuestion(StringTable.ku(2103678090)) == System.Windows.Forms.DialogResult.No)
 			{
 				return;
 			}
@@ -268,8 +268,8 @@ public sealed class ReportSelectionForm : RadForm
 			if (this.database.GetConnectionString() == string.Empty)
 			{
 				base.Close();
-				Notifier.ara(StringTable.ku(2103678965));
-				Notifier.ara(StringTable.ku(2103678498));
+				Notifier.ShowInfo(StringTable.ku(2103678965));
+				Notifier.ShowInfo(StringTable.ku(2103678498));
 				// Closed once this dialog's loop has ended: a main form closed inside a modal loop leaves Mono's main loop running.
 				this.editorForm.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.editorForm.Close));
 			}

@@ -81,7 +81,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
     private void SaveButton_Click(object sender, EventArgs e) {
         Cursor = System.Windows.Forms.Cursors.WaitCursor;
         if (viewMode == ViewMode.Statements) {
-            if (Notifier.are(StringTable.ku(2103599592)) == System.Windows.Forms.DialogResult.Yes) {
+            if (Notifier.AskQuestion(StringTable.ku(2103599592)) == System.Windows.Forms.DialogResult.Yes) {
                 FarPoint.Win.Spread.SheetView firstSheet = spread.Sheets[StringTable.ku(2103599167)];
                 FarPoint.Win.Spread.SheetView secondSheet = spread.Sheets[StringTable.ku(2103599132)];
                 ReportBuilder2 builder = new ReportBuilder2();

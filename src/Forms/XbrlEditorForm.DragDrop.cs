@@ -586,7 +586,7 @@ public sealed partial class XbrlEditorForm : RadForm
 			{
 				if (fourthLevelTree.SelectedNode == null || conceptTree.SelectedNode == null)
 				{
-					Notifier.aqz(StringTable.ku(2103621261));
+					Notifier.ShowWarning(StringTable.ku(2103621261));
 					return;
 				}
 				Cell activeCell = spreadSheet.ActiveSheet.ActiveCell;
@@ -619,7 +619,7 @@ public sealed partial class XbrlEditorForm : RadForm
 				if (!assigned)
 				{
 					dragLabel.Visible = false;
-					Notifier.arb(StringTable.ku(2103621327));
+					Notifier.ShowWarning(StringTable.ku(2103621327));
 					HighlightHeaders(true);
 				}
 			}
@@ -627,7 +627,7 @@ public sealed partial class XbrlEditorForm : RadForm
 			{
 				if (entityTree.SelectedNode == null || fourthLevelTree.SelectedNode == null || conceptTree.SelectedNode == null)
 				{
-					Notifier.aqz(StringTable.ku(2103621261));
+					Notifier.ShowWarning(StringTable.ku(2103621261));
 					return;
 				}
 
@@ -784,7 +784,7 @@ public sealed partial class XbrlEditorForm : RadForm
 	{
 		CellRange range = GetSelectionForCell(spreadSheet.ActiveSheet.ActiveCell);
 
-		if ((range.RowCount == 1 && range.ColumnCount == 1) || (range.RowCount > 1 || range.ColumnCount > 1) && Notifier.arc(StringTable.ku(2103619914)) == DialogResult.Yes)
+		if ((range.RowCount == 1 && range.ColumnCount == 1) || (range.RowCount > 1 || range.ColumnCount > 1) && Notifier.AskQuestion(StringTable.ku(2103619914)) == DialogResult.Yes)
 		{
 			for (int row = range.Row; row < range.Row + range.RowCount; row++)
 			{

@@ -385,7 +385,7 @@ public sealed partial class XbrlEditorForm : RadForm
 			if (!ValueConverter.box(dataRowView["MemberIds"]) || ValueConverter.bpf(dataRowView["DataType"]).ToLower().Contains("textblock"))
 			{
 				e.Cancel = true;
-				Notifier.arb(StringTable.ku(2103620584));
+				Notifier.ShowWarning(StringTable.ku(2103620584));
 				return;
 			}
 
@@ -398,7 +398,7 @@ public sealed partial class XbrlEditorForm : RadForm
 			if (ValueConverter.boy(dataRowView["Linked_" + columnSuffix]))
 			{
 				e.Cancel = true;
-				Notifier.arb(StringTable.ku(2103620141));
+				Notifier.ShowWarning(StringTable.ku(2103620141));
 				return;
 			}
 

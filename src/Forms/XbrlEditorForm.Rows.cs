@@ -553,7 +553,7 @@ public sealed partial class XbrlEditorForm : RadForm
     {
         if (groupName == string.Empty)
         {
-            Notifier.arb(StringTable.ku(2103622747));
+            Notifier.ShowWarning(StringTable.ku(2103622747));
             return null;
         }
 

@@ -100,7 +100,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
             this.treeBuilder = null;
         }
         if ((this.IsEditing)) {
-            DialogResult answer = Notifier.ard("The Fact Table has changed, but has not been saved." + Environment.NewLine + "Do you want to save these changes?");
+            DialogResult answer = Notifier.AskYesNoCancel("The Fact Table has changed, but has not been saved." + Environment.NewLine + "Do you want to save these changes?");
             if (answer == DialogResult.Yes) {
                 if (!this.TryRecalculate(true)) {
                     e.Cancel = true;
