@@ -5,6 +5,4 @@ public static class IdGenerator
     {
         return System.Guid.NewGuid().ToString();
     }
-
-    public static string axo() { return NewId(); }
 }

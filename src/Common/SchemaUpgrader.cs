@@ -308,10 +308,10 @@ sealed class SchemaUpgrader
         for (int i = 0; i < dtCompanies.Rows.Count; i++)
         {
             DataRow rowCompany = dtCompanies.Rows[i];
-            if (dtRegistered.Select(StringTable.ku(2103662242) + SqlEscaper.arn(ValueConverter.bpf(rowCompany[StringTable.ku(2103631704)])) + StringTable.ku(2103599985)).Length > 0)
+            if (dtRegistered.Select(StringTable.ku(2103662242) + SqlEscaper.Escape(ValueConverter.bpf(rowCompany[StringTable.ku(2103631704)])) + StringTable.ku(2103599985)).Length > 0)
                 continue;
 
-            string strDir = SqlEscaper.arm(ValueConverter.bpf(rowCompany[StringTable.ku(2103662254)]), ValueConverter.bpf(rowCompany[StringTable.ku(2103631704)]));
+            string strDir = SqlEscaper.CompanyFolder(ValueConverter.bpf(rowCompany[StringTable.ku(2103662254)]), ValueConverter.bpf(rowCompany[StringTable.ku(2103631704)]));
             Directory.CreateDirectory(strDir);
             string strDestFile = Path.Combine(strDir, AppSettingsStore.GetDefaultHostName());
             File.Copy(AppSettingsStore.GetExportFolderPath(), strDestFile);
@@ -407,7 +407,7 @@ sealed class SchemaUpgrader
                     {
                         bPeriodAdded = true;
                         DateTime dtNextEnd = dtNextStart.AddDays(iDays - 1);
-                        string strNewId = IdGenerator.axo();
+                        string strNewId = IdGenerator.NewId();
                         strPeriodKey = strNewId;
 
                         DataTable dtExisting = dbDest.QueryTable(StringTable.ku(2103662985) + dtNextStart.ToString(strDateFormat) + StringTable.ku(2103663103) +

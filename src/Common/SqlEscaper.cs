@@ -13,9 +13,7 @@ public static class SqlEscaper
         return value == null ? string.Empty : value.Replace("'", "''");
     }
 
-    public static string arn(string value) { return Escape(value); }
 
-    public static string fixstr_2018(object value) { return Escape(ValueConverter.bpf(value)); }
 
     // The companies: one row for each folder of the data folder that holds a company database,
     // read from the company row of that database.
@@ -62,7 +60,7 @@ public static class SqlEscaper
     }
 
     // The company library as the backup and restore form reads it: one row for each company database.
-    public static DataTable ark()
+    public static DataTable LoadCompanyLibrary()
     {
         DataTable records = LoadRecordTable();
         DataTable library = new DataTable();
@@ -89,7 +87,7 @@ public static class SqlEscaper
     }
 
     // The folder of a company in the data folder: its name, and its code or tag in brackets.
-    public static string arm(string name, string tag)
+    public static string CompanyFolder(string name, string tag)
     {
         string folder = FolderName(name);
         if (!ValueConverter.box(tag))
@@ -103,7 +101,7 @@ public static class SqlEscaper
     // identifier is the path of the new company database; otherwise it is the message saying why not.
     public static bool TryCreateIdentifier(string name, string code, out string identifier)
     {
-        string folder = arm(name, code);
+        string folder = CompanyFolder(name, code);
         string script = Path.Combine(Path.Combine(Application.StartupPath, "Database"), "CompanyDatabase.sql");
         if (Directory.Exists(folder))
         {

@@ -184,7 +184,7 @@ internal sealed class ZipBackup
 			}
 			else
 			{
-				table = SqlEscaper.ark();
+				table = SqlEscaper.LoadCompanyLibrary();
 			}
 		}
 		catch (System.Exception)

@@ -51,7 +51,7 @@ public sealed class AccountReport : ReportBuilder
 
 	public override bool ShouldIncludeItem(string name, string type, bool isCurrentPeriod)
 	{
-		foreach (DataRow dataRow in this.itemFlags.Select(StringTable.ku(2103621574) + SqlEscaper.arn(name.Replace(StringTable.ku(2103596943), StringTable.ku(2103598636)).Replace(StringTable.ku(2103596990), StringTable.ku(2103598627)).Replace(StringTable.ku(2103598713), StringTable.ku(2103598703))) + StringTable.ku(2103599985)))
+		foreach (DataRow dataRow in this.itemFlags.Select(StringTable.ku(2103621574) + SqlEscaper.Escape(name.Replace(StringTable.ku(2103596943), StringTable.ku(2103598636)).Replace(StringTable.ku(2103596990), StringTable.ku(2103598627)).Replace(StringTable.ku(2103598713), StringTable.ku(2103598703))) + StringTable.ku(2103599985)))
 		{
 			if (ValueConverter.bpf(dataRow[StringTable.ku(2103597056)]).ToLower() == StringTable.ku(2103669924).ToLower())
 			{

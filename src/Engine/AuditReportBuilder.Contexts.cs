@@ -125,7 +125,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                     if (ty == string.Empty)
                     {
                         bjt = StringTable.ku(2103676554) + errdim + StringTable.ku(2103676573) + FormatPeriod(fStrt, taxsonomydate) + StringTable.ku(2103596035);
-                        var ds = resultTable.Select(StringTable.ku(2103586719) + SqlEscaper.arn(cntx.Replace(StringTable.ku(2103599810), StringTable.ku(2103593171))) + StringTable.ku(2103577178) + SqlEscaper.arn(bjt) + StringTable.ku(2103599985));
+                        var ds = resultTable.Select(StringTable.ku(2103586719) + SqlEscaper.Escape(cntx.Replace(StringTable.ku(2103599810), StringTable.ku(2103593171))) + StringTable.ku(2103577178) + SqlEscaper.Escape(bjt) + StringTable.ku(2103599985));
                         if (ds.Length <= 0)
                         {
                             resultTable = AddError(cntx, bjt, 10, cntx.Replace(':', '_'), string.Empty, ValidationRule.ValidContextOverlap, taxsonomydate, fStrt);
@@ -135,7 +135,7 @@ internal sealed partial class AuditReportBuilder : ReportValidator3
                     else
                     {
                         bjt = StringTable.ku(2103676554) + errdim + StringTable.ku(2103676660) + ty.Replace(StringTable.ku(2103596990), string.Empty).Replace(StringTable.ku(2103596943), string.Empty).Replace(StringTable.ku(2103598605), string.Empty) + StringTable.ku(2103596954) + FormatPeriod(fStrt, taxsonomydate) + StringTable.ku(2103596035);
-                        var ds = resultTable.Select(StringTable.ku(2103586719) + SqlEscaper.arn(cntx.Replace(StringTable.ku(2103599810), StringTable.ku(2103593171))) + StringTable.ku(2103577178) + SqlEscaper.arn(bjt) + StringTable.ku(2103599985));
+                        var ds = resultTable.Select(StringTable.ku(2103586719) + SqlEscaper.Escape(cntx.Replace(StringTable.ku(2103599810), StringTable.ku(2103593171))) + StringTable.ku(2103577178) + SqlEscaper.Escape(bjt) + StringTable.ku(2103599985));
                         if (ds.Length <= 0)
                         {
                             resultTable = AddError(cntx, bjt, 10, cntx.Replace(':', '_'), string.Empty, ValidationRule.ValidContextOverlap, taxsonomydate, fStrt, ty, string.Empty, fEnd);

@@ -41,7 +41,7 @@ public sealed class RecordRules : ReportBuilder
 
     public override bool ShouldIncludeItem(string code, string type, bool isCurrentPeriod)
     {
-        foreach (DataRow filter in filterTable.Select(StringTable.ku(2103621574) + SqlEscaper.arn(code.Replace(StringTable.ku(2103596943), StringTable.ku(2103598636)).Replace(StringTable.ku(2103596990), StringTable.ku(2103598627))) + StringTable.ku(2103599985)))
+        foreach (DataRow filter in filterTable.Select(StringTable.ku(2103621574) + SqlEscaper.Escape(code.Replace(StringTable.ku(2103596943), StringTable.ku(2103598636)).Replace(StringTable.ku(2103596990), StringTable.ku(2103598627))) + StringTable.ku(2103599985)))
         {
             if (ValueConverter.bpf(filter[StringTable.ku(2103597056)]).ToLower() == StringTable.ku(2103669924).ToLower())
             {

@@ -143,7 +143,7 @@ internal sealed partial class ReportValidator2 : ReportValidator3
 					if (dimension == string.Empty)
 					{
 						string message = StringTable.ku(2103586142) + duplicate + StringTable.ku(2103577212) + FormatPeriod(contextId, periodKey) + StringTable.ku(2103596035);
-						if (this.resultTable.Select(StringTable.ku(2103586719) + SqlEscaper.arn(elementName.Replace(StringTable.ku(2103599810), StringTable.ku(2103593171))) + StringTable.ku(2103577178) + SqlEscaper.arn(message) + StringTable.ku(2103599985)).Length <= 0)
+						if (this.resultTable.Select(StringTable.ku(2103586719) + SqlEscaper.Escape(elementName.Replace(StringTable.ku(2103599810), StringTable.ku(2103593171))) + StringTable.ku(2103577178) + SqlEscaper.Escape(message) + StringTable.ku(2103599985)).Length <= 0)
 						{
 							this.resultTable = AddError(elementName, message, 10, elementName.Replace(':', '_'), string.Empty, ReportValidator3.ValidationRule.ContextNotProvided, periodKey, new string[]
 							{
@@ -163,7 +163,7 @@ internal sealed partial class ReportValidator2 : ReportValidator3
 							FormatPeriod(contextId, periodKey),
 							StringTable.ku(2103596035)
 						});
-						if (this.resultTable.Select(StringTable.ku(2103586719) + SqlEscaper.arn(elementName.Replace(StringTable.ku(2103599810), StringTable.ku(2103593171))) + StringTable.ku(2103577178) + SqlEscaper.arn(message) + StringTable.ku(2103599985)).Length <= 0)
+						if (this.resultTable.Select(StringTable.ku(2103586719) + SqlEscaper.Escape(elementName.Replace(StringTable.ku(2103599810), StringTable.ku(2103593171))) + StringTable.ku(2103577178) + SqlEscaper.Escape(message) + StringTable.ku(2103599985)).Length <= 0)
 						{
 							this.resultTable = AddError(elementName, message, 10, elementName.Replace(':', '_'), string.Empty, ReportValidator3.ValidationRule.ContextNotProvided, periodKey, new string[]
 							{

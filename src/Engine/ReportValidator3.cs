@@ -279,7 +279,7 @@ public class ReportValidator3
                         if (!Regex.IsMatch(ValueConverter.bpf(identifier), pattern))
                         {
                             message = StringTable.ku(2103593803) + ValueConverter.bpf(identifier) + StringTable.ku(2103593913);
-                            existingErrors = resultTable.Select(StringTable.ku(2103593958) + SqlEscaper.arn(message) + StringTable.ku(2103599985));
+                            existingErrors = resultTable.Select(StringTable.ku(2103593958) + SqlEscaper.Escape(message) + StringTable.ku(2103599985));
                             if (existingErrors.Length == 0)
                             {
                                 AddError(StringTable.ku(2103593521), message, 2, string.Empty, string.Empty, ValidationRule.CompanyCINNumber, string.Empty, new string[0]);
@@ -289,7 +289,7 @@ public class ReportValidator3
                     else
                     {
                         message = StringTable.ku(2103593503) + ValueConverter.bpf(identifier) + StringTable.ku(2103593562);
-                        existingErrors = resultTable.Select(StringTable.ku(2103593958) + SqlEscaper.arn(message) + StringTable.ku(2103599985));
+                        existingErrors = resultTable.Select(StringTable.ku(2103593958) + SqlEscaper.Escape(message) + StringTable.ku(2103599985));
                         if (existingErrors.Length == 0)
                         {
                             AddError(StringTable.ku(2103593521), message, 2, string.Empty, string.Empty, ValidationRule.CompanyCINNumber, string.Empty, new string[0]);
@@ -379,7 +379,7 @@ public class ReportValidator3
                         {
                             if (ReportBuilder.IsExactKind(elementType))
                             {
-                                matches = lookupTable.Select(StringTable.ku(2103596844) + SqlEscaper.arn(ValueConverter.bpf(value).Replace(StringTable.ku(2103599985), StringTable.ku(2103596806)).Trim()) + StringTable.ku(2103599985));
+                                matches = lookupTable.Select(StringTable.ku(2103596844) + SqlEscaper.Escape(ValueConverter.bpf(value).Replace(StringTable.ku(2103599985), StringTable.ku(2103596806)).Trim()) + StringTable.ku(2103599985));
                                 if (matches.GetLength(0) == 0)
                                 {
                                     if (multiDim == string.Empty)

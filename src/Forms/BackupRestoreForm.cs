@@ -70,7 +70,7 @@ public sealed class BackupRestoreForm : RadForm {
             this.Cursor = Cursors.WaitCursor;
 
             if(mode == "Library") {
-               DataTable libraryTable = SqlEscaper.ark();
+               DataTable libraryTable = SqlEscaper.LoadCompanyLibrary();
                this.Cursor = Cursors.WaitCursor;
 
                string query = "SELECT * FROM " + AppSettingsStore.GetHelpUrl();
@@ -89,8 +89,8 @@ public sealed class BackupRestoreForm : RadForm {
                bool saved = false;
 
                DialogResult result = DialogResult.OK;
-               DataRow[] existingRows = libraryTable.Select("na9c0e051a6305473 = '" + SqlEscaper.arn(selectedNode.Text)
-                       + "' AND na7027c4579a19898 = '" + SqlEscaper.arn(ValueConverter.bpf(selectedNode.Tag)) + "'");
+               DataRow[] existingRows = libraryTable.Select("na9c0e051a6305473 = '" + SqlEscaper.Escape(selectedNode.Text)
+                       + "' AND na7027c4579a19898 = '" + SqlEscaper.Escape(ValueConverter.bpf(selectedNode.Tag)) + "'");
 
                if(!ValueConverter.box(selectedNode.Tag) && existingRows.Length > 0) {
                   string confirmMessage = "Library already contains " + selectedNode.Text + ". Do you want to replace this XBRL?";
@@ -132,13 +132,13 @@ public sealed class BackupRestoreForm : RadForm {
                else if(result == DialogResult.No) {
                   newName = ValueConverter.bpf(selectedNode.Text);
                   int counter = 0;
-                  while(libraryTable.Select("na9c0e051a6305473 = '" + SqlEscaper.arn(newName) + "' AND nfdcbb4f4225578da = False").Length > 0) {
+                  while(libraryTable.Select("na9c0e051a6305473 = '" + SqlEscaper.Escape(newName) + "' AND nfdcbb4f4225578da = False").Length > 0) {
                      newName = ValueConverter.bpf(selectedNode.Text) + "(" + (++counter) + ")";
                   }
                   try {
                      database.ExecuteCommand("Insert into Dei(tName, IsVisible) Values(" + ValueConverter.bpg(newName) + ", " + ValueConverter.bpg(selectedNode.Text) + ")");
 
-                     string targetFolder = SqlEscaper.arm(newName, ValueConverter.bpf(selectedNode.Tag));
+                     string targetFolder = SqlEscaper.CompanyFolder(newName, ValueConverter.bpf(selectedNode.Tag));
                      System.IO.Directory.CreateDirectory(targetFolder);
                      File.Copy(TempFilePath, Path.Combine(targetFolder, AppSettingsStore.GetDefaultHostName()));
 
@@ -153,7 +153,7 @@ public sealed class BackupRestoreForm : RadForm {
                }
                else if(result == DialogResult.OK) {
                   try {
-                     string targetFolder = SqlEscaper.arm(selectedNode.Text, ValueConverter.bpf(selectedNode.Tag));
+                     string targetFolder = SqlEscaper.CompanyFolder(selectedNode.Text, ValueConverter.bpf(selectedNode.Tag));
                      System.IO.Directory.CreateDirectory(targetFolder);
                      File.Copy(TempFilePath, Path.Combine(targetFolder, AppSettingsStore.GetDefaultHostName()));
 

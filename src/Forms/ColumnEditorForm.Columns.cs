@@ -172,7 +172,7 @@ public sealed partial class ColumnEditorForm : RadForm
 			if ((node != null) && (node.Parent != null) && ValueConverter.boy(node.Parent.Tag))
 			{
 				string kind = StringTable.ku(2103597126);
-				if (dataStore.roleTable.Select(StringTable.ku(2103577021) + SqlEscaper.arn(node.Parent.Name) + StringTable.ku(2103576972) + SqlEscaper.arn(ValueConverter.bpf(levelTrees[i + 1].Tag)) + StringTable.ku(2103577063) + SqlEscaper.arn(ItemName) + StringTable.ku(2103599985)).Length > 0)
+				if (dataStore.roleTable.Select(StringTable.ku(2103577021) + SqlEscaper.Escape(node.Parent.Name) + StringTable.ku(2103576972) + SqlEscaper.Escape(ValueConverter.bpf(levelTrees[i + 1].Tag)) + StringTable.ku(2103577063) + SqlEscaper.Escape(ItemName) + StringTable.ku(2103599985)).Length > 0)
 				{
 					kind = StringTable.ku(2103702414);
 				}
@@ -185,9 +185,9 @@ public sealed partial class ColumnEditorForm : RadForm
 					AddChoiceItem(siblingName, siblingHeader, position, kind);
 				}
 			}
-			if ((node != null) && (dataStore.footnoteTable.Select(StringTable.ku(2103577081) + SqlEscaper.arn(node.Name) + StringTable.ku(2103576972) + SqlEscaper.arn(ValueConverter.bpf(levelTrees[i + 1].Tag)) + StringTable.ku(2103577063) + SqlEscaper.arn(ItemName) + StringTable.ku(2103599985)).Length <= 0))
+			if ((node != null) && (dataStore.footnoteTable.Select(StringTable.ku(2103577081) + SqlEscaper.Escape(node.Name) + StringTable.ku(2103576972) + SqlEscaper.Escape(ValueConverter.bpf(levelTrees[i + 1].Tag)) + StringTable.ku(2103577063) + SqlEscaper.Escape(ItemName) + StringTable.ku(2103599985)).Length <= 0))
 			{
-				DataRow[] mappings = rowLocator.GetMappings().Select(StringTable.ku(2103576670) + SqlEscaper.arn(ItemName) + StringTable.ku(2103576750) + SqlEscaper.arn(ItemNote + StringTable.ku(2103576910) + node.Name) + StringTable.ku(2103599985));
+				DataRow[] mappings = rowLocator.GetMappings().Select(StringTable.ku(2103576670) + SqlEscaper.Escape(ItemName) + StringTable.ku(2103576750) + SqlEscaper.Escape(ItemNote + StringTable.ku(2103576910) + node.Name) + StringTable.ku(2103599985));
 				if (mappings.Length > 0)
 				{
 					bool alreadyShown = false;
@@ -518,7 +518,7 @@ public sealed partial class ColumnEditorForm : RadForm
 			levelTrees[j].Visible = false;
 		}
 		DataTable table = dataStore.HierarchyTable;
-		DataRow[] columnRows = table.Select(StringTable.ku(2103701755) + SqlEscaper.arn(DataGrid.Columns[selectedColumnIndex].Name) + StringTable.ku(2103664245) + SqlEscaper.arn(GroupName) + StringTable.ku(2103601155) + SqlEscaper.arn(ItemNote) + StringTable.ku(2103618459));
+		DataRow[] columnRows = table.Select(StringTable.ku(2103701755) + SqlEscaper.Escape(DataGrid.Columns[selectedColumnIndex].Name) + StringTable.ku(2103664245) + SqlEscaper.Escape(GroupName) + StringTable.ku(2103601155) + SqlEscaper.Escape(ItemNote) + StringTable.ku(2103618459));
 		foreach (DataRow columnRow in columnRows)
 		{
 			columnRow[StringTable.ku(2103637490)] = columnName;

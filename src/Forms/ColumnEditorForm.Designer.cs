@@ -367,12 +367,12 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
         System.Data.DataRow dRow;
         string preferredLabel;
         int i1;
-        foreach (System.Data.DataRow aDataRow in sourceTable.Select("DataType=3 and Concept=" + SqlEscaper.arn(((Telerik.WinControls.UI.GridViewColumn)(this.DataGrid.Columns[this.selectedColumnIndex])).Name) + " and SourceXbrlFrameNs=" + SqlEscaper.arn(this.GroupName) + " and EntityID=" + SqlEscaper.arn(this.ItemNote))) {
+        foreach (System.Data.DataRow aDataRow in sourceTable.Select("DataType=3 and Concept=" + SqlEscaper.Escape(((Telerik.WinControls.UI.GridViewColumn)(this.DataGrid.Columns[this.selectedColumnIndex])).Name) + " and SourceXbrlFrameNs=" + SqlEscaper.Escape(this.GroupName) + " and EntityID=" + SqlEscaper.Escape(this.ItemNote))) {
           aDataRow["Concept"] = columnKey;
         }
         ((Telerik.WinControls.UI.GridViewColumn)(this.DataGrid.Columns[this.selectedColumnIndex])).HeaderText = columnName;
         ((Telerik.WinControls.UI.GridViewColumn)(this.DataGrid.Columns[this.selectedColumnIndex])).Name = columnKey;
-        dRow = this.rowLocator.FindFirstRow(this.dataStore.HierarchyTable, "RowCategory=1 and XVal=" + SqlEscaper.arn(this.ItemName) + " and SourceXbrlFrameNs=" + SqlEscaper.arn(this.GroupName) + " and EntityID=" + SqlEscaper.arn(this.ItemNote) + " and DataType=1");
+        dRow = this.rowLocator.FindFirstRow(this.dataStore.HierarchyTable, "RowCategory=1 and XVal=" + SqlEscaper.Escape(this.ItemName) + " and SourceXbrlFrameNs=" + SqlEscaper.Escape(this.GroupName) + " and EntityID=" + SqlEscaper.Escape(this.ItemNote) + " and DataType=1");
         if (dRow == null) {
           dRow = this.dataStore.HierarchyTable.NewRow();
           this.dataStore.HierarchyTable.Rows.Add(dRow);
@@ -635,12 +635,12 @@ public sealed partial class ColumnEditorForm : Telerik.WinControls.UI.RadForm {
         }
         System.Data.DataTable dataTable = this.dataStore.HierarchyTable;
         System.Data.DataTable dtUnitsvea = dataTable;
-        System.Data.DataRow[] unitsDataRows = dtUnitsvea.Select("DataType=5 and SourceXbrlFrameNs=" + SqlEscaper.arn(this.GroupName) + " and EntityID=" + SqlEscaper.arn(this.ItemNote) + " and IsDeleted=0");
+        System.Data.DataRow[] unitsDataRows = dtUnitsvea.Select("DataType=5 and SourceXbrlFrameNs=" + SqlEscaper.Escape(this.GroupName) + " and EntityID=" + SqlEscaper.Escape(this.ItemNote) + " and IsDeleted=0");
         foreach (System.Data.DataRow unitsDataRow in unitsDataRows) {
           unitsDataRow["IsDeleted"] = 1;
         }
         System.Data.DataTable templateTable = dataTable;
-        System.Data.DataRow[] dataTableDataRows = templateTable.Select("DataType=5 and SourceXbrlFrameNs=" + SqlEscaper.arn(this.sourceGroupName) + " and EntityID=" + SqlEscaper.arn(this.ItemNote) + " and IsDeleted=0");
+        System.Data.DataRow[] dataTableDataRows = templateTable.Select("DataType=5 and SourceXbrlFrameNs=" + SqlEscaper.Escape(this.sourceGroupName) + " and EntityID=" + SqlEscaper.Escape(this.ItemNote) + " and IsDeleted=0");
         foreach (System.Data.DataRow dataTableDataRow in dataTableDataRows) {
           this.GetOrCreateRecordWithFlag(ValueConverter.bpc(dataTableDataRow["DataCellID"]), this.dataStore.HierarchyTable, ValueConverter.bpf(dataTableDataRow["XVal"]), ValueConverter.bpf(dataTableDataRow["YVal"]), ValueConverter.bpf(dataTableDataRow["Concept"]), dataTableDataRow["Units"], dataTableDataRow["PeriodType"], dataTableDataRow["BalanceType"], true);
         }

@@ -468,7 +468,7 @@ public sealed partial class ColumnEditorForm : RadForm
             {
                 continue;
             }
-            DataRow[] mappings = this.rowLocator.GetMappings().Select(StringTable.ku(2103576670) + SqlEscaper.arn(this.ItemName) + StringTable.ku(2103576750) + SqlEscaper.arn(this.ItemNote + StringTable.ku(2103576910) + node.Name) + StringTable.ku(2103599985));
+            DataRow[] mappings = this.rowLocator.GetMappings().Select(StringTable.ku(2103576670) + SqlEscaper.Escape(this.ItemName) + StringTable.ku(2103576750) + SqlEscaper.Escape(this.ItemNote + StringTable.ku(2103576910) + node.Name) + StringTable.ku(2103599985));
             for (int j = 0; j < mappings.Length; j++)
             {
                 string member = ValueConverter.ToText(mappings[j][StringTable.ku(2103593004)]);

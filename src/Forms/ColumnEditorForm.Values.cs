@@ -171,8 +171,8 @@ public sealed partial class ColumnEditorForm : RadForm
         System.Collections.Generic.Dictionary<string, bool> counted = new System.Collections.Generic.Dictionary<string, bool>();
         totals[StringTable.ku(2103601313)] = 0d; string valueColumn = StringTable.ku(2103601313);
         System.Data.DataRow[] children = new System.Data.DataRow[] { };
-        if (parentKey.Trim() != string.Empty && parentKey.Trim() != StringTable.ku(2103587081)) children = structureTable.Select(StringTable.ku(2103602703) + SqlEscaper.arn(parentKey) + StringTable.ku(2103599985));
-        System.Data.DataRow[] parents = structureTable.Select(StringTable.ku(2103704978) + SqlEscaper.arn(parentKey) + StringTable.ku(2103599985));
+        if (parentKey.Trim() != string.Empty && parentKey.Trim() != StringTable.ku(2103587081)) children = structureTable.Select(StringTable.ku(2103602703) + SqlEscaper.Escape(parentKey) + StringTable.ku(2103599985));
+        System.Data.DataRow[] parents = structureTable.Select(StringTable.ku(2103704978) + SqlEscaper.Escape(parentKey) + StringTable.ku(2103599985));
         if (ValueConverter.bpf(node[StringTable.ku(2103602800)]).ToLower() == StringTable.ku(2103704988)) dataStore.RecalculateRow(id, dataStore.ItemTable, groupName);
         for (int i = 0; i < parents.Length; i++)
         {

@@ -224,7 +224,7 @@ public sealed class NameRegistrationForm : RadForm
 			return;
 		}
 		DataTable allElementsTableAscDESC = AccountStore.AllElementsTableAscDESC;
-		DataRow[] array = allElementsTableAscDESC.Select("[Docment Competent] = " + SqlEscaper.fixstr_2018(ValueConverter.anyNull(layersListBox.SelectedItem.Value)));
+		DataRow[] array = allElementsTableAscDESC.Select("[Docment Competent] = " + SqlEscaper.Escape(ValueConverter.anyNull(layersListBox.SelectedItem.Value)));
 		if (array.Length <= 0)
 		{
 			return;

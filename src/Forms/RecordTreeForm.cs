@@ -170,7 +170,7 @@ public sealed class RecordTreeForm : RadForm
 		DataRow[] array = null;
 		if (viewMode == StringTable.ku(2103602993))
 		{
-			array = sourceTable.Select(StringTable.ku(2103599624) + SqlEscaper.arn(filterValue) + StringTable.ku(2103603190));
+			array = sourceTable.Select(StringTable.ku(2103599624) + SqlEscaper.Escape(filterValue) + StringTable.ku(2103603190));
 		}
 		else if (linkId > 0)
 		{
@@ -204,7 +204,7 @@ public sealed class RecordTreeForm : RadForm
 			else
 			{
 				DataRow dataRow3 = treeTable.NewRow();
-				DataRow dataRow4 = editorForm.DocumentRepository.FindFirstRow(sourceTable, StringTable.ku(2103602849) + SqlEscaper.arn(ValueConverter.bpf(dataRow2[StringTable.ku(2103602752)])) + StringTable.ku(2103602871));
+				DataRow dataRow4 = editorForm.DocumentRepository.FindFirstRow(sourceTable, StringTable.ku(2103602849) + SqlEscaper.Escape(ValueConverter.bpf(dataRow2[StringTable.ku(2103602752)])) + StringTable.ku(2103602871));
 				if (dataRow4 != null)
 				{
 					for (int parentColumnIndex = 0; parentColumnIndex < treeTable.Columns.Count - 1; parentColumnIndex++)
@@ -474,7 +474,7 @@ public sealed class RecordTreeForm : RadForm
 		string text = ValueConverter.bpf(dataRowView[StringTable.ku(2103601661)]);
 		for (int i = parentView.fixedColumnCount + 2; i < recordGrid.ColumnCount; i++)
 		{
-			DataRow dataRow = editorForm.DocumentRepository.FindFirstRow(dataTable, StringTable.ku(2103601613) + SqlEscaper.arn(ValueConverter.bpf(dataRowView[StringTable.ku(2103601203)])) + StringTable.ku(2103601155) + SqlEscaper.arn(parentView.ItemNote) + StringTable.ku(2103599646) + SqlEscaper.arn(ValueConverter.bpf(dataRowView[StringTable.ku(2103601172)])) + StringTable.ku(2103601252) + SqlEscaper.arn(parentView.GroupName) + StringTable.ku(2103601276) + SqlEscaper.arn(recordGrid.Columns[i].Name) + StringTable.ku(2103599985));
+			DataRow dataRow = editorForm.DocumentRepository.FindFirstRow(dataTable, StringTable.ku(2103601613) + SqlEscaper.Escape(ValueConverter.bpf(dataRowView[StringTable.ku(2103601203)])) + StringTable.ku(2103601155) + SqlEscaper.Escape(parentView.ItemNote) + StringTable.ku(2103599646) + SqlEscaper.Escape(ValueConverter.bpf(dataRowView[StringTable.ku(2103601172)])) + StringTable.ku(2103601252) + SqlEscaper.Escape(parentView.GroupName) + StringTable.ku(2103601276) + SqlEscaper.Escape(recordGrid.Columns[i].Name) + StringTable.ku(2103599985));
 			bool flag = editorForm.DocumentRepository.MatchesAnyPattern(recordGrid.Columns[i].Name.Split('>'), text);
 			if (flag)
 			{

@@ -180,7 +180,7 @@ public sealed class ReportSelectionForm : RadForm
 				{
 					idList,
 					StringTable.ku(2103599985),
-					SqlEscaper.arn(ValueConverter.bpf(this.columnDefinitions.Rows[index][StringTable.ku(2103592004)])),
+					SqlEscaper.Escape(ValueConverter.bpf(this.columnDefinitions.Rows[index][StringTable.ku(2103592004)])),
 					StringTable.ku(2103677953)
 				});
 			}
@@ -233,11 +233,11 @@ public sealed class ReportSelectionForm : RadForm
 			this.query = string.Concat(new string[]
 			{
 				StringTable.ku(2103678150),
-				SqlEscaper.arn(selectedPeriod),
+				SqlEscaper.Escape(selectedPeriod),
 				StringTable.ku(2103678781),
-				SqlEscaper.arn(selectedColumn),
+				SqlEscaper.Escape(selectedColumn),
 				StringTable.ku(2103678750),
-				SqlEscaper.arn(this.defaultOwner),
+				SqlEscaper.Escape(this.defaultOwner),
 				StringTable.ku(2103599985)
 			});
 			this.database.QueryScalar(this.query);
@@ -245,11 +245,11 @@ public sealed class ReportSelectionForm : RadForm
 			this.query = string.Concat(new string[]
 			{
 				StringTable.ku(2103678841),
-				SqlEscaper.arn(selectedPeriod),
+				SqlEscaper.Escape(selectedPeriod),
 				StringTable.ku(2103678890),
-				SqlEscaper.arn(selectedColumn),
+				SqlEscaper.Escape(selectedColumn),
 				StringTable.ku(2103678750),
-				SqlEscaper.arn(this.defaultOwner),
+				SqlEscaper.Escape(this.defaultOwner),
 				StringTable.ku(2103599985)
 			});
 			this.database.QueryScalar(this.query);
@@ -257,11 +257,11 @@ public sealed class ReportSelectionForm : RadForm
 			this.query = string.Concat(new string[]
 			{
 				StringTable.ku(2103678853),
-				SqlEscaper.arn(selectedPeriod),
+				SqlEscaper.Escape(selectedPeriod),
 				StringTable.ku(2103678890),
-				SqlEscaper.arn(selectedColumn),
+				SqlEscaper.Escape(selectedColumn),
 				StringTable.ku(2103678750),
-				SqlEscaper.arn(this.defaultOwner),
+				SqlEscaper.Escape(this.defaultOwner),
 				StringTable.ku(2103599985)
 			});
 			this.database.QueryScalar(this.query);

@@ -114,7 +114,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
         for (int i = 0; i < spread.Sheets.Count; i++) {
             spread.Sheets[i].Visible = false;
         }
-        DataRow element = FindFirstRow(editorForm.DocumentRepository.GetElements(), StringTable.ku(2103599972) + SqlEscaper.arn(periodCode) + StringTable.ku(2103599985));
+        DataRow element = FindFirstRow(editorForm.DocumentRepository.GetElements(), StringTable.ku(2103599972) + SqlEscaper.Escape(periodCode) + StringTable.ku(2103599985));
         currentSheet = spread.Sheets.Find(NormalizeSheetName(ValueConverter.bpf(element[StringTable.ku(2103599993)])));
         currentSheet.FrozenColumnCount = ReportBuilder2.TitleColumn + 1;
         currentSheet.RowCount = currentSheet.GetLastNonEmptyRow(FarPoint.Win.Spread.NonEmptyItemFlag.Data) + 1;
@@ -155,9 +155,9 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
         DataTable periodItems = editorForm.ItemTable.Clone();
         periodItems.BeginLoadData();
         if (groupCode == string.Empty) {
-            editorForm.ItemTable.Select(StringTable.ku(2103600011) + SqlEscaper.arn(periodCode) + StringTable.ku(2103599985)).CopyToDataTable(periodItems, LoadOption.OverwriteChanges);
+            editorForm.ItemTable.Select(StringTable.ku(2103600011) + SqlEscaper.Escape(periodCode) + StringTable.ku(2103599985)).CopyToDataTable(periodItems, LoadOption.OverwriteChanges);
         } else {
-            editorForm.ItemTable.Select(StringTable.ku(2103600011) + SqlEscaper.arn(periodCode) + StringTable.ku(2103600025) + SqlEscaper.arn(groupCode) + StringTable.ku(2103600116)).CopyToDataTable(periodItems, LoadOption.OverwriteChanges);
+            editorForm.ItemTable.Select(StringTable.ku(2103600011) + SqlEscaper.Escape(periodCode) + StringTable.ku(2103600025) + SqlEscaper.Escape(groupCode) + StringTable.ku(2103600116)).CopyToDataTable(periodItems, LoadOption.OverwriteChanges);
         }
         periodItems.EndLoadData();
         periodItems.DefaultView.Sort = StringTable.ku(2103600066);
@@ -189,12 +189,12 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
             if (code == StringTable.ku(2103599654) || ValueConverter.bpf(sheet.Cells[row, ReportBuilder2.FirstPeriodColumn].Value) == StringTable.ku(2103599673)) {
                 sheet.Rows[row].Visible = false;
             } else {
-                string rowFilter = StringTable.ku(2103599624) + SqlEscaper.arn(code) + StringTable.ku(2103599646) + SqlEscaper.arn(label) + StringTable.ku(2103599734) + SqlEscaper.arn(level) + StringTable.ku(2103599694) + SqlEscaper.arn(value);
+                string rowFilter = StringTable.ku(2103599624) + SqlEscaper.Escape(code) + StringTable.ku(2103599646) + SqlEscaper.Escape(label) + StringTable.ku(2103599734) + SqlEscaper.Escape(level) + StringTable.ku(2103599694) + SqlEscaper.Escape(value);
                 DataRow[] matches;
                 if (groupCode == string.Empty) {
                     matches = items.Select(rowFilter + StringTable.ku(2103599786));
                 } else {
-                    matches = items.Select(rowFilter + StringTable.ku(2103600025) + SqlEscaper.arn(groupCode) + StringTable.ku(2103600116));
+                    matches = items.Select(rowFilter + StringTable.ku(2103600025) + SqlEscaper.Escape(groupCode) + StringTable.ku(2103600116));
                 }
                 for (int i = 0; i < matches.Length; i++) {
                     DataRow item = matches[i];
@@ -232,9 +232,9 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
         FarPoint.Win.Spread.SheetView sheet = currentSheet;
         DataRow[] periodItems;
         if (groupCode == string.Empty) {
-            periodItems = editorForm.ItemTable.Select(StringTable.ku(2103600011) + SqlEscaper.arn(periodCode) + StringTable.ku(2103599985));
+            periodItems = editorForm.ItemTable.Select(StringTable.ku(2103600011) + SqlEscaper.Escape(periodCode) + StringTable.ku(2103599985));
         } else {
-            periodItems = editorForm.ItemTable.Select(StringTable.ku(2103600011) + SqlEscaper.arn(periodCode) + StringTable.ku(2103600025) + SqlEscaper.arn(groupCode) + StringTable.ku(2103600116));
+            periodItems = editorForm.ItemTable.Select(StringTable.ku(2103600011) + SqlEscaper.Escape(periodCode) + StringTable.ku(2103600025) + SqlEscaper.Escape(groupCode) + StringTable.ku(2103600116));
         }
         editorForm.ClearHistory();
         editorForm.DataGrid.DataSource = null;
@@ -246,7 +246,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
                 if (node != null) {
                     node.Tag = newPath;
                 }
-                foreach (DataRow row in editorForm.ItemTable.Select(StringTable.ku(2103602470) + SqlEscaper.arn(ValueConverter.bpf(periodItems[i][StringTable.ku(2103600086)])) + StringTable.ku(2103599985))) {
+                foreach (DataRow row in editorForm.ItemTable.Select(StringTable.ku(2103602470) + SqlEscaper.Escape(ValueConverter.bpf(periodItems[i][StringTable.ku(2103600086)])) + StringTable.ku(2103599985))) {
                     row[StringTable.ku(2103600086)] = StringTable.ku(2103602484) + newPath;
                 }
             }
@@ -306,7 +306,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
     }
 
     private void LoadSavedFormValues() {
-        string query = StringTable.ku(2103602539) + SqlEscaper.arn(reportKey ?? string.Empty) + StringTable.ku(2103599985);
+        string query = StringTable.ku(2103602539) + SqlEscaper.Escape(reportKey ?? string.Empty) + StringTable.ku(2103599985);
         DataTable savedValues = database.QueryTable(query);
         if (savedValues != null) {
             for (int i = 0; i < savedValues.Rows.Count; i++) {
@@ -400,7 +400,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
             }
             string scaleName = ValueConverter.bpf(spread.ActiveSheet.Cells[1, 12].Value);
             double factor = 1d;
-            DataRow[] scales = editorForm.scaleTable.Select(StringTable.ku(2103602658) + SqlEscaper.arn(scaleName) + StringTable.ku(2103599985));
+            DataRow[] scales = editorForm.scaleTable.Select(StringTable.ku(2103602658) + SqlEscaper.Escape(scaleName) + StringTable.ku(2103599985));
             if (scales.Length > 0) {
                 factor = ValueConverter.bpa(scales[0][StringTable.ku(2103602672)]);
             }
@@ -416,7 +416,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
             if (ReportBuilder.IsNumericTypeName(typeName)) {
                 string scaleName = ValueConverter.bpf(spread.ActiveSheet.Cells[1, 12].Value);
                 double factor = 1d;
-                DataRow[] scales = editorForm.scaleTable.Select(StringTable.ku(2103602658) + SqlEscaper.arn(scaleName) + StringTable.ku(2103599985));
+                DataRow[] scales = editorForm.scaleTable.Select(StringTable.ku(2103602658) + SqlEscaper.Escape(scaleName) + StringTable.ku(2103599985));
                 if (scales.Length > 0) {
                     factor = ValueConverter.bpa(scales[0][StringTable.ku(2103602672)]);
                 }

@@ -161,7 +161,7 @@ public sealed partial class XbrlEditorForm : RadForm
 
 			if (formulaTable != null)
 			{
-				DataRow[] references = formulaTable.Select(StringTable.ku(2103621574) + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103577870)])
+				DataRow[] references = formulaTable.Select(StringTable.ku(2103621574) + SqlEscaper.Escape(ValueConverter.bpf(row[StringTable.ku(2103577870)])
 					.Replace(StringTable.ku(2103596943), StringTable.ku(2103598636))
 					.Replace(StringTable.ku(2103596990), StringTable.ku(2103598627))
 					.Replace(StringTable.ku(2103598713), StringTable.ku(2103598703)))
@@ -178,7 +178,7 @@ public sealed partial class XbrlEditorForm : RadForm
 				}
 			}
 
-			DataRow[] relations = DocumentRepository.GetRelations().Select(StringTable.ku(2103599972) + SqlEscaper.arn(definition.ElementID) + StringTable.ku(2103599985));
+			DataRow[] relations = DocumentRepository.GetRelations().Select(StringTable.ku(2103599972) + SqlEscaper.Escape(definition.ElementID) + StringTable.ku(2103599985));
 			int position;
 			for (position = 0; position < relations.Length; position++)
 			{
@@ -826,7 +826,7 @@ public sealed partial class XbrlEditorForm : RadForm
 			row.EndEdit();
 			RecalculateRow(ValueConverter.bpc(row[StringTable.ku(2103602831)]), ItemTable, string.Empty);
 		}
-		foreach (DataRow mapped in MainTable.Select(StringTable.ku(2103635390) + SqlEscaper.arn(ValueConverter.bpf(tag[StringTable.ku(2103621467)])) + StringTable.ku(2103599985)))
+		foreach (DataRow mapped in MainTable.Select(StringTable.ku(2103635390) + SqlEscaper.Escape(ValueConverter.bpf(tag[StringTable.ku(2103621467)])) + StringTable.ku(2103599985)))
 		{
 			mapped.Delete();
 		}

@@ -596,7 +596,7 @@ public sealed partial class XbrlEditorForm : RadForm
     {
         string description = string.Empty;
 
-        System.Data.DataRow[] rows = ItemTable.Select("Axis = '" + SqlEscaper.arn(key) + "'");
+        System.Data.DataRow[] rows = ItemTable.Select("Axis = '" + SqlEscaper.Escape(key) + "'");
 
         if (rows.Length > 0)
         {

@@ -430,7 +430,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm {
             string period = ValueConverter.bpf(columnRow["ColumnKey"]);
             DataRow existingFact = null;
             if ((lookupExisting)) {
-                existingFact = this.FindFirstRow(this.exportRows, ("[Code]='" + SqlEscaper.arn(ValueConverter.bpf(row["Code"])) + "' and " + "[Context]='" + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103601172)])) + "' and " + "[Axis]='" + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103631499)])) + "' and " + "[Unit]='" + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103631515)])) + StringTable.ku(2103617731) + SqlEscaper.arn(ValueConverter.bpf(row[StringTable.ku(2103600086)])) + StringTable.ku(2103601252) + SqlEscaper.arn(period) + "'"));
+                existingFact = this.FindFirstRow(this.exportRows, ("[Code]='" + SqlEscaper.Escape(ValueConverter.bpf(row["Code"])) + "' and " + "[Context]='" + SqlEscaper.Escape(ValueConverter.bpf(row[StringTable.ku(2103601172)])) + "' and " + "[Axis]='" + SqlEscaper.Escape(ValueConverter.bpf(row[StringTable.ku(2103631499)])) + "' and " + "[Unit]='" + SqlEscaper.Escape(ValueConverter.bpf(row[StringTable.ku(2103631515)])) + StringTable.ku(2103617731) + SqlEscaper.Escape(ValueConverter.bpf(row[StringTable.ku(2103600086)])) + StringTable.ku(2103601252) + SqlEscaper.Escape(period) + "'"));
             }
             if (!(ReferenceEquals(existingFact, null))) {
                 row["Note_" + period] = existingFact["FactId"];
