@@ -17,10 +17,10 @@ internal sealed class Helpers {
 		if (control is RadDropDownList) {
 			for (int i = pairs.Length - 1; i > 0; i -= 2) {
 				RadListDataItem radListDataItem = new RadListDataItem(pairs[i - 1], pairs[i]);
-				((RadDropDownList)(object)control).Items.Insert(0, radListDataItem);
+				((RadDropDownList)control).Items.Insert(0, radListDataItem);
 			}
-			if (selectItem && ((RadDropDownList)(object)control).Items.Count > 0) {
-				((RadDropDownList)(object)control).SelectedIndex = 0;
+			if (selectItem && ((RadDropDownList)control).Items.Count > 0) {
+				((RadDropDownList)control).SelectedIndex = 0;
 			}
 		}
 	}

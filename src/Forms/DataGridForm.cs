@@ -57,7 +57,7 @@ public sealed class DataGridForm : RadForm {
 		dialog.SetOwnerName(this.GetOwnerName());
 		dialog.SetSourceTable(this.GetSourceTable());
 		dialog.SetDataView(this.GetDataView());
-		((Form)(object)dialog).ShowDialog();
+		((Form)dialog).ShowDialog();
 	}
 	protected override void Dispose(bool disposing) {
 		if (disposing && components != null) {
@@ -76,44 +76,44 @@ public sealed class DataGridForm : RadForm {
 		settingsButton = new RadButton();
 		dataGridView = new RadGridView();
 		((ISupportInitialize)buttonPanel).BeginInit();
-		((Control)(object)buttonPanel).SuspendLayout();
+		((Control)buttonPanel).SuspendLayout();
 		((ISupportInitialize)cancelButton).BeginInit();
 		((ISupportInitialize)settingsButton).BeginInit();
 		((ISupportInitialize)dataGridView).BeginInit();
 		((ISupportInitialize)dataGridView.MasterTemplate).BeginInit();
-		((ISupportInitialize)((Control)(object)this)).BeginInit();
-		((Control)(object)this).SuspendLayout();
-		((Control)(object)buttonPanel).Controls.Add((Control)(object)cancelButton);
-		((Control)(object)buttonPanel).Controls.Add((Control)(object)settingsButton);
-		((Control)(object)buttonPanel).Dock = DockStyle.Bottom;
-		((Control)(object)buttonPanel).Location = new Point(0, 251);
-		((Control)(object)buttonPanel).Name = StringTable.Get(2103600136);
-		((Control)(object)buttonPanel).Size = new Size(509, 32);
-		((Control)(object)buttonPanel).TabIndex = 0;
-		((Control)(object)cancelButton).Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+		((ISupportInitialize)((Control)this)).BeginInit();
+		((Control)this).SuspendLayout();
+		((Control)buttonPanel).Controls.Add((Control)cancelButton);
+		((Control)buttonPanel).Controls.Add((Control)settingsButton);
+		((Control)buttonPanel).Dock = DockStyle.Bottom;
+		((Control)buttonPanel).Location = new Point(0, 251);
+		((Control)buttonPanel).Name = StringTable.Get(2103600136);
+		((Control)buttonPanel).Size = new Size(509, 32);
+		((Control)buttonPanel).TabIndex = 0;
+		((Control)cancelButton).Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 		cancelButton.DialogResult = DialogResult.Cancel;
-		((Control)(object)cancelButton).Location = new Point(444, 4);
-		((Control)(object)cancelButton).Name = StringTable.Get(2103600193);
-		((Control)(object)cancelButton).Size = new Size(62, 24);
-		((Control)(object)cancelButton).TabIndex = 1;
-		((Control)(object)cancelButton).Text = StringTable.Get(2103600210);
-		((Control)(object)cancelButton).Click += delegate {
-			((Form)(object)this).Close();
+		((Control)cancelButton).Location = new Point(444, 4);
+		((Control)cancelButton).Name = StringTable.Get(2103600193);
+		((Control)cancelButton).Size = new Size(62, 24);
+		((Control)cancelButton).TabIndex = 1;
+		((Control)cancelButton).Text = StringTable.Get(2103600210);
+		((Control)cancelButton).Click += delegate {
+			((Form)this).Close();
 		};
-		((Control)(object)settingsButton).Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-		((Control)(object)settingsButton).Location = new Point(3, 4);
-		((Control)(object)settingsButton).Name = StringTable.Get(2103605098);
-		((Control)(object)settingsButton).Size = new Size(151, 24);
-		((Control)(object)settingsButton).TabIndex = 0;
-		((Control)(object)settingsButton).Text = StringTable.Get(2103605114);
-		((Control)(object)settingsButton).Click += this.OnSettingsButtonClick;
-		((Control)(object)dataGridView).BackColor = Color.FromArgb(191, 219, 255);
-		((Control)(object)dataGridView).Cursor = Cursors.Default;
-		((Control)(object)dataGridView).Dock = DockStyle.Fill;
-		((Control)(object)dataGridView).Font = new Font(StringTable.Get(2103602644), 8.25f);
-		((Control)(object)dataGridView).ForeColor = Color.Black;
-		((Control)(object)dataGridView).ImeMode = ImeMode.NoControl;
-		((Control)(object)dataGridView).Location = new Point(0, 0);
+		((Control)settingsButton).Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+		((Control)settingsButton).Location = new Point(3, 4);
+		((Control)settingsButton).Name = StringTable.Get(2103605098);
+		((Control)settingsButton).Size = new Size(151, 24);
+		((Control)settingsButton).TabIndex = 0;
+		((Control)settingsButton).Text = StringTable.Get(2103605114);
+		((Control)settingsButton).Click += this.OnSettingsButtonClick;
+		((Control)dataGridView).BackColor = Color.FromArgb(191, 219, 255);
+		((Control)dataGridView).Cursor = Cursors.Default;
+		((Control)dataGridView).Dock = DockStyle.Fill;
+		((Control)dataGridView).Font = new Font(StringTable.Get(2103602644), 8.25f);
+		((Control)dataGridView).ForeColor = Color.Black;
+		((Control)dataGridView).ImeMode = ImeMode.NoControl;
+		((Control)dataGridView).Location = new Point(0, 0);
 		((GridViewTemplate)dataGridView.MasterTemplate).AllowDragToGroup = false;
 		gridViewTextBoxColumn.EnableExpressionEditor = false;
 		gridViewTextBoxColumn.FieldName = StringTable.Get(2103605080);
@@ -149,12 +149,12 @@ public sealed class DataGridForm : RadForm {
 			gridViewTextBoxColumn4,
 			gridViewTextBoxColumn5
 		});
-		((Control)(object)dataGridView).Name = StringTable.Get(2103604777);
-		((Control)(object)dataGridView).RightToLeft = RightToLeft.No;
-		((VisualElement)((RadControl)(object)dataGridView).RootElement).ForeColor = Color.Black;
+		((Control)dataGridView).Name = StringTable.Get(2103604777);
+		((Control)dataGridView).RightToLeft = RightToLeft.No;
+		((VisualElement)((RadControl)dataGridView).RootElement).ForeColor = Color.Black;
 		dataGridView.ShowGroupPanel = false;
-		((Control)(object)dataGridView).Size = new Size(509, 251);
-		((Control)(object)dataGridView).TabIndex = 3;
+		((Control)dataGridView).Size = new Size(509, 251);
+		((Control)dataGridView).TabIndex = 3;
 		dataGridView.UserAddedRow += delegate(object sender, GridViewRowEventArgs e) {
 			DataRowView rowView = (DataRowView)e.Row.DataBoundItem;
 			if (rowView != null) {
@@ -172,31 +172,31 @@ public sealed class DataGridForm : RadForm {
 				}
 			}
 		};
-		((ContainerControl)(object)this).AutoScaleDimensions = new SizeF(6f, 13f);
-		((ContainerControl)(object)this).AutoScaleMode = AutoScaleMode.Font;
-		((Form)(object)this).CancelButton = (IButtonControl)(object)cancelButton;
-		((Form)(object)this).ClientSize = new Size(509, 283);
-		((Control)(object)this).Controls.Add((Control)(object)dataGridView);
-		((Control)(object)this).Controls.Add((Control)(object)buttonPanel);
-		((Form)(object)this).MinimizeBox = false;
-		((Control)(object)this).Name = StringTable.Get(2103604795);
+		((ContainerControl)this).AutoScaleDimensions = new SizeF(6f, 13f);
+		((ContainerControl)this).AutoScaleMode = AutoScaleMode.Font;
+		((Form)this).CancelButton = (IButtonControl)cancelButton;
+		((Form)this).ClientSize = new Size(509, 283);
+		((Control)this).Controls.Add((Control)dataGridView);
+		((Control)this).Controls.Add((Control)buttonPanel);
+		((Form)this).MinimizeBox = false;
+		((Control)this).Name = StringTable.Get(2103604795);
 		base.RootElement.ApplyShapeToControl = true;
-		((Form)(object)this).ShowIcon = false;
-		((Form)(object)this).ShowInTaskbar = false;
-		((Form)(object)this).StartPosition = FormStartPosition.CenterParent;
-		((Control)(object)this).Text = StringTable.Get(2103604747);
+		((Form)this).ShowIcon = false;
+		((Form)this).ShowInTaskbar = false;
+		((Form)this).StartPosition = FormStartPosition.CenterParent;
+		((Control)this).Text = StringTable.Get(2103604747);
 		base.ThemeName = StringTable.Get(2103600668);
-		((Form)(object)this).Load += delegate {
+		((Form)this).Load += delegate {
 			dataGridView.AutoSizeRows = true;
 			dataGridView.DataSource = GetDataView();
 		};
 		((ISupportInitialize)buttonPanel).EndInit();
-		((Control)(object)buttonPanel).ResumeLayout(false);
+		((Control)buttonPanel).ResumeLayout(false);
 		((ISupportInitialize)cancelButton).EndInit();
 		((ISupportInitialize)settingsButton).EndInit();
 		((ISupportInitialize)dataGridView.MasterTemplate).EndInit();
 		((ISupportInitialize)dataGridView).EndInit();
-		((ISupportInitialize)((Control)(object)this)).EndInit();
-		((Control)(object)this).ResumeLayout(false);
+		((ISupportInitialize)((Control)this)).EndInit();
+		((Control)this).ResumeLayout(false);
 	}
 }

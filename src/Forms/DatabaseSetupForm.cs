@@ -281,8 +281,8 @@ public sealed class DatabaseSetupForm : RadForm
             ((RadItem)radOffice2007ScreenTipElement.CaptionLabel).Text = text;
             ((VisualElement)radOffice2007ScreenTipElement.CaptionLabel).Font = new System.Drawing.Font(((VisualElement)radOffice2007ScreenTipElement.CaptionLabel).Font, System.Drawing.FontStyle.Regular);
             ((RadItem)radOffice2007ScreenTipElement.MainTextLabel).Text = string.Empty;
-            ((RadScreenTipElement)(object)radOffice2007ScreenTipElement).EnableCustomSize = false;
-            e.Item.ScreenTip = (RadScreenTipElement)(object)radOffice2007ScreenTipElement;
+            ((RadScreenTipElement)radOffice2007ScreenTipElement).EnableCustomSize = false;
+            e.Item.ScreenTip = (RadScreenTipElement)radOffice2007ScreenTipElement;
        });
         ((System.Windows.Forms.Control)this.rb_Ausgabepfad_Absolut).Location = new System.Drawing.Point(102, 6);
         ((System.Windows.Forms.Control)this.rb_Ausgabepfad_Absolut).Name = "rb_Ausgabepfad_Absolut";
@@ -506,8 +506,8 @@ public sealed class DatabaseSetupForm : RadForm
         ((RadItem)radOffice2007ScreenTipElement.CaptionLabel).Text = text;
         ((VisualElement)radOffice2007ScreenTipElement.CaptionLabel).Font = new System.Drawing.Font(((VisualElement)radOffice2007ScreenTipElement.CaptionLabel).Font, System.Drawing.FontStyle.Regular);
         ((RadItem)radOffice2007ScreenTipElement.MainTextLabel).Text = string.Empty;
-        ((RadScreenTipElement)(object)radOffice2007ScreenTipElement).EnableCustomSize = false;
-        e.Item.ScreenTip = (RadScreenTipElement)(object)radOffice2007ScreenTipElement;
+        ((RadScreenTipElement)radOffice2007ScreenTipElement).EnableCustomSize = false;
+        e.Item.ScreenTip = (RadScreenTipElement)radOffice2007ScreenTipElement;
 
     }
 

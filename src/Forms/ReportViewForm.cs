@@ -346,7 +346,7 @@ public sealed partial class ReportViewForm : Telerik.WinControls.UI.RadForm {
     }
 
     private string GetCellAddress(FarPoint.Win.Spread.Cell cell) {
-        string sheetName = ((FarPoint.Win.Spread.SheetView)(object)cell.Parent.Parent).SheetName;
+        string sheetName = ((FarPoint.Win.Spread.SheetView)cell.Parent.Parent).SheetName;
         return sheetName + StringTable.ku(2103602563) + (cell.Row.Index + 1) + StringTable.ku(2103602570) + (cell.Column.Index + 1);
     }
 
