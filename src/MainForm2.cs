@@ -767,7 +767,7 @@ public sealed partial class MainForm2 : RadForm
         var dialog = new SaveFileDialog();
         dialog.Title = StringTable.Get(2103459959);
         dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-        dialog.FileName = Path.GetFileName(AppSettingsStore.GetDatabasePath()).Replace(StringTable.Get(2103460003), StringTable.Get(2103622343));
+        dialog.FileName = Path.GetFileName(AppSettingsStore.GetInputWorkbookPath()).Replace(StringTable.Get(2103460003), StringTable.Get(2103622343));
         dialog.Filter = StringTable.Get(2103460015);
         dialog.FilterIndex = 2;
         dialog.RestoreDirectory = true;
@@ -775,7 +775,7 @@ public sealed partial class MainForm2 : RadForm
         {
             try
             {
-                File.Copy(AppSettingsStore.GetDatabasePath(), dialog.FileName, true);
+                File.Copy(AppSettingsStore.GetInputWorkbookPath(), dialog.FileName, true);
                 System.Diagnostics.Process.Start(dialog.FileName);
             }
             catch (Exception ex)
@@ -812,7 +812,7 @@ public sealed partial class MainForm2 : RadForm
         var setupVersion = string.Empty;
         try
         {
-            databaseVersion = System.IO.File.ReadAllText(AppSettingsStore.GetDatabasePath().Replace(StringTable.Get(2103460003), StringTable.Get(2103459985)));
+            databaseVersion = System.IO.File.ReadAllText(AppSettingsStore.GetInputWorkbookPath().Replace(StringTable.Get(2103460003), StringTable.Get(2103459985)));
             setupVersion = System.IO.File.ReadAllText(AppSettingsStore.GetSetupFilePath().Replace(StringTable.Get(2103460003), StringTable.Get(2103459985)));
         }
         catch

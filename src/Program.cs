@@ -55,7 +55,7 @@ static class Program
 					DirectoryInfo parentExtensionDirectoryInfo = new DirectoryInfo(AppSettingsStore.GetDataFolder());
 					foreach (DirectoryInfo extensionDirectoryInfo in parentExtensionDirectoryInfo.GetDirectories())
 					{
-						string potentalTaxonomyFilePath = Path.Combine(extensionDirectoryInfo.FullName, AppSettingsStore.GetDefaultHostName());
+						string potentalTaxonomyFilePath = Path.Combine(extensionDirectoryInfo.FullName, AppSettingsStore.GetCompanyDatabaseName());
 						if ((System.IO.File.Exists(potentalTaxonomyFilePath)) && potentalTaxonomyFilePath.Replace(StringTable.ku(2103596954), StringTable.ku(2103578786)).Contains(args[4]))
 						{
 							AppSettingsStore.SetLogFolder(potentalTaxonomyFilePath);

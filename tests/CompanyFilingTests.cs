@@ -80,7 +80,7 @@ public class CompanyFilingTests
 
         string file = CreateCompany("Alpha Cost Works Ltd", AlphaCode, records);
 
-        Assert.Equal(Path.Combine(AppSettingsStore.GetDataFolder(), "Alpha Cost Works Ltd (" + AlphaCode + ")", AppSettingsStore.GetDefaultHostName()), file);
+        Assert.Equal(Path.Combine(AppSettingsStore.GetDataFolder(), "Alpha Cost Works Ltd (" + AlphaCode + ")", AppSettingsStore.GetCompanyDatabaseName()), file);
         DataRow listed = SqlEscaper.LoadRecordTable().Rows.Cast<DataRow>().Single();
         Assert.Equal("Alpha Cost Works Ltd", listed["Name"]);
         Assert.Equal(AlphaCode, listed["Code"]);
@@ -229,7 +229,7 @@ public class CompanyFilingTests
         form.Show();
 
         DataTable files = (DataTable)Handlers.Field<RadGridView>(form, "filesGrid").DataSource;
-        Assert.Equal(new[] { AppSettingsStore.GetDefaultHostName() }, files.Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
+        Assert.Equal(new[] { AppSettingsStore.GetCompanyDatabaseName() }, files.Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
         form.Dispose();
     }
 }

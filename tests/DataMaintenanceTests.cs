@@ -94,7 +94,7 @@ public class DataMaintenanceTests
                 upgradeButton.PerformClick();
                 Assert.Equal("No companies of a previous version were found.", dialogs.Texts[3]);
             }
-            IDatabase copy = ProviderFactory.CreateProvider("Data Source=" + Path.Combine(SqlEscaper.CompanyFolder("Old Mills", "U17110GJ2001PTC039876"), AppSettingsStore.GetDefaultHostName()) + ";");
+            IDatabase copy = ProviderFactory.CreateProvider("Data Source=" + Path.Combine(SqlEscaper.CompanyFolder("Old Mills", "U17110GJ2001PTC039876"), AppSettingsStore.GetCompanyDatabaseName()) + ";");
             Assert.Equal("6700000", copy.QueryScalar("SELECT Value FROM Fact WHERE ReportId = 'OR1'"));
             Assert.Equal("Includes freight", copy.QueryScalar("SELECT Note FROM FactNote WHERE ReportId = 'OR1'"));
             Assert.Equal(1L, copy.QueryScalar("SELECT COUNT(*) FROM ReportPeriod WHERE ReportId = 'OR1' AND PeriodId = '20182019'"));

@@ -41,7 +41,7 @@ internal sealed class TestFiling
     public string Generate(ReportFactory.ReportType type, bool preview)
     {
         string path, message;
-        Assert.True(TryGenerate(type, preview, AppSettingsStore.GetLogFilePath(), out path, out message), message);
+        Assert.True(TryGenerate(type, preview, AppSettingsStore.GetEntrySchemaPath(), out path, out message), message);
         return path;
     }
 
@@ -57,7 +57,7 @@ internal sealed class TestFiling
     // The call of XbrlEditorForm.ShowReport: the validator of the report type over the preview instance.
     public ReportValidator3 Validator(ReportFactory.ReportType type)
     {
-        return ReportFactory.CreateValidator(AppSettingsStore.GetLogFilePath(), string.Empty, Generate(type, true), Start, End, type);
+        return ReportFactory.CreateValidator(AppSettingsStore.GetEntrySchemaPath(), string.Empty, Generate(type, true), Start, End, type);
     }
 
     private DataTable Periods()

@@ -53,7 +53,7 @@ public class WorkbookTests
     {
         TestWorkbook workbook = new TestWorkbook();
         Upload(workbook.Save(), "ckbPSRBSFS", "checkBoxPrevFilings");
-        string template = AppSettingsStore.GetDatabasePath();
+        string template = AppSettingsStore.GetInputWorkbookPath();
         byte[] shipped = File.Exists(template) ? File.ReadAllBytes(template) : null;
         Directory.CreateDirectory(Path.GetDirectoryName(template));
         new TestWorkbook(true).Save(template);

@@ -74,21 +74,21 @@ public sealed partial class AppSettingsStore
     }
 
     public static string GetLicenseFilePath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468804); }
-    public static string GetAltConfigPath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468900); }
-    public static string GetLogFilePath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468873); }
+    public static string GetUploaderPath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468900); }
+    public static string GetEntrySchemaPath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468873); }
     public static string GetHostName() { return StringTable.ku(2103468938); }
     public static string GetUserAgent() { return StringTable.ku(2103468996); }
 
-    public static string GetCacheFilePath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468550); }
+    public static string GetTemplateSchemaPath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468550); }
     public static string GetDefaultHost() { return StringTable.ku(2103468619); }
 
-    public static string GetDatabasePath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468681); }
+    public static string GetInputWorkbookPath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468681); }
 
     public static string GetSetupFilePath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103468790); }
 
     public static string GetIconPath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103471392); }
 
-    public static string GetBackupFilePath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103471383); }
+    public static string GetAlternateSchemaPath() { return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103471383); }
 
     public static string GetAssemblyName() { return StringTable.ku(2103471451); }
 
@@ -263,7 +263,7 @@ public sealed partial class AppSettingsStore
     public static string ReadConfigText()
     {
         string text = StringTable.ku(2103587081);
-        try { text = System.IO.File.ReadAllText(System.IO.Path.GetDirectoryName(GetAltConfigPath()) + StringTable.ku(2103471566)); }
+        try { text = System.IO.File.ReadAllText(System.IO.Path.GetDirectoryName(GetUploaderPath()) + StringTable.ku(2103471566)); }
         catch { }
         return text;
     }
@@ -278,7 +278,7 @@ public sealed partial class AppSettingsStore
         return System.Windows.Forms.Application.StartupPath + StringTable.ku(2103471155);
     }
 
-    public static string GetDefaultHostName()
+    public static string GetCompanyDatabaseName()
     {
         return StringTable.ku(2103471107);
     }

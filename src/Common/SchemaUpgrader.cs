@@ -41,7 +41,7 @@ sealed class SchemaUpgrader
         DirectoryInfo oDirMyCompany = new DirectoryInfo(AppSettingsStore.GetDataFolder());
         foreach (DirectoryInfo oDir in oDirMyCompany.GetDirectories())
         {
-            string strFile = Path.Combine(oDir.FullName, AppSettingsStore.GetDefaultHostName());
+            string strFile = Path.Combine(oDir.FullName, AppSettingsStore.GetCompanyDatabaseName());
             if (File.Exists(strFile) == true)
             {
                 AppSettingsStore.SetLogFolder(strFile);
@@ -313,7 +313,7 @@ sealed class SchemaUpgrader
 
             string strDir = SqlEscaper.CompanyFolder(ValueConverter.bpf(rowCompany[StringTable.ku(2103662254)]), ValueConverter.bpf(rowCompany[StringTable.ku(2103631704)]));
             Directory.CreateDirectory(strDir);
-            string strDestFile = Path.Combine(strDir, AppSettingsStore.GetDefaultHostName());
+            string strDestFile = Path.Combine(strDir, AppSettingsStore.GetCompanyDatabaseName());
             File.Copy(AppSettingsStore.GetExportFolderPath(), strDestFile);
             IDatabase dbDest = ProviderFactory.CreateProvider(StringTable.ku(2103636138) + strDestFile + StringTable.ku(2103636195));
 

@@ -34,7 +34,7 @@ public static class SqlEscaper
         Array.Sort(folders, StringComparer.OrdinalIgnoreCase);
         foreach (string folder in folders)
         {
-            string file = Path.Combine(folder, AppSettingsStore.GetDefaultHostName());
+            string file = Path.Combine(folder, AppSettingsStore.GetCompanyDatabaseName());
             if (!File.Exists(file))
             {
                 continue;
@@ -113,7 +113,7 @@ public static class SqlEscaper
             identifier = "The company database script is missing: " + script;
             return false;
         }
-        string file = Path.Combine(folder, AppSettingsStore.GetDefaultHostName());
+        string file = Path.Combine(folder, AppSettingsStore.GetCompanyDatabaseName());
         try
         {
             Directory.CreateDirectory(folder);

@@ -88,18 +88,18 @@ internal sealed class ReportBuilder2
             AppSettingsStore.SetCurrentContext(AppSettingsStore.ContextHolder.Default);
         }
         Data = ReportFactory.Create(reportKey);
-        filePath = filePath == string.Empty ? AppSettingsStore.GetLogFilePath() : filePath;
+        filePath = filePath == string.Empty ? AppSettingsStore.GetEntrySchemaPath() : filePath;
         if (!filePath.Contains(StringTable.Get(2103631719)))
         {
             filePath = Application.StartupPath + StringTable.Get(2103631726) + filePath;
         }
         if (filePath.Contains(StringTable.Get(2103463631)))
         {
-            filePath = AppSettingsStore.GetBackupFilePath();
+            filePath = AppSettingsStore.GetAlternateSchemaPath();
         }
         if (template)
         {
-            filePath = AppSettingsStore.GetCacheFilePath();
+            filePath = AppSettingsStore.GetTemplateSchemaPath();
         }
         Data.LoadSchema(filePath);
         Data.BuildOrderingRows(isTemplate);
@@ -2301,7 +2301,7 @@ internal sealed class ReportBuilder2
         {
             secondPeriod = string.Empty;
         }
-        string templateFile = AppSettingsStore.GetDatabasePath();
+        string templateFile = AppSettingsStore.GetInputWorkbookPath();
         string workFile = targetFile;
         try
         {
@@ -2348,7 +2348,7 @@ internal sealed class ReportBuilder2
         {
             File.Delete(workFile + StringTable.Get(2103624105));
         }
-        File.Copy(AppSettingsStore.GetDatabasePath(), workFile, true);
+        File.Copy(AppSettingsStore.GetInputWorkbookPath(), workFile, true);
         Type excelType = Type.GetTypeFromProgID(StringTable.Get(2103452719));
         object excel = Activator.CreateInstance(excelType);
         SetComProperty(excel, StringTable.Get(2103452679), false);

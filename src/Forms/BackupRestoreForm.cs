@@ -140,7 +140,7 @@ public sealed class BackupRestoreForm : RadForm {
 
                      string targetFolder = SqlEscaper.CompanyFolder(newName, ValueConverter.bpf(selectedNode.Tag));
                      System.IO.Directory.CreateDirectory(targetFolder);
-                     File.Copy(TempFilePath, Path.Combine(targetFolder, AppSettingsStore.GetDefaultHostName()));
+                     File.Copy(TempFilePath, Path.Combine(targetFolder, AppSettingsStore.GetCompanyDatabaseName()));
 
                      this.Cursor = Cursors.Default;
 
@@ -155,7 +155,7 @@ public sealed class BackupRestoreForm : RadForm {
                   try {
                      string targetFolder = SqlEscaper.CompanyFolder(selectedNode.Text, ValueConverter.bpf(selectedNode.Tag));
                      System.IO.Directory.CreateDirectory(targetFolder);
-                     File.Copy(TempFilePath, Path.Combine(targetFolder, AppSettingsStore.GetDefaultHostName()));
+                     File.Copy(TempFilePath, Path.Combine(targetFolder, AppSettingsStore.GetCompanyDatabaseName()));
 
                      this.Cursor = Cursors.Default;
 

@@ -217,8 +217,8 @@ public sealed class InfoDialog : RadForm
 	{
 		try
 		{
-            ProcessStartInfo ps = new ProcessStartInfo(AppSettingsStore.GetAltConfigPath());
-            ps.WorkingDirectory = Path.GetDirectoryName(AppSettingsStore.GetAltConfigPath());
+            ProcessStartInfo ps = new ProcessStartInfo(AppSettingsStore.GetUploaderPath());
+            ps.WorkingDirectory = Path.GetDirectoryName(AppSettingsStore.GetUploaderPath());
             System.Diagnostics.Process.Start(ps);
 		}
 		catch(Exception ex)

@@ -75,7 +75,7 @@ public sealed class MainForm : RadForm
     }
 
     private void OnBuildReportClick(object sender, EventArgs e) {
-        ReportBuilder2 builder = new ReportBuilder2(StringTable.ku(2103600886), AppSettingsStore.GetCacheFilePath(), true);
+        ReportBuilder2 builder = new ReportBuilder2(StringTable.ku(2103600886), AppSettingsStore.GetTemplateSchemaPath(), true);
         builder.BuildWorkbook();
     }
 

@@ -130,7 +130,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     {
         string reportKey = this.OptionsTable.Columns.Contains("FinancialPeriod") ? ValueConverter.ToText(this.OptionsTable.Rows[0]["FinancialPeriod"]) : string.Empty;
         ReportBuilder repository = ReportFactory.Create(reportKey);
-        repository.LoadSchema(this.templatePath != string.Empty ? this.templatePath : AppSettingsStore.GetLogFilePath());
+        repository.LoadSchema(this.templatePath != string.Empty ? this.templatePath : AppSettingsStore.GetEntrySchemaPath());
         repository.BuildOrderingRows(false);
         repository.GetDefinitions().DefaultView.Sort = StringTable.Get(2103630038);
         repository.GetDefinitionIndex().DefaultView.Sort = StringTable.Get(2103630641);
