@@ -97,7 +97,7 @@ public class EditorJobTests
             SetValue(editor, "in-ca_EmployeeCost", "600");
             SelectionForm decimals = new SelectionForm(editor.unitTable, editor.DefaultOwner, editor);
             decimals.Show();
-            Field<RadDropDownList>(decimals, "cboAddinLists").SelectedIndex = 2;
+            Field<RadDropDownList>(decimals, "cboDecimals").SelectedIndex = 2;
             Field<RadButton>(decimals, "btnOk").PerformClick();
             AppSettingsStore.SetRetentionDays(int.MaxValue);
             Call(editor, "LaunchBackgroundUpdater");
@@ -390,13 +390,13 @@ public class EditorJobTests
             editor.Show();
             SelectionForm decimals = new SelectionForm(editor.unitTable, editor.DefaultOwner, editor);
             decimals.Show();
-            Field<RadRadioButton>(decimals, "rdoOverrideAddin").IsChecked = true;
-            Call(decimals, "rdoSaveAsNewAddin_Click");
-            RadTreeView tables = Field<RadTreeView>(decimals, "trv");
+            Field<RadRadioButton>(decimals, "rdoTickedTables").IsChecked = true;
+            Call(decimals, "rdoTickedTables_Click");
+            RadTreeView tables = Field<RadTreeView>(decimals, "trvTables");
             RadTreeNode[] boxes = Enumerable.Range(0, tables.Nodes.Count).Select(i => tables.Nodes[i]).ToArray();
             Assert.Equal(new[] { "Company information", "Product details", "Quantitative information", "Cost statement", "Profitability statement" }, boxes.Select(n => n.Text));
             boxes.Single(n => n.Text == "Cost statement").Checked = true;
-            Field<RadDropDownList>(decimals, "cboAddinLists").SelectedIndex = 1;
+            Field<RadDropDownList>(decimals, "cboDecimals").SelectedIndex = 1;
             Field<RadButton>(decimals, "btnOk").PerformClick();
             Call(editor, "LaunchBackgroundUpdater");
             Assert.Equal(new[] { "The facts have been saved." }, dialogs.Texts);

@@ -14,24 +14,24 @@ public sealed class SelectionForm : RadForm
 	private IContainer components;
 	private RadPanel RadPanel1;
 	private RadLabel lblMessage;
-	private RadButton btnSubmit;
+	private RadButton btnCancel;
 	private RadButton btnOk;
 	private RadPanel RadPanel2;
-	private RadDropDownList cboAddinLists;
-	private RadRadioButton rdoSaveAsNewAddin;
-	private RadRadioButton rdoOverrideAddin;
+	private RadDropDownList cboDecimals;
+	private RadRadioButton rdoAllTables;
+	private RadRadioButton rdoTickedTables;
 	private XbrlEditorForm m_Main;
-	private string m_DTSFileName = string.Empty;
-	private RadTreeView trv;
+	private string m_ReportId = string.Empty;
+	private RadTreeView trvTables;
 
-	public SelectionForm(DataTable dtbl, string DTSFilename, XbrlEditorForm main)
+	public SelectionForm(DataTable dtbl, string reportId, XbrlEditorForm main)
 	{
 		InitializeComponent();
 		this.m_Main = main;
-		this.m_DTSFileName = DTSFilename;
-		this.cboAddinLists.DisplayMember = "PrecisionName";
-		this.cboAddinLists.ValueMember = "Decimals";
-		this.cboAddinLists.DataSource = dtbl;
+		this.m_ReportId = reportId;
+		this.cboDecimals.DisplayMember = "PrecisionName";
+		this.cboDecimals.ValueMember = "Decimals";
+		this.cboDecimals.DataSource = dtbl;
 	}
 
 	protected override void Dispose(bool disposing)
@@ -47,97 +47,97 @@ public sealed class SelectionForm : RadForm
 	{
 		RadTreeNode radTreeNode = new RadTreeNode();
 		this.RadPanel1 = new RadPanel();
-		this.trv = new RadTreeView();
-		this.rdoOverrideAddin = new RadRadioButton();
-		this.rdoSaveAsNewAddin = new RadRadioButton();
+		this.trvTables = new RadTreeView();
+		this.rdoTickedTables = new RadRadioButton();
+		this.rdoAllTables = new RadRadioButton();
 		this.lblMessage = new RadLabel();
-		this.cboAddinLists = new RadDropDownList();
+		this.cboDecimals = new RadDropDownList();
 		this.RadPanel2 = new RadPanel();
-		this.btnSubmit = new RadButton();
+		this.btnCancel = new RadButton();
 		this.btnOk = new RadButton();
 		((ISupportInitialize)this.RadPanel1).BeginInit();
 		this.RadPanel1.SuspendLayout();
-		((ISupportInitialize)this.trv).BeginInit();
-		((ISupportInitialize)this.rdoOverrideAddin).BeginInit();
-		((ISupportInitialize)this.rdoSaveAsNewAddin).BeginInit();
+		((ISupportInitialize)this.trvTables).BeginInit();
+		((ISupportInitialize)this.rdoTickedTables).BeginInit();
+		((ISupportInitialize)this.rdoAllTables).BeginInit();
 		((ISupportInitialize)this.lblMessage).BeginInit();
-		((ISupportInitialize)this.cboAddinLists).BeginInit();
+		((ISupportInitialize)this.cboDecimals).BeginInit();
 		((ISupportInitialize)this.RadPanel2).BeginInit();
 		this.RadPanel2.SuspendLayout();
-		((ISupportInitialize)this.btnSubmit).BeginInit();
+		((ISupportInitialize)this.btnCancel).BeginInit();
 		((ISupportInitialize)this.btnOk).BeginInit();
 		((ISupportInitialize)this).BeginInit();
 		SuspendLayout();
-		this.RadPanel1.Controls.Add(this.trv);
-		this.RadPanel1.Controls.Add(this.rdoOverrideAddin);
-		this.RadPanel1.Controls.Add(this.rdoSaveAsNewAddin);
+		this.RadPanel1.Controls.Add(this.trvTables);
+		this.RadPanel1.Controls.Add(this.rdoTickedTables);
+		this.RadPanel1.Controls.Add(this.rdoAllTables);
 		this.RadPanel1.Controls.Add(this.lblMessage);
-		this.RadPanel1.Controls.Add(this.cboAddinLists);
+		this.RadPanel1.Controls.Add(this.cboDecimals);
 		this.RadPanel1.Dock = DockStyle.Fill;
 		this.RadPanel1.Location = new Point(0, 0);
 		this.RadPanel1.Name = "RadPanel1";
 		this.RadPanel1.Size = new Size(617, 264);
 		this.RadPanel1.TabIndex = 0;
-		this.trv.BackColor = Color.FromArgb(191, 219, 255);
-		this.trv.CheckBoxes = true;
-		this.trv.Cursor = Cursors.Default;
-		this.trv.Font = new Font("Arial Narrow", 8.25f);
-		this.trv.ForeColor = Color.Black;
-		this.trv.Location = new Point(25, 36);
-		this.trv.Name = "trv";
+		this.trvTables.BackColor = Color.FromArgb(191, 219, 255);
+		this.trvTables.CheckBoxes = true;
+		this.trvTables.Cursor = Cursors.Default;
+		this.trvTables.Font = new Font("Arial Narrow", 8.25f);
+		this.trvTables.ForeColor = Color.Black;
+		this.trvTables.Location = new Point(25, 36);
+		this.trvTables.Name = "trv";
 		radTreeNode.CheckType = CheckType.CheckBox;
 		radTreeNode.Name = "Select All";
 		radTreeNode.Text = "Select All";
-		this.trv.Nodes.AddRange(new RadTreeNode[] { radTreeNode });
-		this.trv.RightToLeft = RightToLeft.No;
-		this.trv.RootElement.ForeColor = Color.Black;
-		this.trv.ShowExpandCollapse = false;
-		this.trv.ShowRootLines = false;
-		this.trv.Size = new Size(555, 119);
-		this.trv.SpacingBetweenNodes = -1;
-		this.trv.TabIndex = 4;
-		this.trv.Text = "Select Parameters to Save";
-		this.rdoOverrideAddin.Location = new Point(195, 11);
-		this.rdoOverrideAddin.Name = "rdoOverrideAddin";
-		this.rdoOverrideAddin.Size = new Size(172, 18);
-		this.rdoOverrideAddin.TabIndex = 3;
-		this.rdoOverrideAddin.Text = "Override Existing Add-in";
-		this.rdoOverrideAddin.Click += rdoSaveAsNewAddin_Click;
-		this.rdoSaveAsNewAddin.Location = new Point(44, 11);
-		this.rdoSaveAsNewAddin.Name = "rdoSaveAsNewAddin";
-		this.rdoSaveAsNewAddin.Size = new Size(137, 18);
-		this.rdoSaveAsNewAddin.TabIndex = 2;
-		this.rdoSaveAsNewAddin.Text = "Save As New Add-in";
-		this.rdoSaveAsNewAddin.Click += rdoSaveAsNewAddin_Click_1;
+		this.trvTables.Nodes.AddRange(new RadTreeNode[] { radTreeNode });
+		this.trvTables.RightToLeft = RightToLeft.No;
+		this.trvTables.RootElement.ForeColor = Color.Black;
+		this.trvTables.ShowExpandCollapse = false;
+		this.trvTables.ShowRootLines = false;
+		this.trvTables.Size = new Size(555, 119);
+		this.trvTables.SpacingBetweenNodes = -1;
+		this.trvTables.TabIndex = 4;
+		this.trvTables.Text = "Select Parameters to Save";
+		this.rdoTickedTables.Location = new Point(195, 11);
+		this.rdoTickedTables.Name = "rdoOverrideAddin";
+		this.rdoTickedTables.Size = new Size(172, 18);
+		this.rdoTickedTables.TabIndex = 3;
+		this.rdoTickedTables.Text = "Override Existing Add-in";
+		this.rdoTickedTables.Click += rdoTickedTables_Click;
+		this.rdoAllTables.Location = new Point(44, 11);
+		this.rdoAllTables.Name = "rdoSaveAsNewAddin";
+		this.rdoAllTables.Size = new Size(137, 18);
+		this.rdoAllTables.TabIndex = 2;
+		this.rdoAllTables.Text = "Save As New Add-in";
+		this.rdoAllTables.Click += rdoAllTables_Click;
 		this.lblMessage.BackColor = Color.Transparent;
 		this.lblMessage.Location = new Point(49, 165);
 		this.lblMessage.Name = "lblMessage";
 		this.lblMessage.Size = new Size(238, 18);
 		this.lblMessage.TabIndex = 1;
 		this.lblMessage.Text = "What add-in you want to save the parameter settings";
-		this.cboAddinLists.DropDownAnimationEnabled = true;
-		this.cboAddinLists.DropDownStyle = RadDropDownStyle.DropDownList;
-		this.cboAddinLists.Location = new Point(72, 189);
-		this.cboAddinLists.Name = "cboAddinLists";
-		this.cboAddinLists.ShowImageInEditorArea = true;
-		this.cboAddinLists.Size = new Size(200, 20);
-		this.cboAddinLists.TabIndex = 0;
-		this.cboAddinLists.Text = "cboAddinLists";
-		this.RadPanel2.Controls.Add(this.btnSubmit);
+		this.cboDecimals.DropDownAnimationEnabled = true;
+		this.cboDecimals.DropDownStyle = RadDropDownStyle.DropDownList;
+		this.cboDecimals.Location = new Point(72, 189);
+		this.cboDecimals.Name = "cboAddinLists";
+		this.cboDecimals.ShowImageInEditorArea = true;
+		this.cboDecimals.Size = new Size(200, 20);
+		this.cboDecimals.TabIndex = 0;
+		this.cboDecimals.Text = "cboAddinLists";
+		this.RadPanel2.Controls.Add(this.btnCancel);
 		this.RadPanel2.Controls.Add(this.btnOk);
 		this.RadPanel2.Dock = DockStyle.Bottom;
 		this.RadPanel2.Location = new Point(0, 264);
 		this.RadPanel2.Name = "RadPanel2";
 		this.RadPanel2.Size = new Size(617, 30);
 		this.RadPanel2.TabIndex = 1;
-		this.btnSubmit.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-		this.btnSubmit.DialogResult = DialogResult.Cancel;
-		this.btnSubmit.Location = new Point(548, 3);
-		this.btnSubmit.Name = "btnSubmit";
-		this.btnSubmit.Size = new Size(66, 24);
-		this.btnSubmit.TabIndex = 1;
-		this.btnSubmit.Text = "Cancel";
-		this.btnSubmit.Click += btnSubmit_Click;
+		this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+		this.btnCancel.DialogResult = DialogResult.Cancel;
+		this.btnCancel.Location = new Point(548, 3);
+		this.btnCancel.Name = "btnSubmit";
+		this.btnCancel.Size = new Size(66, 24);
+		this.btnCancel.TabIndex = 1;
+		this.btnCancel.Text = "Cancel";
+		this.btnCancel.Click += btnCancel_Click;
 		this.btnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 		this.btnOk.Location = new Point(436, 3);
 		this.btnOk.Name = "btnOk";
@@ -148,39 +148,39 @@ public sealed class SelectionForm : RadForm
 		{
 			string text = string.Empty;
 			this.Cursor = Cursors.WaitCursor;
-			if (this.rdoSaveAsNewAddin.IsChecked)
+			if (this.rdoAllTables.IsChecked)
 			{
 				if (Notifier.MsgPrompt("Are you sure you want to overwrite the selected add-in?") != DialogResult.Yes)
 				{
 					return;
 				}
 				this.m_Main.isPreviewMode = true;
-				string sqlRun = "update " + ValueConverter.ToInteger(this.cboAddinLists.SelectedItem.Value) + " set params = '" + (this.m_DTSFileName ?? string.Empty).Replace("'", "''") + "'";
+				string sqlRun = "update " + ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value) + " set params = '" + (this.m_ReportId ?? string.Empty).Replace("'", "''") + "'";
 				IDatabase database = ProviderFactory.CreateProvider();
 				database.ExecuteCommand(sqlRun);
 			}
 			else
 			{
 				int i;
-				for (i = 0; i < this.trv.Nodes.Count; i++)
+				for (i = 0; i < this.trvTables.Nodes.Count; i++)
 				{
-					if (this.trv.Nodes[i].Checked)
+					if (this.trvTables.Nodes[i].Checked)
 					{
-						text = text + this.trv.Nodes[i].Name + ",";
+						text = text + this.trvTables.Nodes[i].Name + ",";
 					}
 				}
 				this.m_Main.isPreviewMode = false;
 			}
 			this.m_Main.selectedFilePath = text.TrimEnd(',');
-			this.m_Main.decimalPlaces = ValueConverter.ToInteger(this.cboAddinLists.SelectedItem.Value);
-			this.m_Main.ApplyStatusToRows(ValueConverter.ToInteger(this.cboAddinLists.SelectedItem.Value));
+			this.m_Main.decimalPlaces = ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value);
+			this.m_Main.ApplyStatusToRows(ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value));
 			this.m_Main.IsEditing = true;
 			this.Cursor = Cursors.Default;
 			this.Close();
 		};
 		base.AutoScaleDimensions = new SizeF(6f, 13f);
 		base.AutoScaleMode = AutoScaleMode.Font;
-		base.CancelButton = this.btnSubmit;
+		base.CancelButton = this.btnCancel;
 		base.ClientSize = new Size(617, 294);
 		base.Controls.Add(this.RadPanel1);
 		base.Controls.Add(this.RadPanel2);
@@ -193,10 +193,10 @@ public sealed class SelectionForm : RadForm
 		this.ThemeName = "ControlDefault";
 		base.Load += delegate(object sender, EventArgs e)
 		{
-			this.trv.Nodes.Clear();
-			this.trv.FullRowSelect = true;
+			this.trvTables.Nodes.Clear();
+			this.trvTables.FullRowSelect = true;
 			RadTreeNode radTreeNode2 = null;
-			this.rdoSaveAsNewAddin.IsChecked = true;
+			this.rdoAllTables.IsChecked = true;
 			for (int i = 0; i < this.m_Main.ItemTable.Rows.Count; i++)
 			{
 				if (ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["Depth"]) == "0")
@@ -205,12 +205,12 @@ public sealed class SelectionForm : RadForm
 					radTreeNode2.Text = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["Label"]);
 					radTreeNode2.Name = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["GroupName"]);
 					radTreeNode2.Checked = true;
-					this.trv.Nodes.Add(radTreeNode2);
+					this.trvTables.Nodes.Add(radTreeNode2);
 				}
 			}
 			this.lblMessage.Location = new Point(45, 50);
-			this.cboAddinLists.Location = new Point(65, 75);
-			this.trv.Visible = false;
+			this.cboDecimals.Location = new Point(65, 75);
+			this.trvTables.Visible = false;
 			base.Size = new Size(400, 160);
 			CenterToParent();
 			this.lblMessage.Text = "What add-in you want to save the parameter settings";
@@ -218,25 +218,25 @@ public sealed class SelectionForm : RadForm
 		((ISupportInitialize)this.RadPanel1).EndInit();
 		this.RadPanel1.ResumeLayout(false);
 		this.RadPanel1.PerformLayout();
-		((ISupportInitialize)this.trv).EndInit();
-		((ISupportInitialize)this.rdoOverrideAddin).EndInit();
-		((ISupportInitialize)this.rdoSaveAsNewAddin).EndInit();
+		((ISupportInitialize)this.trvTables).EndInit();
+		((ISupportInitialize)this.rdoTickedTables).EndInit();
+		((ISupportInitialize)this.rdoAllTables).EndInit();
 		((ISupportInitialize)this.lblMessage).EndInit();
-		((ISupportInitialize)this.cboAddinLists).EndInit();
+		((ISupportInitialize)this.cboDecimals).EndInit();
 		((ISupportInitialize)this.RadPanel2).EndInit();
 		this.RadPanel2.ResumeLayout(false);
-		((ISupportInitialize)this.btnSubmit).EndInit();
+		((ISupportInitialize)this.btnCancel).EndInit();
 		((ISupportInitialize)this.btnOk).EndInit();
 		((ISupportInitialize)this).EndInit();
 		this.ResumeLayout(false);
 	}
 
-	private void frmPromptAddin_Load(object sender, EventArgs e)
+	private void SelectionForm_Load(object sender, EventArgs e)
 	{
-		this.trv.Nodes.Clear();
-		this.trv.FullRowSelect = true;
+		this.trvTables.Nodes.Clear();
+		this.trvTables.FullRowSelect = true;
 		RadTreeNode radTreeNode = null;
-		this.rdoSaveAsNewAddin.IsChecked = true;
+		this.rdoAllTables.IsChecked = true;
 		for (int i = 0; i < this.m_Main.ItemTable.Rows.Count; i++)
 		{
 			if (ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["status"]).ToLower() == "o")
@@ -245,12 +245,12 @@ public sealed class SelectionForm : RadForm
 				radTreeNode.Value = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["DisplayLabel"]);
 				radTreeNode.Name = ValueConverter.FormatValue(this.m_Main.ItemTable.Rows[i]["Name"]);
 				radTreeNode.Checked = true;
-				this.trv.Nodes.Add(radTreeNode);
+				this.trvTables.Nodes.Add(radTreeNode);
 			}
 		}
 		this.lblMessage.Location = new Point(45, 50);
-		this.cboAddinLists.Location = new Point(65, 75);
-		this.trv.Visible = false;
+		this.cboDecimals.Location = new Point(65, 75);
+		this.trvTables.Visible = false;
 		base.Size = new Size(400, 160);
 		CenterToParent();
 		this.lblMessage.Text = "What add-in you want to save the parameter settings";
@@ -260,65 +260,65 @@ public sealed class SelectionForm : RadForm
 	{
 		string text = string.Empty;
 		this.Cursor = Cursors.WaitCursor;
-		if (this.rdoSaveAsNewAddin.IsChecked)
+		if (this.rdoAllTables.IsChecked)
 		{
 			if (Notifier.MsgPrompt("Are you sure you want to overwrite the selected add-in?") != DialogResult.Yes)
 			{
 				return;
 			}
 			this.m_Main.isPreviewMode = true;
-			string sqlRun = "update " + ValueConverter.ToInteger(this.cboAddinLists.SelectedItem.Value) + " set params = '" + (this.m_DTSFileName ?? string.Empty).Replace("'", "''") + "'";
+			string sqlRun = "update " + ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value) + " set params = '" + (this.m_ReportId ?? string.Empty).Replace("'", "''") + "'";
 			IDatabase database = ProviderFactory.CreateProvider();
 			database.ExecuteCommand(sqlRun);
 		}
 		else
 		{
 			int i;
-			for (i = 0; i < this.trv.Nodes.Count; i++)
+			for (i = 0; i < this.trvTables.Nodes.Count; i++)
 			{
-				if (this.trv.Nodes[i].Checked)
+				if (this.trvTables.Nodes[i].Checked)
 				{
-					text = text + this.trv.Nodes[i].Name + ",";
+					text = text + this.trvTables.Nodes[i].Name + ",";
 				}
 			}
 			this.m_Main.isPreviewMode = false;
 		}
 		this.m_Main.selectedFilePath = text.TrimEnd(',');
-		this.m_Main.decimalPlaces = ValueConverter.ToInteger(this.cboAddinLists.SelectedItem.Value);
-		this.m_Main.ApplyStatusToRows(ValueConverter.ToInteger(this.cboAddinLists.SelectedItem.Value));
+		this.m_Main.decimalPlaces = ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value);
+		this.m_Main.ApplyStatusToRows(ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value));
 		this.m_Main.IsEditing = true;
 		this.Cursor = Cursors.Default;
 		this.Close();
 	}
 
-	private void btnSubmit_Click(object sender, EventArgs e)
+	private void btnCancel_Click(object sender, EventArgs e)
 	{
 		this.Close();
 	}
 
-	private void rdoSaveAsNewAddin_Click(object sender, EventArgs e)
+	private void rdoTickedTables_Click(object sender, EventArgs e)
 	{
-		for (int i = 0; i < this.trv.Nodes.Count; i++)
+		for (int i = 0; i < this.trvTables.Nodes.Count; i++)
 		{
-			this.trv.Nodes[i].Checked = false;
+			this.trvTables.Nodes[i].Checked = false;
 		}
 		this.lblMessage.Location = new Point(49, 165);
-		this.cboAddinLists.Location = new Point(72, 189);
-		this.trv.Visible = true;
+		this.cboDecimals.Location = new Point(72, 189);
+		this.trvTables.Visible = true;
 		base.Size = new Size(610, 260);
 		CenterToParent();
 		this.lblMessage.Text = "What add-in you want to save the parameter settings";
 	}
 
-	private void rdoSaveAsNewAddin_Click_1(object sender, EventArgs e)
+	private void rdoAllTables_Click(object sender, EventArgs e)
 	{
-		for (int i = 0; i < this.trv.Nodes.Count; i++)
+		for (int i = 0; i < this.trvTables.Nodes.Count; i++)
 		{
-			this.trv.Nodes[i].Checked = true;
+			this.trvTables.Nodes[i].Checked = true;
 		}
 		this.lblMessage.Location = new Point(45, 50);
-		this.cboAddinLists.Location = new Point(65, 75);
-		this.trv.Visible = false;
+		this.cboDecimals.Location = new Point(65, 75);
+		this.trvTables.Visible = false;
 		base.Size = new Size(400, 160);
 		CenterToParent();
 		this.lblMessage.Text = "What add-in you want to save the parameter settings";
