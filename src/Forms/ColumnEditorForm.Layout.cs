@@ -16,8 +16,6 @@ using Resources;
 
 public sealed partial class ColumnEditorForm : RadForm
 {
-    #region Mth0
-
     private void UpdateResizeCursor(object sender, MouseEventArgs e)
     {
         if (!(sender is RadGridView))
@@ -43,10 +41,6 @@ public sealed partial class ColumnEditorForm : RadForm
         }
         DataGrid.Cursor = Cursors.Default;
     }
-
-    #endregion
-
-    #region Mth1
 
     private void HandleCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
@@ -131,10 +125,6 @@ public sealed partial class ColumnEditorForm : RadForm
         DataGrid.AllowColumnReorder = true;
     }
 
-    #endregion
-
-    #region Mth2
-
     private void HandleCellClick(object sender, GridViewCellEventArgs e)
     {
         var dataItem = e.Row.DataBoundItem as DataRowView;
@@ -142,10 +132,6 @@ public sealed partial class ColumnEditorForm : RadForm
             return;
         dataStore.SelectNodeForRow(ValueConverter.ToInt(dataItem["ID"]));
     }
-
-    #endregion
-
-    #region Mth3
 
     private void SetRowExpanded(GridViewRowInfo vrow, bool setExpanded1)
     {
@@ -159,10 +145,6 @@ public sealed partial class ColumnEditorForm : RadForm
             ++index;
         }
     }
-
-    #endregion
-
-    #region Mth4
 
     private void HandleEditorRequired(object sender, EditorRequiredEventArgs e)
     {
@@ -245,10 +227,6 @@ public sealed partial class ColumnEditorForm : RadForm
         e.Editor = new RadDropDownListEditor();
         e.EditorType = typeof (RadDropDownListEditor);
     }
-
-    #endregion
-
-    #region Mth5
 
     private void HandleCellEditing(object sender, GridViewCellCancelEventArgs e)
     {
@@ -446,10 +424,6 @@ public sealed partial class ColumnEditorForm : RadForm
         }
     }
 
-    #endregion
-
-    #region Mth6
-
     private void RestoreScrollPosition(object sender, EventArgs e)
     {
         if (!restoreScroll || ((ScrollViewElement<RowsContainerElement>) DataGrid.TableElement).VScrollBar.Value == savedScrollValue ||
@@ -460,10 +434,6 @@ public sealed partial class ColumnEditorForm : RadForm
         restoreScroll = false;
         ((ScrollViewElement<RowsContainerElement>) DataGrid.TableElement).VScrollBar.Value = savedScrollValue;
     }
-
-    #endregion
-
-    #region Mth7
 
     private void FormatRowColors(object sender, RowFormattingEventArgs e)
     {
@@ -502,10 +472,6 @@ public sealed partial class ColumnEditorForm : RadForm
         }
     }
 
-    #endregion
-
-    #region Mth8
-
     private void ShowCellToolTip(object sender, ToolTipTextNeededEventArgs e)
     {
         ToolTip toolTip = DataGrid.ElementTree.ComponentTreeHandler.Behavior.ToolTip;
@@ -528,5 +494,4 @@ public sealed partial class ColumnEditorForm : RadForm
         }
     }
 
-    #endregion
 }
