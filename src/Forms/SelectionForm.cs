@@ -154,7 +154,7 @@ public sealed class SelectionForm : RadForm
 				{
 					return;
 				}
-				this.m_Main.isPreviewMode = true;
+				this.m_Main.applyToAllTables = true;
 				string sqlRun = "update " + ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value) + " set params = '" + (this.m_ReportId ?? string.Empty).Replace("'", "''") + "'";
 				IDatabase database = ProviderFactory.CreateProvider();
 				database.ExecuteCommand(sqlRun);
@@ -169,9 +169,9 @@ public sealed class SelectionForm : RadForm
 						text = text + this.trvTables.Nodes[i].Name + ",";
 					}
 				}
-				this.m_Main.isPreviewMode = false;
+				this.m_Main.applyToAllTables = false;
 			}
-			this.m_Main.selectedFilePath = text.TrimEnd(',');
+			this.m_Main.selectedTables = text.TrimEnd(',');
 			this.m_Main.decimalPlaces = ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value);
 			this.m_Main.ApplyStatusToRows(ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value));
 			this.m_Main.IsEditing = true;
@@ -266,7 +266,7 @@ public sealed class SelectionForm : RadForm
 			{
 				return;
 			}
-			this.m_Main.isPreviewMode = true;
+			this.m_Main.applyToAllTables = true;
 			string sqlRun = "update " + ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value) + " set params = '" + (this.m_ReportId ?? string.Empty).Replace("'", "''") + "'";
 			IDatabase database = ProviderFactory.CreateProvider();
 			database.ExecuteCommand(sqlRun);
@@ -281,9 +281,9 @@ public sealed class SelectionForm : RadForm
 					text = text + this.trvTables.Nodes[i].Name + ",";
 				}
 			}
-			this.m_Main.isPreviewMode = false;
+			this.m_Main.applyToAllTables = false;
 		}
-		this.m_Main.selectedFilePath = text.TrimEnd(',');
+		this.m_Main.selectedTables = text.TrimEnd(',');
 		this.m_Main.decimalPlaces = ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value);
 		this.m_Main.ApplyStatusToRows(ValueConverter.ToInteger(this.cboDecimals.SelectedItem.Value));
 		this.m_Main.IsEditing = true;

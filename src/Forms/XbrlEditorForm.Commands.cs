@@ -321,28 +321,26 @@ public sealed partial class XbrlEditorForm : RadForm
         SelectionForm objRpt = new SelectionForm(this.unitTable, this.DefaultOwner, this);
         objRpt.ShowDialog();
     }
-    public void ApplyStatusToRows(int ro)
+    public void ApplyStatusToRows(int decimals)
     {
-        String[] reses = null;
-        String perid = this.selectedFilePath;
-        reses = perid.Split(',');
+        String[] tableNames = this.selectedTables.Split(',');
         for (int i = 0; i < this.ItemTable.Rows.Count; i++)
         {
             DataRow row_summary = this.ItemTable.Rows[i];
-            if (this.isPreviewMode && ReportBuilder.IsSimpleType(ValueConverter.ToStr(row_summary[StringTable.Get(2103592428)])))
+            if (this.applyToAllTables && ReportBuilder.IsSimpleType(ValueConverter.ToStr(row_summary[StringTable.Get(2103592428)])))
             {
                 row_summary.BeginEdit();
-                row_summary[StringTable.Get(2103635461)] = ro;
+                row_summary[StringTable.Get(2103635461)] = decimals;
                 continue;
             }
             if (ReportBuilder.IsSimpleType(ValueConverter.ToStr(row_summary[StringTable.Get(2103592428)])))
             {
-                for (int ii = 0; ii < reses.Length; ii++)
+                for (int ii = 0; ii < tableNames.Length; ii++)
                 {
-                    if (ValueConverter.ToStr(reses[ii]) != String.Empty && ValueConverter.ToStr(row_summary[StringTable.Get(2103602752)]) == ValueConverter.ToStr(reses[ii]))
+                    if (ValueConverter.ToStr(tableNames[ii]) != String.Empty && ValueConverter.ToStr(row_summary[StringTable.Get(2103602752)]) == ValueConverter.ToStr(tableNames[ii]))
                     {
                         row_summary.BeginEdit();
-                        row_summary[StringTable.Get(2103635461)] = ro;
+                        row_summary[StringTable.Get(2103635461)] = decimals;
                     }
                 }
             }
@@ -350,12 +348,12 @@ public sealed partial class XbrlEditorForm : RadForm
         for (int k = 0; k < this.HierarchyTable.Rows.Count; k++)
         {
             DataRow row_detail = this.HierarchyTable.Rows[k];
-            if (this.isPreviewMode)
+            if (this.applyToAllTables)
             {
                 DataRow rowdata = this.DocumentRepository.GetElements().Rows.Find(ValueConverter.ToStr(row_detail[StringTable.Get(2103601203)]));
                 if (rowdata != null && ReportBuilder.IsSimpleType(ValueConverter.ToStr(rowdata[StringTable.Get(2103592428)])))
                 {
-                    row_detail[StringTable.Get(2103635461)] = ro;
+                    row_detail[StringTable.Get(2103635461)] = decimals;
                 }
             }
             else
@@ -364,16 +362,16 @@ public sealed partial class XbrlEditorForm : RadForm
                 if (rowdata != null)
                 {
                     String tag_value = ValueConverter.ToStr(row_detail[StringTable.Get(2103620993)]).ToLower();
-                    for (int ii = 0; ii < reses.Length; ii++)
+                    for (int ii = 0; ii < tableNames.Length; ii++)
                     {
-                        if (ValueConverter.ToStr(reses[ii]) != String.Empty && ReportBuilder.IsSimpleType(ValueConverter.ToStr(rowdata[StringTable.Get(2103592428)])))
+                        if (ValueConverter.ToStr(tableNames[ii]) != String.Empty && ReportBuilder.IsSimpleType(ValueConverter.ToStr(rowdata[StringTable.Get(2103592428)])))
                         {
-                            String factStr = Convert.ToString(reses[ii]).ToLower();
+                            String factStr = Convert.ToString(tableNames[ii]).ToLower();
                             String longterm = (tag_value.Length > factStr.Length && (tag_value.Length - factStr.Length <= 1)) ? tag_value.Substring(0, factStr.Length) : tag_value;
                             String longfact = (factStr.Length > tag_value.Length && (factStr.Length - tag_value.Length <= 1)) ? factStr.Substring(0, tag_value.Length) : factStr;
                             if ((tag_value == factStr || longterm == longfact))
                             {
-                                row_detail[StringTable.Get(2103635461)] = ro;
+                                row_detail[StringTable.Get(2103635461)] = decimals;
                             }
                         }
                     }

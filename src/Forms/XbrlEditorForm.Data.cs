@@ -202,8 +202,8 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
   private System.Collections.Generic.List<AlsaVel.IPropertyListItem> labelItems;
   private System.Collections.Generic.List<AlsaVel.IPropertyListItem> precisionItems;
   private System.Collections.Generic.List<AlsaVel.IPropertyListItem> referenceItems;
-  public string selectedFilePath;
-  public bool isPreviewMode;
+  public string selectedTables;
+  public bool applyToAllTables;
   private int currentPageIndex;
   private System.Collections.Generic.Dictionary<string, bool> expandedNodes;
   private System.Data.DataView LeftViewByKeyA;

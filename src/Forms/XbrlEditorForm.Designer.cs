@@ -92,7 +92,7 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
         this.columnSuffix = string.Empty;
         this.ActiveKey = string.Empty;
         this.languageCode = string.Empty;
-        this.selectedFilePath = string.Empty;
+        this.selectedTables = string.Empty;
         this.lastFilterText = string.Empty;
         this.searchFilter = string.Empty;
         this.currentLanguage = string.Empty;
