@@ -1227,74 +1227,74 @@ internal sealed class ReportValidator : ReportValidator3 {
     }
 
     private bool HasMissingHeader() {
-        XmlNodeList forStatus;
-        XmlNodeList seasonSatus;
-        string outcome = string.Empty;
-        ScheduleEntry newCotext = new ScheduleEntry();
+        XmlNodeList categoryNodes;
+        XmlNodeList typeNodes;
+        string key = string.Empty;
+        ScheduleEntry entry = new ScheduleEntry();
         if (this.currentContextRule == null) {
-            outcome = string.Empty;
-            newCotext.SetKind(ReportFactory.PeriodType.Instant);
-            newCotext.SetEndedAt(ValueConverter.ToDate(this.periodEnd));
+            key = string.Empty;
+            entry.SetKind(ReportFactory.PeriodType.Instant);
+            entry.SetEndedAt(ValueConverter.ToDate(this.periodEnd));
             string startYear = ValueConverter.ToText(this.periodEnd.Year - 1);
-            newCotext.SetLabel(StringTable.Get(2103577243) + startYear + StringTable.Get(2103577318) + ValueConverter.ToText(this.periodEnd.Year));
-            outcome = StringTable.Get(2103577243) + startYear + StringTable.Get(2103577318) + ValueConverter.ToText(this.periodEnd.Year);
-            rules[outcome] = newCotext;
-            this.currentContextRule = newCotext;
+            entry.SetLabel(StringTable.Get(2103577243) + startYear + StringTable.Get(2103577318) + ValueConverter.ToText(this.periodEnd.Year));
+            key = StringTable.Get(2103577243) + startYear + StringTable.Get(2103577318) + ValueConverter.ToText(this.periodEnd.Year);
+            rules[key] = entry;
+            this.currentContextRule = entry;
         }
         if (this.priorPeriodRule != null && this.priorContextRule == null) {
-            outcome = string.Empty;
-            newCotext = new ScheduleEntry();
-            newCotext.SetKind(ReportFactory.PeriodType.Instant);
-            newCotext.SetEndedAt(ValueConverter.ToDate(this.priorPeriodEnd));
-            string secStart = ValueConverter.ToText(priorPeriodEnd.Year - 1);
-            newCotext.SetLabel(StringTable.Get(2103577243) + secStart + StringTable.Get(2103577318) + ValueConverter.ToText(priorPeriodEnd.Year));
-            outcome = StringTable.Get(2103577243) + secStart + StringTable.Get(2103577318) + ValueConverter.ToText(this.priorPeriodEnd.Year);
-            rules[outcome] = newCotext;
-            this.priorContextRule = newCotext;
+            key = string.Empty;
+            entry = new ScheduleEntry();
+            entry.SetKind(ReportFactory.PeriodType.Instant);
+            entry.SetEndedAt(ValueConverter.ToDate(this.priorPeriodEnd));
+            string priorStartYear = ValueConverter.ToText(priorPeriodEnd.Year - 1);
+            entry.SetLabel(StringTable.Get(2103577243) + priorStartYear + StringTable.Get(2103577318) + ValueConverter.ToText(priorPeriodEnd.Year));
+            key = StringTable.Get(2103577243) + priorStartYear + StringTable.Get(2103577318) + ValueConverter.ToText(this.priorPeriodEnd.Year);
+            rules[key] = entry;
+            this.priorContextRule = entry;
         }
         if (this.currentPeriodRule == null) {
-            string ti = StringTable.Get(2103577330);
-            string[] detailf = {
+            string title = StringTable.Get(2103577330);
+            string[] details = {
                 StringTable.Get(2103577290), periodStart.ToString(StringTable.Get(2103598782)), StringTable.Get(2103598733), periodEnd.ToString(StringTable.Get(2103598782)), StringTable.Get(2103596035)
             };
-            AddError(ti, string.Concat(detailf), 0, string.Empty, string.Empty, ValidationRule.NoContextFound, string.Empty, new string[0]);
+            AddError(title, string.Concat(details), 0, string.Empty, string.Empty, ValidationRule.NoContextFound, string.Empty, new string[0]);
             return true;
         }
-        forStatus = xmlDocument.SelectNodes(StringTable.Get(2103579956) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
-        if (forStatus.Count == 0 || !forStatus[0].HasChildNodes) {
+        categoryNodes = xmlDocument.SelectNodes(StringTable.Get(2103579956) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
+        if (categoryNodes.Count == 0 || !categoryNodes[0].HasChildNodes) {
             AddError(StringTable.Get(2103580014), StringTable.Get(2103579974), 0, string.Empty, string.Empty, ValidationRule.ContentOfReport, string.Empty, new string[0]);
             return true;
         }
-        this.reportCategory = forStatus[0].ChildNodes[0].Value;
+        this.reportCategory = categoryNodes[0].ChildNodes[0].Value;
         if (this.reportCategory == StringTable.Get(2103671251)) {
             this.reportCategory = StringTable.Get(2103587081);
-            seasonSatus = xmlDocument.SelectNodes(StringTable.Get(2103456090) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
-            if (seasonSatus.Count == 0) {
+            typeNodes = xmlDocument.SelectNodes(StringTable.Get(2103456090) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
+            if (typeNodes.Count == 0) {
                 AddError(StringTable.Get(2103456145), StringTable.Get(2103456237), 0, string.Empty, string.Empty, ValidationRule.TypeOfInstanceDocument, string.Empty, new string[0]);
                 return true;
             }
-            firstInstanceType = seasonSatus[0].InnerText;
-            forStatus = xmlDocument.SelectNodes(StringTable.Get(2103580131) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
-            if (forStatus.Count == 0) {
+            firstInstanceType = typeNodes[0].InnerText;
+            categoryNodes = xmlDocument.SelectNodes(StringTable.Get(2103580131) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
+            if (categoryNodes.Count == 0) {
                 AddError(StringTable.Get(2103455790), StringTable.Get(2103455757), 0, string.Empty, string.Empty, ValidationRule.TypeOfCashFlowStatement, string.Empty, new string[0]);
                 return true;
             }
-            this.cashFlowType = forStatus[0].InnerText;
+            this.cashFlowType = categoryNodes[0].InnerText;
         } else {
             this.reportCategory = StringTable.Get(2103624105);
-            seasonSatus = xmlDocument.SelectNodes(StringTable.Get(2103455825) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
-            if (seasonSatus.Count == 0) {
+            typeNodes = xmlDocument.SelectNodes(StringTable.Get(2103455825) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
+            if (typeNodes.Count == 0) {
                 AddError(StringTable.Get(2103455885), StringTable.Get(2103455983), 0, string.Empty, string.Empty, ValidationRule.TypeOfInstanceDocument, string.Empty, new string[0]);
                 return true;
             }
-            this.secondInstanceType = seasonSatus[0].InnerText;
+            this.secondInstanceType = typeNodes[0].InnerText;
         }
-        forStatus = xmlDocument.SelectNodes(StringTable.Get(2103580125) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
-        if (forStatus.Count == 0) {
+        categoryNodes = xmlDocument.SelectNodes(StringTable.Get(2103580125) + currentPeriodRule.GetLabel() + StringTable.Get(2103595973), namespaceManager);
+        if (categoryNodes.Count == 0) {
             AddError(StringTable.Get(2103579754), StringTable.Get(2103579715), 0, string.Empty, string.Empty, ValidationRule.NatureOfReport, string.Empty, new string[0]);
             return true;
         }
-        this.natureOfReport = forStatus[0].ChildNodes[0].Value;
+        this.natureOfReport = categoryNodes[0].ChildNodes[0].Value;
         if (this.natureOfReport.ToLower() == ValueConverter.ToText(ReportFactory.BuildMode.Standalone).ToLower()) {
             this.dataSource.Mode = ReportFactory.BuildMode.Standalone;
         } else {

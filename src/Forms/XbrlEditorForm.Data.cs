@@ -298,13 +298,13 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     OptionsTable = calcEngine.QueryTable(sql);
     if (this.OptionsTable.Rows.Count <= 0)
     {
-      DataRow drqa = this.OptionsTable.NewRow();
+      DataRow reportRow = this.OptionsTable.NewRow();
       this.DefaultOwner = System.Guid.NewGuid().ToString();
-      drqa["ReportId"] = this.DefaultOwner;
-      drqa["CompanyId"] = this.companyId;
-      drqa["Name"] = StringTable.ku(2103630249) + DateTime.Now.ToString("f") + StringTable.ku(2103600053);
-      drqa["PeriodEnd"] = DBNull.Value;
-      this.OptionsTable.Rows.Add(drqa);
+      reportRow["ReportId"] = this.DefaultOwner;
+      reportRow["CompanyId"] = this.companyId;
+      reportRow["Name"] = StringTable.ku(2103630249) + DateTime.Now.ToString("f") + StringTable.ku(2103600053);
+      reportRow["PeriodEnd"] = DBNull.Value;
+      this.OptionsTable.Rows.Add(reportRow);
     }
     isLoaded = ValueConverter.boy(this.OptionsTable.Rows[0]["IsFactSheet"]);
     ValueConverter.bpl(this.OptionsTable.Rows[0]["PeriodStart"]);
@@ -432,18 +432,18 @@ public sealed partial class XbrlEditorForm : Telerik.WinControls.UI.RadForm
     }
     this.ItemTable.PrimaryKey = new DataColumn[] { this.ItemTable.Columns["id"] };
 
-    foreach (var drad in ColumnDefinitions.Rows.Cast<DataRow>())
+    foreach (var columnRow in ColumnDefinitions.Rows.Cast<DataRow>())
     {
-      drad["ComboCode"] = ValueConverter.bpl(drad["StartDate"]).ToString(StringTable.ku(2103586083)) + "/" + ValueConverter.bpl(drad["EndDate"]).ToString(StringTable.ku(2103586083));
-      drad["DisplayCode"] = ValueConverter.bpl(drad["StartDate"]).ToString("D2") + "/" + ValueConverter.bpl(drad["EndDate"]).ToString("D2");
+      columnRow["ComboCode"] = ValueConverter.bpl(columnRow["StartDate"]).ToString(StringTable.ku(2103586083)) + "/" + ValueConverter.bpl(columnRow["EndDate"]).ToString(StringTable.ku(2103586083));
+      columnRow["DisplayCode"] = ValueConverter.bpl(columnRow["StartDate"]).ToString("D2") + "/" + ValueConverter.bpl(columnRow["EndDate"]).ToString("D2");
     }
-    foreach (DataRow adrr in exportRows.Rows)
+    foreach (DataRow exportRow in exportRows.Rows)
     {
-      if (!ValueConverter.bow(adrr["Code"]) && !ValueConverter.bow(adrr["Tag"]) &&
-          ValueConverter.bpf(adrr["Tag"]).EndsWith("/" + ValueConverter.bpf(adrr["Code"])) == false
+      if (!ValueConverter.bow(exportRow["Code"]) && !ValueConverter.bow(exportRow["Tag"]) &&
+          ValueConverter.bpf(exportRow["Tag"]).EndsWith("/" + ValueConverter.bpf(exportRow["Code"])) == false
           )
       {
-        this.linkTargets[ValueConverter.bpf(adrr["Tag"])] = ValueConverter.bpf(adrr["Axis"]) + " - " + ValueConverter.bpf(adrr["Code"]);
+        this.linkTargets[ValueConverter.bpf(exportRow["Tag"])] = ValueConverter.bpf(exportRow["Axis"]) + " - " + ValueConverter.bpf(exportRow["Code"]);
       }
     }
   }
