@@ -294,7 +294,7 @@ public sealed class NameRegistrationForm : RadForm
 		}
 		navigationHandled = true;
 		string documentText = browser.DocumentText;
-		if (documentText.ToLower().IndexOf("<!doctype html>") == 0)
+		if (dimensionRadioButton.Checked && documentText.ToLower().IndexOf("<!doctype html>") == 0)
 		{
 			ResultForm resultForm = new ResultForm(nameTextBox.Text, true);
 			resultForm.Import = true;
