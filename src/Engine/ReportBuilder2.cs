@@ -1513,12 +1513,14 @@ internal sealed class ReportBuilder2
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
         }
         catch (Exception)
         {
+            throw;
         }
         log.Write(StringTable.Get(2103467289));
         ReadFixedSheets(sheetList);
