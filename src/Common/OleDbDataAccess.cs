@@ -252,6 +252,7 @@ public sealed class OleDbDataAccess : IDatabase
     public int SaveChangedTables(DataTable batchTable, DataTable instanceTable, DataTable recordTypeTable, DataTable segmentTable, DataTable defaultSegmentTable)
     {
         OleDbConnection dbConnection = new OleDbConnection();
+        OleDbTransaction transaction = null;
         try
         {
             Connect(string.Empty);
@@ -274,13 +275,15 @@ public sealed class OleDbDataAccess : IDatabase
             dbConnection.ConnectionString = connectionString;
             command.Connection = dbConnection;
             dbConnection.Open();
+            transaction = dbConnection.BeginTransaction(IsolationLevel.ReadCommitted);
+            command.Transaction = transaction;
             DataRow batchRow = batchTable.Rows[0];
             command.CommandText = @"UPDATE XT_BATCH SET PROCESS_STATUS=4 WHERE BATCH_ID='" + EscapeSqlLiteral(ValueConverter.bpf(batchRow["BATCH_ID"])) + @"'";
             command.ExecuteNonQuery();
             command.CommandText = @"UPDATE XT_INSTANCE SET IS_DELETED=5 WHERE BATCH_ID='" + EscapeSqlLiteral(ValueConverter.bpf(batchRow["BATCH_ID"])) + @"'";
             command.ExecuteNonQuery();
-            command.CommandText = @"INSERT INTO XT_INSTANCE (INSTANCE_NAME, INSTANCE_REF_ID, ENTITY_TYPE_ID, BATCH_ID, NO_OF_CONTEXTS, ENTITY_REGISTER_DATA, VR_REFERENCE_ID, ENTITY_STD_SHORT_NAME, " +
-                @"DEI_SHORT_NAME, DEI_DATA, OWNER_COMPANY_ID, OWNER_USER_ID) VALUES (?,?,?,?,?,?,?,?,?,?,?,?)";
+            command.CommandText = @"INSERT INTO XT_INSTANCE (INSTANCE_REF_ID, INSTANCE_NAME, ENTITY_TYPE_ID, BATCH_ID, NO_OF_CONTEXTS, ENTITY_REGISTER_DATA, DEI_DATA, VR_REFERENCE_ID, " +
+                @"OWNER_COMPANY_ID, ENTITY_STD_SHORT_NAME, DEI_SHORT_NAME) VALUES (?,?,?,?,?,?,?,?,?,?,?)";
             command.Parameters.Clear();
             command.Parameters.Add(new OleDbParameter("INSTANCE_REF_ID", OleDbType.VarChar, 50));
             command.Parameters.Add(new OleDbParameter("INSTANCE_NAME", OleDbType.VarChar, 750));
@@ -319,12 +322,13 @@ public sealed class OleDbDataAccess : IDatabase
                         }
                         catch
                         {
+                            throw;
                         }
                     }
                 }
             }
-            command.CommandText = @"INSERT INTO DT_SEGMENT (SEGMENT_DATA, DIMENSION_NAME, ENTITY_REF_ID, INSTANCE_REF_ID, BATCH_ID, DIMENSION_ORDER, ENTITY_IDENTIFIER, ENTITY_SCHEMA_REF, " +
-                "IS_DEFAULT, RECORD_TYPE, IS_DELETED, PARENT_INSTANCE_REF_ID, PARENT_BATCH_ID) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
+            command.CommandText = @"INSERT INTO DT_SEGMENT (INSTANCE_REF_ID, ENTITY_REF_ID, BATCH_ID, SEGMENT_DATA, DIMENSION_NAME, DIMENSION_ORDER, ENTITY_IDENTIFIER, ENTITY_SCHEMA_REF, " +
+                "IS_DEFAULT, RECORD_TYPE) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
             command.Parameters.Clear();
             command.Parameters.Add(new OleDbParameter("INSTANCE_REF_ID", OleDbType.VarChar, 50));
             command.Parameters.Add(new OleDbParameter("ENTITY_REF_ID", OleDbType.VarChar, 50));
@@ -376,12 +380,17 @@ public sealed class OleDbDataAccess : IDatabase
                     }
                 }
             }
+            transaction.Commit();
             dbConnection.Close();
             return 1;
         }
         catch (Exception ex)
         {
             Connect(ex.Message);
+            if (transaction != null && transaction.Connection != null)
+            {
+                transaction.Rollback();
+            }
         }
         finally
         {
@@ -470,16 +479,15 @@ public sealed class OleDbDataAccess : IDatabase
                 updateCommand.CommandText = StringTable.ku(2103634500) + demoInstanceIds + StringTable.ku(2103634575) + EscapeSqlLiteral(ValueConverter.bpf(batchRow["BATCH_ID"])) + "'" + (parentBatchId != string.Empty ? " AND PARENT_BATCH_ID='" + parentBatchId + "'" : string.Empty);
                 updateCommand.ExecuteNonQuery();
             }
-            updateCommand.CommandText = @"INSERT INTO XT_INSTANCE (INSTANCE_NAME, INSTANCE_REF_ID, ENTITY_TYPE_ID, BATCH_ID, NO_OF_CONTEXTS, ENTITY_REGISTER_DATA, VR_REFERENCE_ID, ENTITY_STD_SHORT_NAME, " +
-                @"DEI_SHORT_NAME, DEI_DATA, OWNER_COMPANY_ID, OWNER_USER_ID, PARENT_INSTANCE_REF_ID, PARENT_BATCH_ID) VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
+            updateCommand.CommandText = @"UPDATE XT_INSTANCE SET NO_OF_CONTEXTS=?, ENTITY_REGISTER_DATA=?, DEI_DATA=?, IS_DELETED=0 WHERE INSTANCE_REF_ID=?";
             updateCommand.Parameters.Clear();
             updateCommand.Parameters.Add(new OleDbParameter("NO_OF_CONTEXTS", OleDbType.Integer));
             updateCommand.Parameters.Add(new OleDbParameter("ENTITY_REGISTER_DATA", OleDbType.VarChar, 150));
             updateCommand.Parameters.Add(new OleDbParameter("DEI_DATA", OleDbType.LongVarWChar, 999999999));
             updateCommand.Parameters.Add(new OleDbParameter("INSTANCE_REF_ID", OleDbType.VarChar, 50));
             updateCommand.Prepare();
-            insertCommand.CommandText = @"INSERT INTO XT_INSTANCE (INSTANCE_NAME, INSTANCE_REF_ID, ENTITY_TYPE_ID, BATCH_ID, NO_OF_CONTEXTS, ENTITY_REGISTER_DATA, VR_REFERENCE_ID, ENTITY_STD_SHORT_NAME, " +
-                @"DEI_SHORT_NAME, DEI_DATA, OWNER_COMPANY_ID, OWNER_USER_ID) VALUES (?,?,?,?,?,?,?,?,?,?,?,?)";
+            insertCommand.CommandText = @"INSERT INTO XT_INSTANCE (INSTANCE_REF_ID, INSTANCE_NAME, ENTITY_TYPE_ID, BATCH_ID, NO_OF_CONTEXTS, ENTITY_REGISTER_DATA, DEI_DATA, VR_REFERENCE_ID, " +
+                @"OWNER_COMPANY_ID, ENTITY_STD_SHORT_NAME, DEI_SHORT_NAME) VALUES (?,?,?,?,?,?,?,?,?,?,?)";
             insertCommand.Parameters.Clear();
             insertCommand.Parameters.Add(new OleDbParameter("INSTANCE_REF_ID", OleDbType.VarChar, 50));
             insertCommand.Parameters.Add(new OleDbParameter("INSTANCE_NAME", OleDbType.VarChar, 750));
@@ -610,8 +618,8 @@ public sealed class OleDbDataAccess : IDatabase
             updateCommand.Parameters.Add(new OleDbParameter("DIMENSION_NAME", OleDbType.VarChar, 255));
             updateCommand.Parameters.Add(new OleDbParameter("INSTANCE_REF_ID", OleDbType.VarChar, 50));
             updateCommand.Prepare();
-            insertCommand.CommandText = @"INSERT INTO DT_SEGMENT (SEGMENT_DATA, DIMENSION_NAME, ENTITY_REF_ID, INSTANCE_REF_ID, BATCH_ID, DIMENSION_ORDER, ENTITY_IDENTIFIER, ENTITY_SCHEMA_REF, " +
-                "IS_DEFAULT, RECORD_TYPE, IS_DELETED, PARENT_INSTANCE_REF_ID, PARENT_BATCH_ID) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
+            insertCommand.CommandText = @"INSERT INTO DT_SEGMENT (INSTANCE_REF_ID, ENTITY_REF_ID, BATCH_ID, SEGMENT_DATA, DIMENSION_NAME, DIMENSION_ORDER, ENTITY_IDENTIFIER, ENTITY_SCHEMA_REF, " +
+                "IS_DEFAULT, RECORD_TYPE) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
             insertCommand.Parameters.Clear();
             insertCommand.Parameters.Add(new OleDbParameter("INSTANCE_REF_ID", OleDbType.VarChar, 50));
             insertCommand.Parameters.Add(new OleDbParameter("ENTITY_REF_ID", OleDbType.VarChar, 50));
@@ -756,8 +764,8 @@ public sealed class OleDbDataAccess : IDatabase
                 command.CommandText = StringTable.ku(2103637618) + demoInstanceIds + StringTable.ku(2103634575) + EscapeSqlLiteral(batchId) + @"'" + (parentBatchId != string.Empty ? @" AND PARENT_BATCH_ID='" + parentBatchId + @"'" : string.Empty);
                 command.ExecuteNonQuery();
             }
-            command.CommandText = @"INSERT INTO DT_CONTEXT_ENTITY (ENTITY_REF_ID, INSTANCE_REF_ID, CONTEXT_ENTITY_ID, TYPE, BATCH_ID, IS_SEGMENT, IS_DELETED, PARENT_INSTANCE_REF_ID, PARENT_BATCH_ID) " +
-                @"VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)";
+            command.CommandText = @"INSERT INTO DT_CONTEXT_ENTITY (OWNER_COMPANY_ID, " + StringTable.ku(2103637721) + ", " + StringTable.ku(2103636271) + ", " + StringTable.ku(2103636287) + ", " + StringTable.ku(2103637233) + ", BATCH_ID) " +
+                @"VALUES (?, ?, ?, ?, ?, ?)";
             command.Parameters.Clear();
             command.Parameters.Add(new OleDbParameter("OWNER_COMPANY_ID", OleDbType.VarChar, 75));
             command.Parameters.Add(new OleDbParameter(StringTable.ku(2103637721), OleDbType.VarChar, 750));
@@ -781,6 +789,7 @@ public sealed class OleDbDataAccess : IDatabase
                 }
                 catch
                 {
+                    throw;
                 }
             }
             return 1;
